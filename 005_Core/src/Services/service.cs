@@ -1,0 +1,54 @@
+#region using
+using System;
+using System.Runtime.InteropServices;
+#endregion
+using edge_client.core.services;
+public partial class ServiceHandle : System.IDisposable {
+    /// <summary>
+    /// Borrowing wrapper around a native service interface; ownership is always false.
+    /// </summary>
+    private bool m_disposed;
+    private bool m_hasOwnership;
+    private unsafe edge_client.core.services.IService* m_obj;
+    private void DisposeOnce() {
+        if (!m_disposed) {
+            // aeb is the release step, reached from both dispose paths.
+            aeb();
+            m_disposed = true;
+        }
+    }
+    internal unsafe edge_client.core.services.IService* NativeObject {
+        get {
+            return m_obj;
+        }
+    }
+    [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
+        if (disposing) {
+            DisposeOnce();
+        } else {
+            aeb();
+        }
+    }
+    public void Dispose() {
+        Dispose(true);
+        System.GC.SuppressFinalize((object)this);
+    }
+    /// <summary>
+    /// Null is rejected so every method on a live wrapper has a native object.
+    /// </summary>
+    protected unsafe ServiceHandle(edge_client.core.services.IService* obj) {
+        m_disposed = false;
+        m_hasOwnership = false;
+        m_obj = obj;
+        if (obj == null) {
+            throw new System.ArgumentNullException("NativeWrapper: Native Object is null");
+        }
+    }
+}
+namespace Core.Services {
+public class Service : ServiceHandle {
+    internal unsafe Service(edge_client.core.services.IService* service) : base(service){
+    }
+}
+}
