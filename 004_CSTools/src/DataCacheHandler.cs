@@ -417,6 +417,7 @@ namespace CS_Tools
                         if(updateSw.ElapsedMilliseconds > AutoRefreshTime)
                         {
                             RefreshCache();
+                            updateSw.Restart();
                         }
                     }
                 }

@@ -318,7 +318,7 @@ namespace MachineMonitoringHub
 			this.Refresh();
 			DataCollectionWrapperInterface.QueueCommand(DataCollectionWrapperInterface.COMMAND_TYPE.PROTOCOL_COMMAND,
 				DataCollectionWrapperInterface.PROTOCOL_COMMAND_ID.RESET_CMD,
-				CS_PulseEC_Interface.EcTypes.Event_ID.Idle_Start,
+				CS_PulseEC_Interface.EcTypes.Event_ID.NoEvent,
 				"", "", "", "");
 			// Blocks the UI thread for half a second after queuing the reset.
 			System.Threading.Thread.Sleep(500);

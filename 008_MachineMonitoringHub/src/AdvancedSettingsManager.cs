@@ -213,7 +213,7 @@ namespace MachineMonitoringHub
         protected override bool doRefreshCache()
         {
             CS_PulseEC_Interface.EdgeClientTypeCollection.AdvancedSettings _new_settings = new CS_PulseEC_Interface.EdgeClientTypeCollection.AdvancedSettings();
-            CS_PulseEC_Interface.HubStreams.SettingsAdvanced(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(ref _new_settings);
+            CS_PulseEC_Interface.HubStreams.SettingsAdvanced(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(out _new_settings);
 
 
             bool fire_event = false;

@@ -275,7 +275,7 @@ namespace MachineMonitoringHub
         public static bool isHubReady(int t_wait_time)
         {
             bool isReady = false;
-            EcTypes.ErrorStatus currentEcStatus = EcTypes.ErrorStatus.STATUS_OK;
+            EcTypes.ErrorStatus currentEcStatus = EcTypes.ErrorStatus.NO_ERROR;
 
             DateTime waitStartTime = DateTime.Now;
             bool done = false;
@@ -291,8 +291,8 @@ namespace MachineMonitoringHub
                     EdgeClientTypeCollection.UData dataUData = new EdgeClientTypeCollection.UData();
                     currentEcStatus =
                         HubStreams.SystemStatus(ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
-                            .Read(ref dataUData);
-                    if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                            .Read(out dataUData);
+                    if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                     {
                         // An unset stream timestamp comes back as "\0". It must be skipped before
                         // DateTime.Parse, which would throw on it.
@@ -405,15 +405,15 @@ namespace MachineMonitoringHub
                 return false;
             }
 
-            errorStatus = ECSingletons.m_ec_interface.Initialize(EcTypes.ECRole.eRoleAdmin, Tools.ConfigAppGui.ConfigDirectory,  Tools.ConfigAppGui.LogDirectory);
-            if (errorStatus == EcTypes.ErrorStatus.STATUS_FAIL_EXCEPTION) {
+            errorStatus = ECSingletons.m_ec_interface.Initialize(EcTypes.ECRole.Pulse_GUI, Tools.ConfigAppGui.ConfigDirectory,  Tools.ConfigAppGui.LogDirectory);
+            if (errorStatus == EcTypes.ErrorStatus.ERROR_EC_EXCEPTION) {
                 var ecInitError = Resources.LogStatusECInitErrorStr
-                    + " " + ECSingletons.m_ec_interface.last_ec_wrapper_exception_msg
+                    + " " + ECSingletons.m_ec_interface.get_last_ec_wrapper_exception_msg()
                     + ". " + Resources.LogStatusExitApplicationStr;
                 Log.UserConsole.Console(ecInitError);
                 return false;
             }
-            else if (errorStatus != EcTypes.ErrorStatus.STATUS_OK) {
+            else if (errorStatus != EcTypes.ErrorStatus.NO_ERROR) {
                 var ecInitError = Resources.LogStatusECInitErrorStr + " - " + Resources.LogStatusExitApplicationStr;
                 Log.UserConsole.Console(ecInitError);
                 return false;
@@ -444,8 +444,8 @@ namespace MachineMonitoringHub
                 // The id chosen here overrides the first-active pick made by UpdateConnections.
                 // The read thread's own UpdateConnections calls replace it again with
                 // activeClientIds[0].
-                if (ECSingletons.m_ec_interface.GetClientId(EcTypes.ECRole.eRoleHardwareIntfc,
-                    ref pulseServiceClientId)) {
+                if (ECSingletons.m_ec_interface.GetClientId(EcTypes.ECRole.Pulse_Service,
+                    out pulseServiceClientId)) {
 
                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId = pulseServiceClientId;
 
@@ -514,7 +514,7 @@ namespace MachineMonitoringHub
             {
                 ECSingletons.m_ec_interface.read_alerts_send_test_alert_result(
                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId,
-                    ref dataResult);
+                    out dataResult);
                 ECSingletons.m_ec_interface.write_alerts_test_send_complete(
                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId,
                     false);
@@ -760,7 +760,7 @@ namespace MachineMonitoringHub
             {
                 t_ec_subscribe_list = new List<EdgeClientTypeCollection.AlertsSubscribers>();
                 ECSingletons.m_ec_interface.read_alerts_subscribers(Tools.PulseServiceClientId,
-                    ref t_ec_subscribe_list);
+                    out t_ec_subscribe_list);
             }
 
             List<AlertsEntryData> subscriber_list = new List<AlertsEntryData>();
@@ -923,7 +923,7 @@ namespace MachineMonitoringHub
             {
                 t_providers_list = new List<AlertsMobileProviders>();
                 ECSingletons.m_ec_interface.read_alerts_providers(Tools.PulseServiceClientId,
-                    ref t_ec_providers_list);
+                    out t_ec_providers_list);
             }
 
             copyECProvidersListToProviderList(t_providers_list, t_ec_providers_list);
@@ -974,7 +974,7 @@ namespace MachineMonitoringHub
                 Thread.Sleep(100);
                 ECSingletons.m_ec_interface.read_history_request_completed(
                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId,
-                    ref gotData);
+                    out gotData);
                 if (gotData)
                 {
                     break;
@@ -991,13 +991,13 @@ namespace MachineMonitoringHub
 
             // Accel history comes back as GData and every other type as StandardSensorData. Only
             // the list matching the type is filled; the other stays empty.
-            if (requestParams.sensor_type == (short) PulseECInterface.ECInterface.EnumSensorType.eAccelSensor)
+            if (requestParams.sensor_type == (short) PulseECInterface.ECInterface.EnumSensorType.HEX_ACCEL_CS)
             {
                 ECSingletons.m_ec_interface.read_history_sensor_data(
                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId,
                     requestParams.sensor_id + 1, //add sensor Id offset, 
                     (PulseECInterface.ECInterface.EnumSensorType) requestParams.sensor_type,
-                    ref accel_data_entries);
+                    out accel_data_entries);
 
                 Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER,
                     "History data accel entries = {0} for sensor type {1} number {2}",
@@ -1022,7 +1022,7 @@ namespace MachineMonitoringHub
                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId,
                     requestParams.sensor_id + 1, //add sensor Id offset, 
                     (PulseECInterface.ECInterface.EnumSensorType) requestParams.sensor_type,
-                    ref sensor_data_entries);
+                    out sensor_data_entries);
 
                 Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER,
                     "History data entries = {0} for sensor type {1} number {2}",
@@ -1223,7 +1223,7 @@ namespace MachineMonitoringHub
                 Thread.Sleep(100);
                 ECSingletons.m_ec_interface.read_history_event_log_request_completed(
                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId,
-                    ref gotData);
+                    out gotData);
                 if (gotData)
                 {
                     break;
@@ -1240,7 +1240,7 @@ namespace MachineMonitoringHub
 
                 ECSingletons.m_ec_interface.read_history_event_log(
                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId,
-                    ref pulseEvent);
+                    out pulseEvent);
 
                 Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER,
                     "Service completed event log read! Adding events to history log. Total events={0}, start add: {1} ",
@@ -1257,7 +1257,7 @@ namespace MachineMonitoringHub
                     newLog.timestamp = hub_event.Timestamp;
                     // Unknown events that carry text in Param3 show that text instead of the
                     // generic description. ProcessPulseEvent applies the same rule.
-                    if ((hub_event.Param3 != "") && (hub_event.EventID == (int) EcTypes.Event_ID.Unknown))
+                    if ((hub_event.Param3 != "") && (hub_event.EventID == (int) EcTypes.Event_ID.NoEvent))
                     {
                         newLog.message = hub_event.Param3;
                     }
@@ -1300,11 +1300,11 @@ namespace MachineMonitoringHub
         {
             if (pulseEvent.Timestamp != "\0")
             {
-                if (pulseEvent.EventID == (int) EcTypes.Event_ID.EC_Disconnect)
+                if (pulseEvent.EventID == (int) EcTypes.Event_ID.HubDisconnected)
                 {
                     Tools.SystemHealthStatus.ApplyConnected(false);
                 }
-                else if (pulseEvent.EventID == (int) EcTypes.Event_ID.Hub_Active)
+                else if (pulseEvent.EventID == (int) EcTypes.Event_ID.HubConnected)
                 {
                     Tools.SystemHealthStatus.ApplyConnected(true);
                 }
@@ -1316,7 +1316,7 @@ namespace MachineMonitoringHub
                     m_last_event_timestamp = pulseEvent.Timestamp;
                     HistoryControl.HistoryLog newLog = new HistoryControl.HistoryLog();
                     newLog.timestamp = pulseEvent.Timestamp;
-                    if ((pulseEvent.Param3 != "") && (pulseEvent.EventID == (int) EcTypes.Event_ID.Unknown))
+                    if ((pulseEvent.Param3 != "") && (pulseEvent.EventID == (int) EcTypes.Event_ID.NoEvent))
                     {
                         newLog.message = pulseEvent.Param3;
                     }
@@ -1349,7 +1349,7 @@ namespace MachineMonitoringHub
             AccelData accel_data_hub_ram = new AccelData(0, 0, 0, 0);
             AccelData accel_data_hub_base = new AccelData(0, 0, 0, 0);
             bool readStartHistoryLog = false;
-            EcTypes.ErrorStatus currentEcStatus = EcTypes.ErrorStatus.STATUS_OK;
+            EcTypes.ErrorStatus currentEcStatus = EcTypes.ErrorStatus.NO_ERROR;
 
             // These hold the last error code per sensor across passes. A sensor whose read fails
             // with anything other than OK or disconnected keeps its previous code, and that code
@@ -1439,14 +1439,14 @@ namespace MachineMonitoringHub
                             HubStreams.PulseEvent(
                                 ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
                                 .ReadCurrent(
-                                    ref pulseEvent);
+                                    out pulseEvent);
 
                         // timestampStr is overwritten by every read that follows. After the block
                         // it holds the timestamp of the last stream read, which is the system
                         // status read when the hub is connected.
                         timestampStr = pulseEvent.Timestamp;
 
-                        if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                        if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                         {
                             if (!ProcessPulseEvent(pulseEvent))
                             {
@@ -1465,11 +1465,11 @@ namespace MachineMonitoringHub
                             currentEcStatus =
                                 HubStreams.AccelSensor1(
                                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
-                                    .ReadCurrent(ref accelerometerSensor);
+                                    .ReadCurrent(out accelerometerSensor);
                             timestampStr = accelerometerSensor.Timestamp;
                             sensorStatus = (uint) accelerometerSensor.status;
 
-                            if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                            if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                             {
                                 accel_data_hub_ram.x = accelerometerSensor.x_axis_value;
                                 accel_data_hub_ram.y = accelerometerSensor.y_axis_value;
@@ -1489,7 +1489,7 @@ namespace MachineMonitoringHub
                                 ErrorData data = new ErrorData(activeZramSensorCons, "");
                                 DataManager.updateError(data, DataCollection.SensorType.ACCEL_RAM, timestampStr);
                             }
-                            else if (currentEcStatus == EcTypes.ErrorStatus.STATUS_SENSOR_DISCONNECTED)
+                            else if (currentEcStatus == EcTypes.ErrorStatus.ERROR_SENSOR_DISCONNECTED)
                             {
                                 // A disconnected read carries no usable timestamp, so local time
                                 // is used, in the same millisecond format as the hub.
@@ -1503,10 +1503,10 @@ namespace MachineMonitoringHub
                             currentEcStatus =
                                 HubStreams.AccelSensor2(
                                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
-                                    .ReadCurrent(ref accelerometerSensor);
+                                    .ReadCurrent(out accelerometerSensor);
                             timestampStr = accelerometerSensor.Timestamp;
                             sensorStatus = (uint) accelerometerSensor.status;
-                            if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                            if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                             {
                                 accel_data_hub_base.x = accelerometerSensor.x_axis_value;
                                 accel_data_hub_base.y = accelerometerSensor.y_axis_value;
@@ -1524,7 +1524,7 @@ namespace MachineMonitoringHub
                                 ErrorData data = new ErrorData(activeBaseSensorCons, "");
                                 DataManager.updateError(data, DataCollection.SensorType.ACCEL_BASE, timestampStr);
                             }
-                            else if (currentEcStatus == EcTypes.ErrorStatus.STATUS_SENSOR_DISCONNECTED)
+                            else if (currentEcStatus == EcTypes.ErrorStatus.ERROR_SENSOR_DISCONNECTED)
                             {
                                 timestampStr = DateTime.Now.ToString("yyyy\\-MM\\-dd HH\\:mm\\:ss\\.fff");
                                 activeBaseSensorCons = ErrorEnum.BASE_DISCONNECTED;
@@ -1539,10 +1539,10 @@ namespace MachineMonitoringHub
                             currentEcStatus =
                                 HubStreams.TemperatureSensor1(
                                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
-                                    .ReadCurrent(ref temperatureSensor);
+                                    .ReadCurrent(out temperatureSensor);
                             timestampStr = temperatureSensor.Timestamp;
                             sensorStatus = (uint) temperatureSensor.status;
-                            if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                            if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                             {
                                 DataManager.updateTemperature(temperatureSensor.temp_value_celsius, timestampStr);
                                 activeTemperatureSensorCons = getErrorCodeFromSensorStatus(
@@ -1553,7 +1553,7 @@ namespace MachineMonitoringHub
                                 ErrorData data = new ErrorData(activeTemperatureSensorCons, "");
                                 DataManager.updateError(data, DataCollection.SensorType.TEMPERATURE, timestampStr);
                             }
-                            else if (currentEcStatus == EcTypes.ErrorStatus.STATUS_SENSOR_DISCONNECTED)
+                            else if (currentEcStatus == EcTypes.ErrorStatus.ERROR_SENSOR_DISCONNECTED)
                             {
                                 timestampStr = DateTime.Now.ToString("yyyy\\-MM\\-dd HH\\:mm\\:ss\\.fff");
                                 activeTemperatureSensorCons = ErrorEnum.TEMP_DISCONNECTED;
@@ -1568,10 +1568,10 @@ namespace MachineMonitoringHub
                             currentEcStatus =
                                 HubStreams.HumiditySensor1(
                                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
-                                    .ReadCurrent(ref humiditySensor);
+                                    .ReadCurrent(out humiditySensor);
                             timestampStr = humiditySensor.Timestamp;
                             sensorStatus = (uint) humiditySensor.status;
-                            if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                            if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                             {
                                 DataManager.updateHumidity(humiditySensor.humidity_value_percentage, timestampStr);
 
@@ -1583,7 +1583,7 @@ namespace MachineMonitoringHub
                                 ErrorData data = new ErrorData(activeHumiditySensorCons, "");
                                 DataManager.updateError(data, DataCollection.SensorType.HUMIDITY, timestampStr);
                             }
-                            else if (currentEcStatus == EcTypes.ErrorStatus.STATUS_SENSOR_DISCONNECTED)
+                            else if (currentEcStatus == EcTypes.ErrorStatus.ERROR_SENSOR_DISCONNECTED)
                             {
                                 timestampStr = DateTime.Now.ToString("yyyy\\-MM\\-dd HH\\:mm\\:ss\\.fff");
                                 activeHumiditySensorCons = ErrorEnum.HUMIDITY_DISCONNECTED;
@@ -1598,10 +1598,10 @@ namespace MachineMonitoringHub
                             currentEcStatus =
                                 HubStreams.PressureSensor1(
                                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
-                                    .ReadCurrent(ref airPressureSensor);
+                                    .ReadCurrent(out airPressureSensor);
                             timestampStr = airPressureSensor.Timestamp;
                             sensorStatus = (uint) airPressureSensor.status;
-                            if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                            if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                             {
                                 DataManager.updateAirPressure(airPressureSensor.pressure_value_psi,
                                     timestampStr);
@@ -1614,7 +1614,7 @@ namespace MachineMonitoringHub
                                 ErrorData data = new ErrorData(activeAirPressureSensorCons, "");
                                 DataManager.updateError(data, DataCollection.SensorType.AIRPRESSURE, timestampStr);
                             }
-                            else if (currentEcStatus == EcTypes.ErrorStatus.STATUS_SENSOR_DISCONNECTED)
+                            else if (currentEcStatus == EcTypes.ErrorStatus.ERROR_SENSOR_DISCONNECTED)
                             {
                                 timestampStr = DateTime.Now.ToString("yyyy\\-MM\\-dd HH\\:mm\\:ss\\.fff");
                                 activeAirPressureSensorCons = ErrorEnum.AIRPRESSURE_DISCONNECTED;
@@ -1629,10 +1629,10 @@ namespace MachineMonitoringHub
                             currentEcStatus =
                                 HubStreams.LightSensor1(
                                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
-                                    .ReadCurrent(ref luminanceSensor);
+                                    .ReadCurrent(out luminanceSensor);
                             timestampStr = luminanceSensor.Timestamp;
                             sensorStatus = (uint) luminanceSensor.status;
-                            if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                            if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                             {
                                 DataManager.updateLuminance(luminanceSensor.luminance_value_lumens, timestampStr);
 
@@ -1644,7 +1644,7 @@ namespace MachineMonitoringHub
                                 ErrorData data = new ErrorData(activeLuminanceSensorCons, "");
                                 DataManager.updateError(data, DataCollection.SensorType.LUMINANCE, timestampStr);
                             }
-                            else if (currentEcStatus == EcTypes.ErrorStatus.STATUS_SENSOR_DISCONNECTED)
+                            else if (currentEcStatus == EcTypes.ErrorStatus.ERROR_SENSOR_DISCONNECTED)
                             {
                                 timestampStr = DateTime.Now.ToString("yyyy\\-MM\\-dd HH\\:mm\\:ss\\.fff");
                                 activeLuminanceSensorCons = ErrorEnum.LUMINANCE_DISCONNECTED;
@@ -1658,9 +1658,9 @@ namespace MachineMonitoringHub
                             currentEcStatus =
                                 HubStreams.SystemStatus(
                                     ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
-                                    .ReadCurrent(ref dataUData);
+                                    .ReadCurrent(out dataUData);
                             timestampStr = dataUData.Timestamp;
-                            if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                            if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                             {
                                 Tools.SystemHealthStatus.ApplyHubSystemStatus(dataUData.system_status_value);
                             }
@@ -1675,9 +1675,9 @@ namespace MachineMonitoringHub
                             new EdgeClientTypeCollection.GenericString();
                         currentEcStatus =
                             PcdmisStreams.PartName(ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
-                                .ReadCurrent(ref tmpString);
+                                .ReadCurrent(out tmpString);
                         string err_msg;
-                        if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                        if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                         {
                             Tools.PcdmisPartName = tmpString.Value;
                         }
@@ -1694,8 +1694,8 @@ namespace MachineMonitoringHub
                             new EdgeClientTypeCollection.GenericInt32();
                         currentEcStatus =
                             PcdmisStreams.RunStatus(ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
-                                .ReadCurrent(ref pcdmisRunStatus);
-                        if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                                .ReadCurrent(out pcdmisRunStatus);
+                        if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                         {
                             Tools.SystemHealthStatus.PcdmisRunStatus = (RunStatus) pcdmisRunStatus.Value;
                         }
@@ -1713,8 +1713,8 @@ namespace MachineMonitoringHub
                             new EdgeClientTypeCollection.GenericString();
                         currentEcStatus =
                             PcdmisStreams.SerialNumber(ECSingletons.m_ec_interface.SelectedPulseServiceClientId)
-                                .ReadCurrent(ref serialNumber);
-                        if (currentEcStatus == EcTypes.ErrorStatus.STATUS_OK)
+                                .ReadCurrent(out serialNumber);
+                        if (currentEcStatus == EcTypes.ErrorStatus.NO_ERROR)
                         {
                             Tools.PcdmisSerialNumber = serialNumber.Value;
                         }

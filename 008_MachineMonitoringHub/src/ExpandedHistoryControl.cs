@@ -1,4 +1,4 @@
-using CS_PulseEC_Interface.EcTypes;
+using static CS_PulseEC_Interface.EcTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -403,61 +403,61 @@ namespace MachineMonitoringHub
                 switch(searchComboBox.SelectedIndex)
                 {
                     case (int)searchComboItem.enumSearchPcdmisEvents:
-                        tempEnumEventList.Add(Event_ID.enumPROGRAM_STOPPED); //6
-                        tempEnumEventList.Add(Event_ID.enumCOUNTER_RESUMED); //17
+                        tempEnumEventList.Add(Event_ID.PartProgramClosed); //6
+                        tempEnumEventList.Add(Event_ID.PCDMISControllerError); //17
                         // Program Memory Alerts
-                        tempEnumEventList.Add(Event_ID.enumPROGRAM_MEMORY_MODIFIED); //5
+                        tempEnumEventList.Add(Event_ID.PartProgramOpened); //5
                         // Check Alarms
-                        tempEnumEventList.Add(Event_ID.enumCHECK_ALARMS_CLEARED);  //7
-                        tempEnumEventList.Add(Event_ID.enumCHECK_ALARMS_TRIGGERED); //8
+                        tempEnumEventList.Add(Event_ID.PartProgramStarted);  //7
+                        tempEnumEventList.Add(Event_ID.PartProgramStopped); //8
                         break;
                     case (int)searchComboItem.enumSearchCrashErrors:
                         // PC-DMIS Crashes
-                        tempEnumEventList.Add(Event_ID.enumPCDMIS_EXITED_UNEXPECTEDLY); //10
-                        tempEnumEventList.Add(Event_ID.enumCOMPUTER_STOPPED); //24
+                        tempEnumEventList.Add(Event_ID.SensorZRamWarning); //10
+                        tempEnumEventList.Add(Event_ID.SensorZRamCritical); //24
                         break;
                     case (int)searchComboItem.enumSearchVibrationErrors:
                         // Vibration Alerts
-                        tempEnumEventList.Add(Event_ID.enumVIBRATION_ALERT_TRIGGERED); //11
-                        tempEnumEventList.Add(Event_ID.enumVIBRATION_ALERT_CLEARED); //23
+                        tempEnumEventList.Add(Event_ID.SensorBaseWarning); //11
+                        tempEnumEventList.Add(Event_ID.SensorBaseCritical); //23
                         break;
                     case (int)searchComboItem.enumSearchTemperatureErrors:
                         // Temperature Alerts
-                        tempEnumEventList.Add(Event_ID.enumTEMPERATURE_ALERT_TRIGGERED); //12
-                        tempEnumEventList.Add(Event_ID.enumTEMPERATURE_ALERT_CLEARED); //13
+                        tempEnumEventList.Add(Event_ID.SensorTempHighWarning); //12
+                        tempEnumEventList.Add(Event_ID.SensorTempLowWarning); //13
                         // Step Temperature Alerts
-                        tempEnumEventList.Add(Event_ID.enumSTEP_TEMPERATURE_ALERT_TRIGGERED); //21
-                        tempEnumEventList.Add(Event_ID.enumSTEP_TEMPERATURE_ALERT_CLEARED); //22
+                        tempEnumEventList.Add(Event_ID.SensorTempHighCritical); //21
+                        tempEnumEventList.Add(Event_ID.SensorTempLowCritical); //22
                         // Rapid Temperature Increase
-                        tempEnumEventList.Add(Event_ID.enumRAPID_TEMPERATURE_INCREASE_TRIGGERED); //19
-                        tempEnumEventList.Add(Event_ID.enumRAPID_TEMPERATURE_INCREASE_CLEARED); //20
+                        tempEnumEventList.Add(Event_ID.SensorTempSwing1HrCritical); //19
+                        tempEnumEventList.Add(Event_ID.SensorTempSwing24HrCritical); //20
                         break;
                     case (int)searchComboItem.enumSearchHumidityErrors:
                         // Humidity Alerts
-                        tempEnumEventList.Add(Event_ID.enumHUMIDITY_ALERT_TRIGGERED); //14
-                        tempEnumEventList.Add(Event_ID.enumHUMIDITY_ALERT_CLEARED); //18
+                        tempEnumEventList.Add(Event_ID.SensorHumidityWarning); //14
+                        tempEnumEventList.Add(Event_ID.SensorHumidityCritical); //18
                         break;
                     case (int)searchComboItem.enumSearchAirPressureErrors:
                         // Air Pressure Alerts
-                        tempEnumEventList.Add(Event_ID.enumAIR_PRESSURE_BELOW_MINIMUM_TRIGGERED); //36
-                        tempEnumEventList.Add(Event_ID.enumAIR_PRESSURE_BELOW_MINIMUM_CLEARED); //37
-                        tempEnumEventList.Add(Event_ID.enumAIR_PRESSURE_ABOVE_MAXIMUM_TRIGGERED); //34
-                        tempEnumEventList.Add(Event_ID.enumAIR_PRESSURE_ABOVE_MAXIMUM_CLEARED); //35
+                        tempEnumEventList.Add(Event_ID.SensorAirPressureLowWarning); //36
+                        tempEnumEventList.Add(Event_ID.SensorAirPressureLowCritical); //37
+                        tempEnumEventList.Add(Event_ID.SensorAirPressureHighWarning); //34
+                        tempEnumEventList.Add(Event_ID.SensorAirPressureHighCritical); //35
                         break;
                     case (int)searchComboItem.enumSearchLuminanceErrors:
                         // Luminance Alerts
-                        tempEnumEventList.Add(Event_ID.enumLUMINANCE_ALERT_TRIGGERED); //42
-                        tempEnumEventList.Add(Event_ID.enumLUMINANCE_ALERT_CLEARED); //43
-                        tempEnumEventList.Add(Event_ID.enumLUMINANCE_ALERT_ENABLED); //40
-                        tempEnumEventList.Add(Event_ID.enumLUMINANCE_ALERT_DISABLED); //41
+                        tempEnumEventList.Add(Event_ID.SensorLuminanceLowWarning); //42
+                        tempEnumEventList.Add(Event_ID.SensorLuminanceLowCritical); //43
+                        tempEnumEventList.Add(Event_ID.SensorLuminanceHighWarning); //40
+                        tempEnumEventList.Add(Event_ID.SensorLuminanceHighCritical); //41
                         break;
                     case (int)searchComboItem.enumSearchSettingChangeEvents:
-                        tempEnumEventList.Add(Event_ID.enumDATABASE_SET_AUTO); //33
-                        tempEnumEventList.Add(Event_ID.enumALARM_SET_AUTO); //2
-                        tempEnumEventList.Add(Event_ID.enumALARM_SET_MANUAL); //4
-                        tempEnumEventList.Add(Event_ID.enumDATABASE_SET_MANUAL); //39
-                        tempEnumEventList.Add(Event_ID.enumALARM_SET_INCREMENTAL); //3
-                        tempEnumEventList.Add(Event_ID.enumDATABASE_MOVED_INCREMENTAL); //1
+                        tempEnumEventList.Add(Event_ID.SettingsChangedAirPressure); //33
+                        tempEnumEventList.Add(Event_ID.SettingsChangedBase); //2
+                        tempEnumEventList.Add(Event_ID.SettingsChangedHumidity); //4
+                        tempEnumEventList.Add(Event_ID.SettingsChangedLuminance); //39
+                        tempEnumEventList.Add(Event_ID.SettingsChangedTemp); //3
+                        tempEnumEventList.Add(Event_ID.SettingsChangedZRam); //1
                         break;
                 }
                 // Every entry is hidden first; Paint then shows only the rows on the current

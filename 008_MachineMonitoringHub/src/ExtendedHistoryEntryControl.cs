@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CS_PulseEC_Interface.EcTypes;
+using static CS_PulseEC_Interface.EcTypes;
 
 namespace MachineMonitoringHub
 {
@@ -24,10 +24,10 @@ namespace MachineMonitoringHub
             this.logLabel.Text = "Empty Log Entry";
             // Placeholder shown until a real timestamp is assigned through EventTimestamp.
             this.timestampLabel.Text = "0000-00-00 00-00-00.000";
-            this.collectionEventId = Event_ID.HUB_APP_INFO;
+            this.collectionEventId = Event_ID.NoEvent;
             // The default row shows the HUB_APP_INFO icon, which is the first table entry (index
             // 0).
-            this.eventIcon = _EventIdIcons[(int)Event_ID.HUB_APP_INFO];
+            this.eventIcon = _EventIdIcons[(int)Event_ID.NoEvent];
         }
 
         /// <summary>

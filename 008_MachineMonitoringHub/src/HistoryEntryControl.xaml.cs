@@ -50,103 +50,103 @@ namespace MachineMonitoringHub
             // same image. Any ID not listed falls through to the settings icon.
             switch (t_log_enum)
             {
-                case EcTypes.Event_ID.CRASH_SENSOR_WARNING:
+                case EcTypes.Event_ID.SensorZRamWarning:
                     _entryIcon = Properties.Resources.Crash_Warning;
                     break;
 
-                case EcTypes.Event_ID.CRASH_SENSOR_CRITICAL:
+                case EcTypes.Event_ID.SensorZRamCritical:
                     _entryIcon = Properties.Resources.Crash_Critical;
                     break;
 
-                case EcTypes.Event_ID.VIBRATION_SENSOR_WARNING:
+                case EcTypes.Event_ID.SensorBaseWarning:
                     _entryIcon = Properties.Resources.Vibration_Warning;
                     break;
 
-                case EcTypes.Event_ID.VIBRATION_SENSOR_CRITICAL:
+                case EcTypes.Event_ID.SensorBaseCritical:
                     _entryIcon = Properties.Resources.Vibration_Critical;
                     break;
 
-                case EcTypes.Event_ID.TEMPERATURE_SENSOR_WARNING:
-                case EcTypes.Event_ID.TEMPERATURE_SENSOR_WARNING_10S:
+                case EcTypes.Event_ID.SensorTempHighWarning:
+                case EcTypes.Event_ID.SensorTempLowWarning:
                     _entryIcon = Properties.Resources.Temperature_Warning;
                     break;
 
-                case EcTypes.Event_ID.TEMPERATURE_SENSOR_CRITICAL:
-                case EcTypes.Event_ID.ROOM_TEMP_CRITICAL_LOW:
-                case EcTypes.Event_ID.ROOM_TEMP_WARNING_LOW:
-                case EcTypes.Event_ID.TEMPERATURE_SENSOR_CRITICAL_10S:
+                case EcTypes.Event_ID.SensorTempHighCritical:
+                case EcTypes.Event_ID.SensorTempLowCritical:
+                case EcTypes.Event_ID.SensorTempSwing1HrCritical:
+                case EcTypes.Event_ID.SensorTempSwing24HrCritical:
                     _entryIcon = Properties.Resources.Temperature_Critical;
                     break;
 
-                case EcTypes.Event_ID.ROOM_HUMIDITY_WARNING:
+                case EcTypes.Event_ID.SensorHumidityWarning:
                     _entryIcon = Properties.Resources.Humidity_Warning;
                     break;
 
-                case EcTypes.Event_ID.ROOM_HUMIDITY_CRITICAL:
+                case EcTypes.Event_ID.SensorHumidityCritical:
                     _entryIcon = Properties.Resources.Humidity_Critical;
                     break;
 
-                case EcTypes.Event_ID.ROOM_PRESSURE_WARNING:
-                case EcTypes.Event_ID.PRESSURE_ABNORMALLY_HIGH:
+                case EcTypes.Event_ID.SensorAirPressureHighWarning:
+                case EcTypes.Event_ID.SensorAirPressureLowWarning:
                     _entryIcon = Properties.Resources.AirPressure_Warning;
                     break;
 
-                case EcTypes.Event_ID.ROOM_PRESSURE_CRITICAL:
-                case EcTypes.Event_ID.PRESSURE_ABNORMALLY_LOW:
+                case EcTypes.Event_ID.SensorAirPressureHighCritical:
+                case EcTypes.Event_ID.SensorAirPressureLowCritical:
                     _entryIcon = Properties.Resources.AirPressure_Critical;
                     break;
 
-                case EcTypes.Event_ID.LIGHT_SENSOR_WARNING_LOW:
-                case EcTypes.Event_ID.LIGHT_SENSOR_WARNING_HIGH:
+                case EcTypes.Event_ID.SensorLuminanceLowWarning:
+                case EcTypes.Event_ID.SensorLuminanceHighWarning:
                     _entryIcon = Properties.Resources.Luminance_Warning;
                     break;
 
-                case EcTypes.Event_ID.LIGHT_SENSOR_CRITICAL_LOW:
-                case EcTypes.Event_ID.LIGHT_SENSOR_CRITICAL_HIGH:
+                case EcTypes.Event_ID.SensorLuminanceLowCritical:
+                case EcTypes.Event_ID.SensorLuminanceHighCritical:
                     _entryIcon = Properties.Resources.Luminance_Critical;
                     break;
 
-                case EcTypes.Event_ID.CRASH_SENSOR_DISCONNECTED:
+                case EcTypes.Event_ID.ZRamDisconnected:
                     _entryIcon = Properties.Resources.Crash_Disconnected;
                     break;
 
-                case EcTypes.Event_ID.VIBRATION_SENSOR_DISCONNECTED:
+                case EcTypes.Event_ID.BaseDisconnected:
                     _entryIcon = Properties.Resources.Vibration_Disconnected;
                     break;
 
-                case EcTypes.Event_ID.ROOM_TEMP_DISCONNECTED:
+                case EcTypes.Event_ID.TempDisconnected:
                     _entryIcon = Properties.Resources.Temperature_Disconnected;
                     break;
 
-                case EcTypes.Event_ID.ROOM_HUMIDITY_SENSOR_DISCONNECTED:
+                case EcTypes.Event_ID.HumidityDisconnected:
                     _entryIcon = Properties.Resources.Humidity_Disconnected;
                     break;
 
-                case EcTypes.Event_ID.ROOM_PRESSURE_SENSOR_DISCONNECTED:
+                case EcTypes.Event_ID.AirPressureDisconnected:
                     _entryIcon = Properties.Resources.AirPressure_Disconnected;
                     break;
 
-                case EcTypes.Event_ID.LIGHT_SENSOR_DISCONNECTED:
+                case EcTypes.Event_ID.LuminanceDisconnected:
                     _entryIcon = Properties.Resources.Luminance_Disconnected;
                     break;
 
 
-                case EcTypes.Event_ID.SENSOR_BUS_DISCONNECTED:
-                case EcTypes.Event_ID.NO_SENSORS_CONNECTED:
+                case EcTypes.Event_ID.I2CLockupError:
+                case EcTypes.Event_ID.I2CError:
                     _entryIcon = Properties.Resources.Sensor_bus_status_critical;
                     break;
 
-                case EcTypes.Event_ID.EVENT_PROBE_FILE_READ:
-                case EcTypes.Event_ID.EVENT_PROGRAM_FILE_READ:
-                case EcTypes.Event_ID.EVENT_STAT_FILE_READ:
-                case EcTypes.Event_ID.EVENT_PROGRAM_COMPLETE:
+                case EcTypes.Event_ID.PartProgramOpened:
+                case EcTypes.Event_ID.PartProgramClosed:
+                case EcTypes.Event_ID.PartProgramStarted:
+                case EcTypes.Event_ID.PartProgramStopped:
                     // Measurement-program events use an icon resource that is converted to a
                     // bitmap, so a new Bitmap is created for every entry of these types.
                     _entryIcon = Properties.Resources.PCDMIS.ToBitmap();
                     break;
 
                 // A detected bus shows the same image as a disconnected bus.
-                case EcTypes.Event_ID.EVENT_SENSOR_BUS_DETECTED:
+                case EcTypes.Event_ID.PCDMISControllerError:
                     _entryIcon = Properties.Resources.Sensor_bus_status_critical;
                     break;
 

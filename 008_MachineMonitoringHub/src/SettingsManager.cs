@@ -454,7 +454,7 @@ namespace MachineMonitoringHub
             }
 
             // The stream used here is the same for every SensorId other than -1.
-            CS_PulseEC_Interface.HubStreams.SettingsTempSensor1(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent (ref newSettings);
+            CS_PulseEC_Interface.HubStreams.SettingsTempSensor1(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent (out newSettings);
 
             var changed = (_SettingsCache.low_warning != newSettings.low_warning) ||
                           (_SettingsCache.hi_warning != newSettings.hi_warning) ||
@@ -568,11 +568,11 @@ namespace MachineMonitoringHub
             // swaps the cache and returns true.
             if (SensorId == 1)
             {
-                CS_PulseEC_Interface.HubStreams.SettingsAccelSensor1(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(ref newSettings);
+                CS_PulseEC_Interface.HubStreams.SettingsAccelSensor1(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(out newSettings);
             }
             else if (SensorId == 2)
             {
-                CS_PulseEC_Interface.HubStreams.SettingsAccelSensor2(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(ref newSettings);
+                CS_PulseEC_Interface.HubStreams.SettingsAccelSensor2(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(out newSettings);
             }
 
             // Compared against the old cache before it is overwritten below.
@@ -745,7 +745,7 @@ namespace MachineMonitoringHub
             // Passed by ref to ReadCurrent, so it must be created first.
             CommonThresholdSettings newSettings = new CommonThresholdSettings();
             
-            CS_PulseEC_Interface.HubStreams.SettingsHumiditySensor1(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(ref newSettings);
+            CS_PulseEC_Interface.HubStreams.SettingsHumiditySensor1(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(out newSettings);
 
             ProcessNewSettings(newSettings);
 
@@ -784,7 +784,7 @@ namespace MachineMonitoringHub
             CommonThresholdSettings newSettings = new CommonThresholdSettings();
             
             // Every id other than -1 reads this same stream.
-            CS_PulseEC_Interface.HubStreams.SettingsPressureSensor1(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(ref newSettings);
+            CS_PulseEC_Interface.HubStreams.SettingsPressureSensor1(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(out newSettings);
 
             ProcessNewSettings(newSettings);
 
@@ -821,7 +821,7 @@ namespace MachineMonitoringHub
             CommonThresholdSettings newSettings = new CommonThresholdSettings();
             
             // Every id other than -1 reads this same stream.
-            CS_PulseEC_Interface.HubStreams.SettingsLightSensor1(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(ref newSettings);
+            CS_PulseEC_Interface.HubStreams.SettingsLightSensor1(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(out newSettings);
 
             ProcessNewSettings(newSettings);
 

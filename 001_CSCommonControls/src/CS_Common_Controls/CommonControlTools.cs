@@ -1,4 +1,4 @@
-using CS_Tools.Log;
+using static CS_Tools.Log;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

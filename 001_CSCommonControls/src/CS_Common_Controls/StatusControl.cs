@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 using CS_Tools;
-using CS_Tools.Extensions;
 
 
 namespace CS_Common_Controls
@@ -38,8 +37,8 @@ namespace CS_Common_Controls
     /// <summary>
     /// Link up the Status window to the log set in the object.
     /// </summary>
-    public void set_LogHandler(CS_Tools.Log logHandler)
-    {
+    public CS_Tools.Log LogHandler { set
+    { CS_Tools.Log logHandler = value;
       try
       {
         messageMutex.WaitOne();
@@ -91,7 +90,7 @@ namespace CS_Common_Controls
       {
         messageMutex.ReleaseMutex();
       }
-    }
+    } }
     
     /// <summary>
     /// Length of the console 

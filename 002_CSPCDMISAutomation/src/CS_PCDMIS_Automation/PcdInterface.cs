@@ -363,7 +363,7 @@ namespace CS_PCDMIS_Automation
         {
             Log.Zone(ConfigPcdmis.ZoneId).DevDbg();
             RunStatus = PcdmisTypes.RunStatus.PCD_STAT_NOT_RUNNING;
-            if (DmisApp != null)
+            if (DmisApp != null && System.Runtime.InteropServices.Marshal.IsComObject(DmisApp))
             {
                 // Releases this runtime's reference to the COM application object; DmisApp must
                 // not be used after this.

@@ -3,41 +3,42 @@ using System.Runtime.InteropServices;
 namespace PCDLRN
 {
 	/// <summary>
-	/// TypeIdentifier with this type library GUID lets these local declarations stand in for the
-	/// embedded interop types, so the full interop assembly is not needed at runtime.
+	/// Local declarations of the measuring program's interop types (type library
+	/// 561FD8CB-81B3-4589-97B6-7C4669FCB4FD). They carry no TypeIdentifier: the compiler hides such
+	/// types from other assemblies, and the automation object (stubs/PCDLRN) implements them there.
 	/// </summary>
-	[ComVisible(false), TypeIdentifier("561FD8CB-81B3-4589-97B6-7C4669FCB4FD", "PCDLRN.IApplicationEvents_OnOpenExecutionDialogEventHandler")]
+	[ComVisible(false)]
 	public delegate void IApplicationEvents_OnOpenExecutionDialogEventHandler([MarshalAs(UnmanagedType.Interface)] ExecutionWindow ExecutionWindow);
 
-	[ComVisible(false), TypeIdentifier("561FD8CB-81B3-4589-97B6-7C4669FCB4FD", "PCDLRN.IApplicationEvents_OnOpenPartProgramEventHandler")]
+	[ComVisible(false)]
 	public delegate void IApplicationEvents_OnOpenPartProgramEventHandler([MarshalAs(UnmanagedType.Interface)] PartProgram PartProg);
 
-	[ComVisible(false), TypeIdentifier("561FD8CB-81B3-4589-97B6-7C4669FCB4FD", "PCDLRN.IApplicationEvents_OnClosePartProgramEventHandler")]
+	[ComVisible(false)]
 	public delegate void IApplicationEvents_OnClosePartProgramEventHandler([MarshalAs(UnmanagedType.Interface)] PartProgram PartProg);
 
-	[ComVisible(false), TypeIdentifier("561FD8CB-81B3-4589-97B6-7C4669FCB4FD", "PCDLRN.IApplicationEvents_OnEndExecutionEventHandler")]
+	[ComVisible(false)]
 	public delegate void IApplicationEvents_OnEndExecutionEventHandler([MarshalAs(UnmanagedType.Interface)] PartProgram PartProg, [In] int TerminationType);
 
-	[ComVisible(false), TypeIdentifier("561FD8CB-81B3-4589-97B6-7C4669FCB4FD", "PCDLRN.IApplicationEvents_OnStartExecutionEventHandler")]
+	[ComVisible(false)]
 	public delegate void IApplicationEvents_OnStartExecutionEventHandler([MarshalAs(UnmanagedType.Interface)] PartProgram PartProg);
 
-	[ComVisible(false), TypeIdentifier("561FD8CB-81B3-4589-97B6-7C4669FCB4FD", "PCDLRN.IApplicationEvents_OnPCDMessageBoxCloseEventHandler")]
+	[ComVisible(false)]
 	public delegate void IApplicationEvents_OnPCDMessageBoxCloseEventHandler([MarshalAs(UnmanagedType.Interface)] PCDMessageBox PCDMessageBox, [In] int PushedBtnID);
 
-	[ComVisible(false), TypeIdentifier("561FD8CB-81B3-4589-97B6-7C4669FCB4FD", "PCDLRN.IApplicationEvents_OnPCDMessageBoxOpenEventHandler")]
+	[ComVisible(false)]
 	public delegate void IApplicationEvents_OnPCDMessageBoxOpenEventHandler([MarshalAs(UnmanagedType.Interface)] PCDMessageBox PCDMessageBox);
 
-	[ComVisible(false), TypeIdentifier("561FD8CB-81B3-4589-97B6-7C4669FCB4FD", "PCDLRN.IPartProgramEvents_OnEndExecutionEventHandler")]
+	[ComVisible(false)]
 	public delegate void IPartProgramEvents_OnEndExecutionEventHandler([In] int TerminationType);
 
 	/// <summary>
 	/// The error text arrives as a COM BSTR and is marshalled to a managed string before
 	/// ControllerErrorMessage parses it.
 	/// </summary>
-	[ComVisible(false), TypeIdentifier("561FD8CB-81B3-4589-97B6-7C4669FCB4FD", "PCDLRN.IPartProgramEvents_OnExecuteDialogErrorMsgEventHandler")]
+	[ComVisible(false)]
 	public delegate void IPartProgramEvents_OnExecuteDialogErrorMsgEventHandler([MarshalAs(UnmanagedType.BStr)] [In] string ErrorMsg);
 
-	[ComVisible(false), TypeIdentifier("561FD8CB-81B3-4589-97B6-7C4669FCB4FD", "PCDLRN.ENUM_PCDMSG_TYPES")]
+	[ComVisible(false)]
 	public enum ENUM_PCDMSG_TYPES
 	{
 		/// <summary>

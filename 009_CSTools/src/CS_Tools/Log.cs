@@ -388,6 +388,8 @@ namespace CS_Tools
         /// <returns></returns>
         public static string FuncStr(object obj, string function) { return FuncStr(obj.GetType().Name, function); }
         public static string FuncStr(string className, string function) { return className + "." + function + "()"; }
+        public static string SourcePath([CallerFilePath] string sourceFilePath = "") { return sourceFilePath; }
+        public static int SourceLine([CallerLineNumber] int sourceLineNumber = 0) { return sourceLineNumber; }
         #endregion Static/Private
         #endregion formatting
 
@@ -436,7 +438,7 @@ namespace CS_Tools
                 }
             }
         }
-        public void DevDbg(string message, [CallerMemberName] string callingMethod = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int sourceLineNumber = 0)
+        public void DevDbg(string message = "", [CallerMemberName] string callingMethod = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int sourceLineNumber = 0)
         { 
             if (EnableDebugging) {
                 // A leading newline puts non-blank text on its own line below the timestamp and
@@ -458,7 +460,7 @@ namespace CS_Tools
                 "ExceptionType: " + ex.GetType().ToString(), 
             callingMethod, sourceFilePath, sourceLineNumber);
         }
-        public void DevErr(string message, [CallerMemberName] string callingMethod = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int sourceLineNumber = 0)
+        public void DevErr(string message = "", [CallerMemberName] string callingMethod = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int sourceLineNumber = 0)
         {
             if (!string.IsNullOrWhiteSpace(message)) { message = Environment.NewLine + message; }
             string messageToPost = FormatVerbose(message, callingMethod, sourceFilePath, sourceLineNumber);

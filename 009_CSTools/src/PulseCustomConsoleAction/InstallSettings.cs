@@ -366,6 +366,10 @@ namespace PulseCustomConsoleAction
                                                           AccessControlType.Allow));
                 Directory.SetAccessControl(destination.ProgramDataFilePath, ds);
             }
+            catch(PlatformNotSupportedException ex)     //  No Windows ACLs (Mono): migrate without them
+            {
+                Log.Global.Warning("Directory access control not set: " + ex.Message);
+            }
             catch(Exception ex)
             {
                 Log.Global.Error("Failed to set directory access control because:" + Environment.NewLine
