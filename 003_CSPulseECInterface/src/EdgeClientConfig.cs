@@ -1,5 +1,5 @@
 using CS_Tools;
-using EcTypes;
+using static CS_PulseEC_Interface.EcTypes;
 using System;
 using System.IO;
 
@@ -30,7 +30,7 @@ namespace CS_PulseEC_Interface
             new IniConfig()
             {
                 ClientName = "EC_PULSE_PUBLISHER",
-                IniFile = "ec_pcdmis_publisher.ini",
+                IniFile = "ec_pulse_publisher.ini",
                 Role = ECRole.Pulse_Service,
                 XmlFileName = "ec_pulse_publisher.xml",
             },

@@ -1,7 +1,7 @@
 using CS_Tools;
 using Core;
 using Core.TypeSystem;
-using EcTypes;
+using static CS_PulseEC_Interface.EcTypes;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -535,7 +535,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -592,7 +592,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId);
             }
         }
         public ErrorStatus Write(EdgeClientTypeCollection.ClientInfo data)
@@ -603,7 +603,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId);
 
             // write the new data sample
             try
@@ -666,7 +666,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId);
             }
         }
         public ErrorStatus Write(EdgeClientTypeCollection.GenericBool data)
@@ -677,7 +677,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -724,7 +724,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
         public ErrorStatus Write(EdgeClientTypeCollection.GenericString data)
@@ -735,7 +735,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -782,7 +782,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
         public ErrorStatus ReadCurrent(out EdgeClientTypeCollection.GenericString data)
@@ -807,7 +807,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -849,7 +849,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
         public ErrorStatus ReadCurrent(out EdgeClientTypeCollection.GenericInt32 data)
@@ -874,7 +874,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -916,7 +916,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
         /// <summary>
@@ -945,7 +945,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -988,7 +988,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
 
@@ -1033,7 +1033,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
 
@@ -1073,7 +1073,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
 
@@ -1113,7 +1113,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
 
@@ -1157,7 +1157,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
 
@@ -1197,7 +1197,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
 
@@ -1246,7 +1246,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
         public ErrorStatus Write(EdgeClientTypeCollection.TempSensorSettings data)
@@ -1257,7 +1257,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -1319,7 +1319,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
         /// <summary>
@@ -1328,7 +1328,7 @@ namespace CS_PulseEC_Interface
         /// </summary>
         public ErrorStatus Write(EdgeClientTypeCollection.CommonThresholdSettings data)
         {
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -1385,7 +1385,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
         public ErrorStatus Write(EdgeClientTypeCollection.AccelSensorSettings data)
@@ -1396,7 +1396,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -1462,7 +1462,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
         public ErrorStatus Write(EdgeClientTypeCollection.SystemSettings data)
@@ -1473,7 +1473,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -1550,7 +1550,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
         public ErrorStatus Write(EdgeClientTypeCollection.AdvancedSettings data)
@@ -1561,7 +1561,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -1618,7 +1618,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
         public ErrorStatus Write(EdgeClientTypeCollection.RebootHub data)
@@ -1629,7 +1629,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -1672,7 +1672,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
         public ErrorStatus Write(EdgeClientTypeCollection.ZeroSensors data)
@@ -1683,7 +1683,7 @@ namespace CS_PulseEC_Interface
                 return ErrorStatus.ERROR_INVALID_TYPE_COLLECTION;
             }
 
-            data.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+            data.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
 
             // write the new data sample
             try
@@ -1739,7 +1739,7 @@ namespace CS_PulseEC_Interface
             finally
             {
                 data = returnVal;
-                returnVal.PrintData(MessageType.DevDbg, ECConfig.ZoneId, FullStreamName);
+                returnVal.PrintData(MessageType.TypeDevDebug, ECConfig.ZoneId, FullStreamName);
             }
         }
     }

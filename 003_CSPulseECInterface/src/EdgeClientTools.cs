@@ -1,6 +1,6 @@
 using CS_Tools;
 using Core.TypeSystem;
-using EcTypes;
+using static CS_PulseEC_Interface.EcTypes;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -160,7 +160,7 @@ namespace CS_PulseEC_Interface
         /// <summary>
         /// A string holding just a single NUL character also counts as empty.
         /// </summary>
-        public static bool EcStringIsNullOrWhiteSpace(string ecString)
+        public static bool EcStringIsNullOrWhiteSpace(this string ecString)
         {
             if (String.IsNullOrWhiteSpace(ecString)) return true;
             if (ecString == "\0") return true;
@@ -168,7 +168,7 @@ namespace CS_PulseEC_Interface
             return false;
         }
 
-        public static string EcToString(string ecString)
+        public static string EcToString(this string ecString)
         {
             if (ecString == "\0") return "";
 
@@ -183,21 +183,21 @@ namespace CS_PulseEC_Interface
         {
             string processName = "mosquitto";
 
-            var sc = new ServiceController
-            {
-                ServiceName = processName
-            };
-
             try
             {
-                // Status throws InvalidOperationException when the service is not installed; that
-                // case falls through to the process check.
+                var sc = new ServiceController
+                {
+                    ServiceName = processName
+                };
+
+                // Status throws InvalidOperationException when the service is not installed (Mono:
+                // NotImplementedException); that case falls through to the process check.
                 if (sc.Status == ServiceControllerStatus.Running)
                 {
                     return true;
                 }
             }
-            catch (InvalidOperationException)
+            catch (Exception)
             {
             }
 

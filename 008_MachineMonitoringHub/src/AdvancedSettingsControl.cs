@@ -178,7 +178,7 @@ namespace MachineMonitoringHub
 			}
 			 
 			string user = "root";
-			string host = "192.168.7.2";
+			string host = Tools.HubAddress;
 			System.Windows.Forms.OpenFileDialog OpenDlg = new System.Windows.Forms.OpenFileDialog();
 			OpenDlg.Filter = "tar files (*.tar)|*.tar";
 			OpenDlg.FilterIndex = 1;

@@ -3,22 +3,9 @@ using System.IO;
 using System.Windows.Forms;
 
 using CS_Tools;
-using CS_Tools.Database.Data;
-using CS_Tools.Database.Interface.EdgeServer;
-using CS_Tools.CustomControlTools.AddInManager;
-using CS_Tools.Netowrking;
-using CS_Tools.Database;
-using CS_Tools.Netowrking.Data;
 
 namespace MachineMonitoringHub
 {
-    using CS_Tools.CustomControlTools.AddInManager;
-    using CS_Tools.Database.Data;
-    using CS_Tools.Database.Interface.EdgeServer;
-    using CS_Tools.Netowrking;
-    using CS_Tools.Netowrking.Data;
-    using CS_Tools.Settings;
-    using CS_Tools.Updater;
     using CS_Tools;
 
     //--------------------------------------------------------------------------

@@ -45,7 +45,7 @@ namespace MachineMonitoringHub
             // The null check avoids invoking an event with no subscribers, which would throw.
             if (this.OnBurgerButtonClick != null)
             {
-                (OnBurgerButtonClick)(sender, e);
+                OnBurgerButtonClick(sender, e);
             }
         }
 
@@ -57,7 +57,7 @@ namespace MachineMonitoringHub
             if (this.OnAboutButtonClick != null)
             {
                 ButtonClicked(ref AboutButton);
-                (OnAboutButtonClick)(sender, e);
+                OnAboutButtonClick(sender, e);
             }
         }
 
@@ -67,7 +67,7 @@ namespace MachineMonitoringHub
             if (this.OnSensorButtonClick != null)
             {
                 ButtonClicked(ref SensorSettingsButton);
-                (OnSensorButtonClick)(sender, e);
+                OnSensorButtonClick(sender, e);
             }
         }
 
@@ -77,7 +77,7 @@ namespace MachineMonitoringHub
             if (this.OnSystemButtonClick != null)
             {
                 ButtonClicked(ref SystemSettingsButton);
-                (OnSystemButtonClick)(sender, e);
+                OnSystemButtonClick(sender, e);
             }
         }
 
@@ -87,7 +87,7 @@ namespace MachineMonitoringHub
             if (this.OnAlertsButtonClick != null)
             {
                 ButtonClicked(ref AlertsSettingsButton);
-                (OnAlertsButtonClick)(sender, e);
+                OnAlertsButtonClick(sender, e);
             }
         }
 
@@ -97,7 +97,7 @@ namespace MachineMonitoringHub
             if (this.OnAdvancedButtonClick != null)
             {
                 ButtonClicked(ref AdvancedSettingsButton);
-                (OnAdvancedButtonClick)(sender, e);
+                OnAdvancedButtonClick(sender, e);
             }
         }
 

@@ -3,13 +3,11 @@ using CS_Common_Controls;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using static CS_Tools.CommonTools;
-using static CS_Tools.DynamicSettings;
 using MachineMonitoringHub.Properties;
 
 namespace MachineMonitoringHub
@@ -1082,15 +1080,15 @@ namespace MachineMonitoringHub
 							return Resources.StatusLostConnectionStr;
 						}
 						// The number of decimals depends on the unit, for example 1.5 shows as
-						// "1.5" in PSI, "1.50" in bar and "1.500" in kPa. An unknown unit is
+						// "1.5" in PSI, "1.50" in bar and "1.500" in MPa. An unknown unit is
 						// logged and falls back to one decimal.
 						switch (SettingsManager.Settings.User.AirPressureUnits)
 						{
-							case AirPressureUnitsEnum.PSI:
+							case AirPressureUnitsEnum.PSIUnits:
 								return string.Format("{0:0.0}", CS_Tools.CommonTools.objToDouble(row["data1"]));
-							case AirPressureUnitsEnum.BAR:
+							case AirPressureUnitsEnum.BarsUnits:
 								return string.Format("{0:0.00}", CS_Tools.CommonTools.objToDouble(row["data1"]));
-							case AirPressureUnitsEnum.KPA:
+							case AirPressureUnitsEnum.MPascalUnits:
 								return string.Format("{0:0.000}", CS_Tools.CommonTools.objToDouble(row["data1"]));
 							default:
 								CS_Tools.Log.Global.DevErr("Unhandled case" + SettingsManager.Settings.User.AirPressureUnits.ToString());

@@ -8,14 +8,14 @@ using System.Resources;
 using System.ServiceProcess;
 using System.Threading;
 using System.Windows.Forms;
-using CS_PCDMIS_Automation.PcdmisTypes;
+using static CS_PCDMIS_Automation.PcdmisTypes;
 using CS_PulseEC_Interface;
 using CS_Tools;
-using CS_Tools.SensorData;
 using MachineMonitoringHub;
 using MachineMonitoringHub.Properties;
 using ZedGraph;
 using PulseECInterface;
+using DataCollectionWrapper;
 
 namespace MachineMonitoringHub
 {
@@ -1362,9 +1362,9 @@ namespace MachineMonitoringHub
             ErrorEnum activeAirPressureSensorCons = ErrorEnum.NO_ERROR;
 
             string cultureName = SettingsManager.Settings.Advanced.Language;
-            // An empty or "us" language setting falls back to "en", so GetCultureInfo is never
-            // called with an empty or unknown name for those two cases.
-            if (cultureName.Equals("") || cultureName.Equals("us"))
+            // An empty, unset ("\0") or "us" language setting falls back to "en", so GetCultureInfo is never
+            // called with an empty or unknown name for those cases.
+            if (cultureName.Equals("") || cultureName.Equals("\0") || cultureName.Equals("us"))
             {
                 cultureName = "en";
             }

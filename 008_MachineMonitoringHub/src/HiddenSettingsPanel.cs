@@ -271,7 +271,7 @@ namespace MachineMonitoringHub
                 {
                     // Only a FormatException is caught. On a non-numeric suffix, the stored port
                     // number is left unchanged and the error is logged.
-                    number = numberStr.ToInt32();
+                    number = CommonTools.ToInt32(numberStr);
                     SettingsManager.Settings.System.SerialPortNumber = number;
                 }
                 catch (FormatException e)
@@ -428,13 +428,13 @@ namespace MachineMonitoringHub
             IgnorePressureUnitsChange = true;
             switch (pressureUnits)
             {
-                case CS_Tools.CommonTools.AirPressureUnitsEnum.bars:
+                case CS_Tools.CommonTools.AirPressureUnitsEnum.BarsUnits:
                     airPressureUnitsBars.Checked = true;
                     break;
-                case CS_Tools.CommonTools.AirPressureUnitsEnum.mPa:
+                case CS_Tools.CommonTools.AirPressureUnitsEnum.MPascalUnits:
                     airPressureUnitsMPascal.Checked = true;
                     break;
-                case CS_Tools.CommonTools.AirPressureUnitsEnum.PSI:
+                case CS_Tools.CommonTools.AirPressureUnitsEnum.PSIUnits:
                     airPressureUnitsPSI.Checked = true;
                     break;
                 // Unknown units are logged and shown as PSI. The settings value is not changed
@@ -629,11 +629,11 @@ namespace MachineMonitoringHub
 
             // PSI is used if no button is checked. This matches the fallback in
             // UpdateAirPressureSensorControls.
-            var newUnits = CS_Tools.CommonTools.AirPressureUnitsEnum.PSI;
+            var newUnits = CS_Tools.CommonTools.AirPressureUnitsEnum.PSIUnits;
 
-            if (airPressureUnitsPSI.Checked) { newUnits = CS_Tools.CommonTools.AirPressureUnitsEnum.PSI; }
-            else if (airPressureUnitsBars.Checked) { newUnits = CS_Tools.CommonTools.AirPressureUnitsEnum.bars; }
-            else if (airPressureUnitsMPascal.Checked) { newUnits = CS_Tools.CommonTools.AirPressureUnitsEnum.mPa; }
+            if (airPressureUnitsPSI.Checked) { newUnits = CS_Tools.CommonTools.AirPressureUnitsEnum.PSIUnits; }
+            else if (airPressureUnitsBars.Checked) { newUnits = CS_Tools.CommonTools.AirPressureUnitsEnum.BarsUnits; }
+            else if (airPressureUnitsMPascal.Checked) { newUnits = CS_Tools.CommonTools.AirPressureUnitsEnum.MPascalUnits; }
             else
             {
                 Log.Global.DevErr("No radio buttons checked");

@@ -9,6 +9,7 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using ZedGraph;
+using DataCollectionWrapper;
 
 namespace MachineMonitoringHub
 {
@@ -624,11 +625,11 @@ namespace MachineMonitoringHub
                     {
                         switch (SettingsManager.Settings.User.AirPressureUnits)
                         {
-                            case CommonTools.AirPressureUnitsEnum.PSI:
+                            case CommonTools.AirPressureUnitsEnum.PSIUnits:
                                 return (String.Format("{0:0.0}psi", value));
-                            case CommonTools.AirPressureUnitsEnum.BARS:
+                            case CommonTools.AirPressureUnitsEnum.BarsUnits:
                                 return (String.Format("{0:0.00}bars", value));
-                            case CommonTools.AirPressureUnitsEnum.MPA:
+                            case CommonTools.AirPressureUnitsEnum.MPascalUnits:
                                 return (String.Format("{0:0.000}MPa", value));
                             // An unknown pressure unit is reported to the dev log and falls back
                             // to psi formatting.
@@ -851,16 +852,16 @@ namespace MachineMonitoringHub
             var line4 = new LineObj(Color.White, 1.0, 0.0, 1.0, 1.0);
 
             line1.ZOrder = ZOrder.A_InFront;
-            line1.Location.CoordinateFrame = CoordType.AxisFraction; 
+            line1.Location.CoordinateFrame = CoordType.ChartFraction; 
             line1.IsClippedToChartRect = true;
             line2.ZOrder = ZOrder.A_InFront;
-            line2.Location.CoordinateFrame = CoordType.AxisFraction; 
+            line2.Location.CoordinateFrame = CoordType.ChartFraction; 
             line2.IsClippedToChartRect = true;
             line3.ZOrder = ZOrder.A_InFront;
-            line3.Location.CoordinateFrame = CoordType.AxisFraction; 
+            line3.Location.CoordinateFrame = CoordType.ChartFraction; 
             line3.IsClippedToChartRect = true;
             line4.ZOrder = ZOrder.A_InFront;
-            line4.Location.CoordinateFrame = CoordType.AxisFraction; 
+            line4.Location.CoordinateFrame = CoordType.ChartFraction; 
             line4.IsClippedToChartRect = true;
 
             line1.Line.Style = DashStyle.Solid;

@@ -1,26 +1,15 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using System.Diagnostics.Eventing.Reader;
 using System.IO;
 using System.Linq;
 
 
 using CS_Tools;
 
-using CS_BaseClassLibrary;
 using CS_Common_Controls;
 using CS_PulseEC_Interface;
-using CS_Tools.GeneralUtilities;
 using CS_PCDMIS_Automation;
-using CS_Technologies__Common;
-using CS_Technologies__Common.Machines.Controller;
-using CS_Technologies__Common.Machines.Controller.Programs;
-using CS_Technologies__Common.Machines.Controller.Programs.Reports;
-using CS_Technologies__Common.Machines.Controller.Programs.Reports.Dimensions;
-using CS_Technologies__Common.Machines.Controller.Programs.Reports.PCDMIS;
-using CS_Technologies__Common.Pulse_Network;
-using CS_Technologies__Local.Servers;
 
 using ZedGraph;
 

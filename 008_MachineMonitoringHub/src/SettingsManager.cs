@@ -1,5 +1,5 @@
-using CS_PulseEC_Interface.EdgeClientTypeCollection;
-using CS_Tools.Log;
+using static CS_PulseEC_Interface.EdgeClientTypeCollection;
+using static CS_Tools.Log;
 
 namespace MachineMonitoringHub
 {

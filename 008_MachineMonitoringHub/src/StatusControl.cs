@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using CS_Common_Controls;
+using DataCollectionWrapper;
 
 namespace MachineMonitoringHub
 {

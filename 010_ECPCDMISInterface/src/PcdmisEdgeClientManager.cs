@@ -5,7 +5,7 @@ using CS_PCDMIS_Automation;
 
 using EC_PCDMIS_Interface.Properties;
 using CS_PulseEC_Interface;
-using CS_PulseEC_Interface.ECSingletons;
+using static CS_PulseEC_Interface.ECSingletons;
 using System.Timers;
 
 namespace EC_PCDMIS_Interface
@@ -125,7 +125,7 @@ namespace EC_PCDMIS_Interface
             
             // A failure to generate the ini file is only logged and setup continues. Its message
             // is handed to InitEdgeClient either way.
-            if( !EdgeClientTools.GenerateIniFileIfNotExist( EcTypes.ECRole.EC_PCDMIS,
+            if( !EdgeClientTools.GenerateIniFileIfNotExist( EcTypes.ECRole.PCDMIS_Interface,
                                                             Consts.ConfigAppPcdmis.ConfigDirectory,
                                                             Consts.ConfigAppPcdmis.LogDirectory,
                                                             out outputMessage
@@ -136,7 +136,7 @@ namespace EC_PCDMIS_Interface
 
             // Initialize the Edge Client Interface
             EcTypes.ErrorStatus status = ECManager.InitEdgeClient(outputMessage);
-            if (status != EcTypes.ErrorStatus.EC_SUCCESS)
+            if (status != EcTypes.ErrorStatus.NO_ERROR)
             {
                 Log.Global.DevErr("Failed to intialize Edge Client Interface because: " + status);
                 return false;
@@ -181,7 +181,7 @@ namespace EC_PCDMIS_Interface
                 // The local clock is read when the handler runs, so the stamp marks arrival here
                 // rather than any time reported by PC-DMIS.
                 tempData.Timestamp = EdgeClientTools.GetEcTimeStamp(DateTime.Now);
-                tempData.EventID = (int)PCDMISEventIDEnum.PART_LOADED;
+                tempData.EventID = (int)EcTypes.Event_ID.PartProgramOpened;
                 tempData.EventDescription = "PC-DMIS Part Program Opened";
                 tempData.Param0 = PartName;
                 tempData.Param1 = SerialNumber;
@@ -191,7 +191,7 @@ namespace EC_PCDMIS_Interface
 
                 // A failed write is logged and dropped, with no retry and no exception raised to
                 // the caller.
-                if (status != EcTypes.ErrorStatus.EC_SUCCESS)
+                if (status != EcTypes.ErrorStatus.NO_ERROR)
                 {
                     Log.Global.Error("Edge Client Send Error: " + status.ToString());
                 }
@@ -203,7 +203,7 @@ namespace EC_PCDMIS_Interface
 
                 EdgeClientTypeCollection.PulseEvent tempData = new EdgeClientTypeCollection.PulseEvent();
                 tempData.Timestamp = EdgeClientTools.GetEcTimeStamp(DateTime.Now);
-                tempData.EventID = (int)PCDMISEventIDEnum.PART_UNLOADED;
+                tempData.EventID = (int)EcTypes.Event_ID.PartProgramClosed;
                 tempData.EventDescription = "PC-DMIS Part Program Closed";
                 tempData.Param0 = PartName;
                 tempData.Param1 = SerialNumber;
@@ -211,7 +211,7 @@ namespace EC_PCDMIS_Interface
                 tempData.Param3 = FullName;
                 EcTypes.ErrorStatus status = PcdmisStreams.PulseEvent(ClientId).Write(tempData);
 
-                if (status != EcTypes.ErrorStatus.EC_SUCCESS)
+                if (status != EcTypes.ErrorStatus.NO_ERROR)
                 {
                     Log.Global.Error("Edge Client Send Error: " + status.ToString());
                 }
@@ -223,7 +223,7 @@ namespace EC_PCDMIS_Interface
 
                 EdgeClientTypeCollection.PulseEvent tempData = new EdgeClientTypeCollection.PulseEvent();
                 tempData.Timestamp = EdgeClientTools.GetEcTimeStamp(DateTime.Now);
-                tempData.EventID = (int)PCDMISEventIDEnum.PART_STOPPED;
+                tempData.EventID = (int)EcTypes.Event_ID.PartProgramStopped;
                 tempData.EventDescription = "PC-DMIS Part Program Stopped";
                 tempData.Param0 = PartName;
                 tempData.Param1 = SerialNumber;
@@ -231,7 +231,7 @@ namespace EC_PCDMIS_Interface
                 tempData.Param3 = FullName;
                 EcTypes.ErrorStatus status = PcdmisStreams.PulseEvent(ClientId).Write(tempData);
 
-                if (status != EcTypes.ErrorStatus.EC_SUCCESS)
+                if (status != EcTypes.ErrorStatus.NO_ERROR)
                 {
                     Log.Global.Error("Edge Client Send Error: " + status.ToString());
                 }
@@ -243,7 +243,7 @@ namespace EC_PCDMIS_Interface
 
                 EdgeClientTypeCollection.PulseEvent tempData = new EdgeClientTypeCollection.PulseEvent();
                 tempData.Timestamp = EdgeClientTools.GetEcTimeStamp(DateTime.Now);
-                tempData.EventID = (int)PCDMISEventIDEnum.PART_STARTED;
+                tempData.EventID = (int)EcTypes.Event_ID.PartProgramStarted;
                 tempData.EventDescription = "PC-DMIS Part Program Started";
                 tempData.Param0 = PartName;
                 tempData.Param1 = SerialNumber;
@@ -251,7 +251,7 @@ namespace EC_PCDMIS_Interface
                 tempData.Param3 = FullName;
                 EcTypes.ErrorStatus status = PcdmisStreams.PulseEvent(ClientId).Write(tempData);
 
-                if (status != EcTypes.ErrorStatus.EC_SUCCESS)
+                if (status != EcTypes.ErrorStatus.NO_ERROR)
                 {
                     Log.Global.Error("Edge Client Send Error: " + status.ToString());
                 }
@@ -267,7 +267,7 @@ namespace EC_PCDMIS_Interface
 
                 EdgeClientTypeCollection.PulseEvent tempData = new EdgeClientTypeCollection.PulseEvent();
                 tempData.Timestamp = EdgeClientTools.GetEcTimeStamp(DateTime.Now);
-                tempData.EventID = (int)PCDMISEventIDEnum.PCDMIS_CONTROLLER_ERROR;
+                tempData.EventID = (int)EcTypes.Event_ID.PCDMISControllerError;
                 tempData.EventDescription = "Controller Error Detected";
                 tempData.Param0 = error.FullMessage;
                 // The error layer code and the specific error code stay in separate parameters so
@@ -277,7 +277,7 @@ namespace EC_PCDMIS_Interface
                 tempData.Param3 = "";
                 EcTypes.ErrorStatus status = PcdmisStreams.PulseEvent(ClientId).Write(tempData);
 
-                if (status != EcTypes.ErrorStatus.EC_SUCCESS)
+                if (status != EcTypes.ErrorStatus.NO_ERROR)
                 {
                     Log.Global.Error("Edge Client Send Error: " + status.ToString());
                 }
@@ -293,7 +293,7 @@ namespace EC_PCDMIS_Interface
                 tempData.Value = partName;
                 EcTypes.ErrorStatus status = PcdmisStreams.PartName(ClientId).Write(tempData);
 
-                if (status != EcTypes.ErrorStatus.EC_SUCCESS)
+                if (status != EcTypes.ErrorStatus.NO_ERROR)
                 {
                     Log.Global.Error("Edge Client Send Error: " + status.ToString());
                 }
@@ -308,7 +308,7 @@ namespace EC_PCDMIS_Interface
                 tempData.Value = (int)runStatus;
                 EcTypes.ErrorStatus status = PcdmisStreams.RunStatus(ClientId).Write(tempData);
 
-                if (status != EcTypes.ErrorStatus.EC_SUCCESS)
+                if (status != EcTypes.ErrorStatus.NO_ERROR)
                 {
                     Log.Global.Error("Edge Client Send Error: " + status.ToString());
                 }
@@ -321,7 +321,7 @@ namespace EC_PCDMIS_Interface
                 tempData.Value = serialNumber;
                 EcTypes.ErrorStatus status = PcdmisStreams.SerialNumber(ClientId).Write(tempData);
 
-                if (status != EcTypes.ErrorStatus.EC_SUCCESS)
+                if (status != EcTypes.ErrorStatus.NO_ERROR)
                 {
                     Log.Global.Error("Edge Client Send Error: " + status.ToString());
                 }

@@ -306,7 +306,7 @@ public static class Serialization_Time
         {
             m_alert_queue_mutex = new Mutex();
             m_initialized = true;
-            SendEmailThread = new Thread(doSendEmailThread);
+            SendEmailThread = new Thread(doSendEmailThread) { IsBackground = true };
             SendEmailThread.Start();
         }
 

@@ -395,11 +395,11 @@ namespace PulseWindowsService
 
             Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Completed test message/text send Results: status={0}, Error ID={1}, message={2}", t_status, AlertsNotification.sendResult.error_id, AlertsNotification.sendResult.error_message);
 
-            CollectionLibraryInterface.ECWriteRequestResult(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Request_Result_Type.DC_ENGINE_SEND_TEST_MESSAGE_RESULT, request_result);
+            CollectionLibraryInterface.ECWriteRequestResult(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Request_Result_Type.CS_EC_SEND_TEST_NOTIFICATION_RESULT, request_result);
             System.Threading.Thread.Sleep(50);
 
             //Send result to GUI
-            CollectionLibraryInterface.ECWriteFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.DC_ENGINE_SEND_TEST_MESSAGE_FINISHED, true);
+            CollectionLibraryInterface.ECWriteFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.AlertsSendTestNotificationComplete, true);
         }
 
         public static bool ConnectedToHub
@@ -1112,7 +1112,7 @@ namespace PulseWindowsService
                             int timewindow = 1;
                             int updateFrequency = (int)param0;
 
-                            CollectionLibraryInterface.ECWriteSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_HUMIDITY_SENSOR,
+                            CollectionLibraryInterface.ECWriteSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS,
                                                                             (float)criticalHigh, (float)warningHigh, (float)criticalLow, (float)warningLow, updateFrequency);
                         }
                         break;
@@ -1144,7 +1144,7 @@ namespace PulseWindowsService
                             int updateFrequency = (int)param1;
 
                             CollectionLibraryInterface.ECWriteSensorSettingsWrapper(m_edgeclient_id, timewindow,
-                                                                            DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR,
+                                                                            DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS,
                                                                             (float)criticalHigh, (float)warningHigh, 0, 0, updateFrequency);
                         }
                         break;
@@ -1169,7 +1169,7 @@ namespace PulseWindowsService
                             int updateFrequency = 1;
 
                             CollectionLibraryInterface.ECWriteSensorSettingsWrapper(m_edgeclient_id, timewindow,
-                                                                            DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR,
+                                                                            DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS,
                                                                             (float)criticalHigh, (float)warningHigh, 0, 0, updateFrequency);
                         }
                         break;
@@ -1196,7 +1196,7 @@ namespace PulseWindowsService
 
                             CollectionLibraryInterface.ECWriteSensorSettingsWrapper(m_edgeclient_id,
                                 timewindow,
-                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_AIRPRESSURE_SENSOR,
+                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_AIRPRESSURE_CS,
                                 (float)criticalHigh, (float)warningHigh, (float)criticalLow, (float)warningLow, updateFrequency);
                         }
                         break;
@@ -1222,7 +1222,7 @@ namespace PulseWindowsService
 
                             CollectionLibraryInterface.ECWriteSensorSettingsWrapper(m_edgeclient_id,
                                 timewindow,
-                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_LUMINANCE_SENSOR,
+                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_LUMINANCE_CS,
                                 (float)criticalHigh, (float)warningHigh, (float)criticalLow, (float)warningLow, updateFrequency);
                         }
                         break;
@@ -1310,7 +1310,7 @@ namespace PulseWindowsService
                         updateFrequency = (int)param0;
 
                         CollectionLibraryInterface.ECWriteSensorSettingsWrapper(m_edgeclient_id, timewindow,
-                                                                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_HUMIDITY_SENSOR,
+                                                                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS,
                                                                                 (float)criticalHigh, (float)warningHigh, (float)criticalLow, (float)warningLow, updateFrequency);
 
                         break;
@@ -1328,7 +1328,7 @@ namespace PulseWindowsService
                         updateFrequency = (int)param1;
 
                         CollectionLibraryInterface.ECWriteSensorSettingsWrapper(m_edgeclient_id, timewindow,
-                                                                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR,
+                                                                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS,
                                                                                 (float)criticalHigh, (float)warningHigh, 0, 0, updateFrequency);
 
                         break;
@@ -1344,7 +1344,7 @@ namespace PulseWindowsService
                         updateFrequency = 1;
 
                         CollectionLibraryInterface.ECWriteSensorSettingsWrapper(m_edgeclient_id, timewindow,
-                                                                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR,
+                                                                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS,
                                                                                 (float)criticalHigh, (float)warningHigh, 0, 0, updateFrequency);
                         break;
 
@@ -1361,7 +1361,7 @@ namespace PulseWindowsService
                         updateFrequency = (int)param0;
 
                         CollectionLibraryInterface.ECWriteSensorSettingsWrapper(m_edgeclient_id, timewindow,
-                                                                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_AIRPRESSURE_SENSOR,
+                                                                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_AIRPRESSURE_CS,
                                                                                 (float)criticalHigh, (float)warningHigh, (float)criticalLow, (float)warningLow, updateFrequency);
                         break;
 
@@ -1377,7 +1377,7 @@ namespace PulseWindowsService
                         updateFrequency = (int)param0;
 
                         CollectionLibraryInterface.ECWriteSensorSettingsWrapper(m_edgeclient_id, timewindow,
-                                                                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_LUMINANCE_SENSOR,
+                                                                                DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_LUMINANCE_CS,
                                                                                 (float)criticalHigh, (float)warningHigh, (float)criticalLow, (float)warningLow, updateFrequency);
                         break;
                 }
@@ -1417,10 +1417,10 @@ namespace PulseWindowsService
                 if (span.Seconds < 25)
                 {
                     statusRead = CollectionLibraryInterface.GetCurrentWrapper(MachineID, 0,
-                        DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_SYSTEM_STATUS,
+                        DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_SYSTEM_STATUS_CS,
                         ref temp_data, ref temp_data_time_stamp, ref system_status);
 
-                    if (statusRead == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.NO_ERROR)
+                    if (statusRead == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_NONE)
                     {
                         //Will throw exception if invalid date string!
                         try
@@ -1488,7 +1488,7 @@ namespace PulseWindowsService
                 // This only runs while disconnected. A failure leaves m_Connected false, and the
                 // read loop retries after the next countdown.
                 error_code = CollectionLibraryInterface.ConnectWrapper(Tools.SerialPortId);
-                if (error_code != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.NO_ERROR)           //If failed to re-connect, don't do anything, maybe next cycle
+                if (error_code != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_NONE)           //If failed to re-connect, don't do anything, maybe next cycle
                 {
                     Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Failed reconnect error code {0} port {1}", error_code, Tools.SerialPortId);
                 }
@@ -1516,19 +1516,19 @@ namespace PulseWindowsService
 
             switch (error_code)
             {
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Error.CONFIG_INT_NOT_FOUND:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_CONFIG_FILE_INTTYPE_NOT_FOUND:
                     errorString = Resources.WrapperErrorCodeConfigIntNotFoundStr;
                     break;
 
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Error.CONFIG_MACHINE_ID_NOT_FOUND:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_CONFIG_FILE_MACHINE_ID_NOT_FOUND:
                     errorString = Resources.WrapperErrorCodeConfigMachineIDNotFoundStr;
                     break;
 
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Error.CONFIG_FILE_NOT_FOUND:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_CONFIG_FILE_NOT_FOUND:
                     errorString = Resources.WrapperErrorCodeConfigFileNotFoundStr;
                     break;
 
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Error.EC_INIT_EXCEPTION:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_EC_EXCEPTION_THROWN:
                     errorString = Resources.WrapperErrorCodeECInitException;
                     break;
             }
@@ -1638,11 +1638,11 @@ namespace PulseWindowsService
 
             // When library init fails, the code returns before the hub port is searched, so the
             // service runs with no connection and no read thread.
-            if (errorInit != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.NO_ERROR)
+            if (errorInit != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_NONE)
             {
                 string initError = Resources.WrapperErrorCodeLibInitFailedStr;
                 initError += " " + convertErrorEnumToString(errorInit);
-                if (errorInit == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.EC_INIT_EXCEPTION)
+                if (errorInit == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_EC_EXCEPTION_THROWN)
                 {
                     string extraError = CollectionLibraryInterface.GetLastErrorMessageWrapper();
                     initError += Environment.NewLine + extraError;
@@ -1688,7 +1688,7 @@ namespace PulseWindowsService
             if (Tools.SerialPortId == hub_com_port)
             {
                 error_code = CollectionLibraryInterface.ConnectWrapper(Tools.SerialPortId);
-                if (error_code != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.NO_ERROR)
+                if (error_code != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_NONE)
                 {
                     Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Initialize() Failed to connect to COM port {0}", Tools.SerialPortId);
 
@@ -1712,7 +1712,7 @@ namespace PulseWindowsService
                 else
                 {
                     error_code = CollectionLibraryInterface.ConnectWrapper(Tools.SerialPortId);
-                    if (error_code != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.NO_ERROR)
+                    if (error_code != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_NONE)
                     {
                         Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Failed to connect to non USB COM port {0}", Tools.SerialPortId);
                         m_Connected = false;        //Detect loss connection and re-connect within main program thread
@@ -1728,7 +1728,7 @@ namespace PulseWindowsService
             //10-feb-16 Now Connect to SQL Lite data base
             Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_ERROR, "Try connecting to Local Database");
             error_code = CollectionLibraryInterface.ConnectLocalDatabaseWrapper();
-            if (error_code != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.NO_ERROR)
+            if (error_code != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_NONE)
             {
                 Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_ERROR, "Failed to connect to database!");
             }
@@ -1867,12 +1867,12 @@ namespace PulseWindowsService
 
             Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Returned from GetHistoryLogWrapper() to read event log data");
 
-            if (error_code == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.EVENT_READ_NO_RECORDS)
+            if (error_code == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_EVENT_READ_NO_RECORDS)
             {
                 Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "GetHistoryLogWrapper() read no even history data");
             }
 
-            else if (error_code != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.NO_ERROR)
+            else if (error_code != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_NONE)
             {
                 Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "GetHistoryLogWrapper() returned error {0}", error_code);
             }
@@ -1894,7 +1894,7 @@ namespace PulseWindowsService
 
             switch (t_sensor_type)
             {
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS:
 
                     // Sensor id 0 maps to the ZRAM codes. Every other id maps to the BASE codes.
                     if (t_sensor_id == 0)       //ENGINE
@@ -1925,7 +1925,7 @@ namespace PulseWindowsService
                     }
                     break;
 
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_HUMIDITY_SENSOR:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS:
 
                     //Do critcal before warning!
                     if ((t_sensor_status & (int)ErrorEnumCommonSensor.SENSOR_CRITICAL) != 0)
@@ -1954,7 +1954,7 @@ namespace PulseWindowsService
 
                     break;
 
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_TEMP_SENSOR:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS:
                     // The temperature branch ignores the common warning and critical bits and
                     // ranks only the specific bits: low critical, high critical, 1 h swing, 24 h
                     // swing, high warning, low warning. For example, 0x40 | 0x10 = 80 gives
@@ -1977,7 +1977,7 @@ namespace PulseWindowsService
 
                     break;
 
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_AIRPRESSURE_SENSOR:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_AIRPRESSURE_CS:
                     //Do critcal before warning!
                     if ((t_sensor_status & (int)ErrorEnumCommonSensor.SENSOR_CRITICAL) != 0)
                     {
@@ -1999,7 +1999,7 @@ namespace PulseWindowsService
 
                     break;
 
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_LUMINANCE_SENSOR:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_LUMINANCE_CS:
                     //Do critcal before warning!
                     if ((t_sensor_status & (int)ErrorEnumCommonSensor.SENSOR_CRITICAL) != 0)
                     {
@@ -2023,7 +2023,7 @@ namespace PulseWindowsService
 
                 // The entry test also applies to system status, so the I2C bits are only examined
                 // when bit 0, 1 or 3 is set as well.
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_SYSTEM_STATUS:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_SYSTEM_STATUS_CS:
 
                     Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "getErrorCodeFromSensorStatus HEX_SYSTEM_STATUS_CS code = {0}", t_sensor_status);
 
@@ -2232,7 +2232,7 @@ namespace PulseWindowsService
             // The second test adds nothing: any result other than NO_ERROR returns here,
             // EVENT_READ_NO_RECORDS included. The last-status arrays are then left unchanged, so a
             // failed read never counts as a status change.
-            if (errorResult != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.NO_ERROR || errorResult == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.EVENT_READ_NO_RECORDS)
+            if (errorResult != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_NONE || errorResult == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_EVENT_READ_NO_RECORDS)
             {
                 Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "handleSensorStatusChanges ERROR CODE = {0}", errorResult);
                 return;
@@ -2246,7 +2246,7 @@ namespace PulseWindowsService
 
             switch (sensor_type)
             {
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_AIRPRESSURE_SENSOR:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_AIRPRESSURE_CS:
                     // The last-status arrays hold 4 entries, so sensor_number must be 0 to 3 or
                     // this index throws. The read thread only passes 0 and 1.
                     if (m_pressure_sensor_last_status[sensor_number] != statusError)
@@ -2256,7 +2256,7 @@ namespace PulseWindowsService
                         queue_event = true;
                     }
                     break;
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_LUMINANCE_SENSOR:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_LUMINANCE_CS:
                     if (m_light_sensor_last_status[sensor_number] != statusError)
                     {
                         Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "ALS Sensor {0}  = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
@@ -2264,7 +2264,7 @@ namespace PulseWindowsService
                         queue_event = true;
                     }
                     break;
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_TEMP_SENSOR:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS:
                     if (m_temp_sensor_last_status[sensor_number] != statusError)
                     {
                         Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Temperature Sensor {0} = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
@@ -2273,7 +2273,7 @@ namespace PulseWindowsService
                     }
                     break;
 
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_HUMIDITY_SENSOR:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS:
                     if (m_humidity_sensor_last_status[sensor_number] != statusError)
                     {
                         Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Humidity Sensor {0} = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
@@ -2282,7 +2282,7 @@ namespace PulseWindowsService
                     }
                     break;
 
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS:
                     // Accelerometer 0 and 1 each keep their own slot in
                     // m_accel_sensor_last_status. Without that, each one would overwrite the
                     // other's state and re-queue events on every pass.
@@ -2294,7 +2294,7 @@ namespace PulseWindowsService
                     }
                     break;
 
-                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_SYSTEM_STATUS:
+                case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_SYSTEM_STATUS_CS:
                     // System status has a single slot rather than an array, because it is only
                     // ever read with sensor number 0.
                     if (m_system_last_status != statusError)
@@ -2339,7 +2339,7 @@ namespace PulseWindowsService
             switch (t_sensor_type)
             {
                 case SensorType.ACCEL_BASE:
-                    CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, t_sensor_number, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR,
+                    CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, t_sensor_number, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS,
                                                                     ref interval_one, ref interval_two, ref interval_three, ref interval_four, ref sample_rate);
 
                     critical_upper_threshold = (float)System.Convert.ToDouble(Tools.GetSensorValue(_criticalHighKey, t_sensor_type.ToString()), System.Globalization.CultureInfo.InvariantCulture);
@@ -2359,7 +2359,7 @@ namespace PulseWindowsService
                     break;
 
                 case SensorType.ACCEL_RAM:
-                    CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, t_sensor_number, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR,
+                    CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, t_sensor_number, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS,
                                                                     ref interval_one, ref interval_two, ref interval_three, ref interval_four, ref sample_rate);
 
                     //Must read back ORIGINAL critical value since KVP overwrite wit new critical value already HEX_NEXT
@@ -2417,21 +2417,21 @@ namespace PulseWindowsService
                 case SensorType.AIRPRESSURE:
                     event_type = Event_ID.SettingsChangedAirPressure;
 
-                    CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, t_sensor_number, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_AIRPRESSURE_SENSOR,
+                    CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, t_sensor_number, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_AIRPRESSURE_CS,
                                                                             ref interval_one, ref interval_two, ref interval_three, ref interval_four, ref sample_rate);
                     break;
 
                 case SensorType.LUMINANCE:
                     event_type = Event_ID.SettingsChangedLuminance;
 
-                    CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, t_sensor_number, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_LUMINANCE_SENSOR,
+                    CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, t_sensor_number, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_LUMINANCE_CS,
                                                                             ref interval_one, ref interval_two, ref interval_three, ref interval_four, ref sample_rate);
                     break;
 
                 case SensorType.HUMIDITY:
                     event_type = Event_ID.SettingsChangedHumidity;
 
-                    CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, t_sensor_number, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_HUMIDITY_SENSOR,
+                    CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, t_sensor_number, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS,
                                                                             ref interval_one, ref interval_two, ref interval_three, ref interval_four, ref sample_rate);
                     break;
             }
@@ -2500,7 +2500,7 @@ namespace PulseWindowsService
                         {
                             int timewindow = 1;
                             queueSettingChangeEvents(s, timewindow);
-                            CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_HUMIDITY_SENSOR, ref intervalOne, ref intervalTwo, ref intervalThree, ref lowerThresholdOne, ref duration);
+                            CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, ref intervalOne, ref intervalTwo, ref intervalThree, ref lowerThresholdOne, ref duration);
                             Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "writing to JSON sensor {0}, Update Rate = {1}", s.ToString(), duration);
                             Tools.SetSensorValue(_param0Key, duration, s.ToString());       //Update Rate
                             update_needed = true;
@@ -2510,7 +2510,7 @@ namespace PulseWindowsService
                         {
                             int timewindow = 1;
                             queueSettingChangeEvents(s, timewindow);
-                            CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_AIRPRESSURE_SENSOR, ref intervalOne, ref intervalTwo, ref intervalThree, ref lowerThresholdOne, ref duration);
+                            CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_AIRPRESSURE_CS, ref intervalOne, ref intervalTwo, ref intervalThree, ref lowerThresholdOne, ref duration);
                             Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "writing to JSON sensor {0}, Update Rate = {1}", s.ToString(), duration);
                             Tools.SetSensorValue(_param0Key, duration, s.ToString());       //Update Rate
                             update_needed = true;
@@ -2520,7 +2520,7 @@ namespace PulseWindowsService
                         {
                             int timewindow = 1;
                             queueSettingChangeEvents(s, timewindow);
-                            CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_LUMINANCE_SENSOR, ref intervalOne, ref intervalTwo, ref intervalThree, ref lowerThresholdOne, ref duration);
+                            CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_LUMINANCE_CS, ref intervalOne, ref intervalTwo, ref intervalThree, ref lowerThresholdOne, ref duration);
                             Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "writing to JSON sensor {0}, Update Rate = {1}", s.ToString(), duration);
                             Tools.SetSensorValue(_param0Key, duration, s.ToString());       //Update Rate
                             update_needed = true;
@@ -2532,7 +2532,7 @@ namespace PulseWindowsService
                             // window 1. These are the same indexes the write side uses.
                             int timewindow = 2;
                             queueSettingChangeEvents(s, timewindow);
-                            CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR, ref intervalOne, ref intervalTwo, ref intervalThree, ref lowerThresholdOne, ref duration);
+                            CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS, ref intervalOne, ref intervalTwo, ref intervalThree, ref lowerThresholdOne, ref duration);
                             // Both accelerometers store only the high thresholds. update_needed
                             // stays false for them, so their low keys are never written from the
                             // stream.
@@ -2547,7 +2547,7 @@ namespace PulseWindowsService
                             {
                                 int timewindow = 1;
                                 queueSettingChangeEvents(s, timewindow);
-                                CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR, ref intervalOne, ref intervalTwo, ref intervalThree, ref lowerThresholdOne, ref duration);
+                                CollectionLibraryInterface.ECReadSensorSettingsWrapper(m_edgeclient_id, timewindow, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS, ref intervalOne, ref intervalTwo, ref intervalThree, ref lowerThresholdOne, ref duration);
                                 Tools.SetSensorValue(_criticalHighKey, intervalOne, s.ToString());
                                 Tools.SetSensorValue(_warningHighKey, intervalTwo, s.ToString());
                                 Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "writing to JSON sensor {0}, key {1} = {2}, key {3} = {4}, key {5} = {6}, key {7} = {8}", s.ToString(),
@@ -2685,7 +2685,7 @@ namespace PulseWindowsService
             bool bAlertUpdateFlag = false;
 
             //POLL
-            CollectionLibraryInterface.ECReadFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.DC_ENGINE_SEND_MACHINE_ALERTS, ref bAlertUpdateFlag);
+            CollectionLibraryInterface.ECReadFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.AlertsRequestDataFromService, ref bAlertUpdateFlag);
 
             if (bAlertUpdateFlag == false)
                 return;
@@ -2693,7 +2693,7 @@ namespace PulseWindowsService
             Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Writing alerts data to EC");
             // The request flag is cleared before the work is done. A new request that arrives
             // during the reload is kept for the next pass and not lost.
-            CollectionLibraryInterface.ECWriteFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.DC_ENGINE_SEND_MACHINE_ALERTS, false);
+            CollectionLibraryInterface.ECWriteFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.AlertsRequestDataFromService, false);
             System.Threading.Thread.Sleep(50);
 
             // The lists are reloaded from XML on every request, so a change made to the file
@@ -2709,7 +2709,7 @@ namespace PulseWindowsService
             System.Threading.Thread.Sleep(50);
 
             //Declare alerts list changed!
-            CollectionLibraryInterface.ECWriteFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.DC_ENGINE_CURRENT_MACHINE_ALERTS_UPDATED, true);
+            CollectionLibraryInterface.ECWriteFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.AlertsSentFromService, true);
 
             //32-nov -- must clear alerts_subscribers list otherwise get repeated requests 
             string ec_alert_subscriber_channel_name_with_client_id = m_edgeclient_id + ".PULSE_ALERTS.alerts_subscribers";
@@ -2727,8 +2727,8 @@ namespace PulseWindowsService
             Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "History Request Changed.  Process the request!");
 
             // Read variables from EC
-            CollectionLibraryInterface.ECReadFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.DC_ENGINE_HISTORY_REQUEST_EVENTS, ref bHistoryEventsRequest);
-            CollectionLibraryInterface.ECReadFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.DC_ENGINE_HISTORY_REQUEST_SENSOR_DATA, ref bDataHistoryRequest);
+            CollectionLibraryInterface.ECReadFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.HistoryReadStartRequestEventData, ref bHistoryEventsRequest);
+            CollectionLibraryInterface.ECReadFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.HistoryReadStartRequestSensorData, ref bDataHistoryRequest);
 
             // When both requests are set, events are served first and the sensor-data request
             // waits for the next change notice.
@@ -2755,14 +2755,14 @@ namespace PulseWindowsService
 
                 // Only the acceleration type uses the 4-wide buffer. Any other type fills the
                 // single-column buffer.
-                if (historyRequestParam.sensor_type == (int)DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR)
+                if (historyRequestParam.sensor_type == (int)DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS)
                 {
                     //Always read mult-dimensional array
                     error_code = CollectionLibraryInterface.GetHistoryWrapper(historyRequestParam.machine_id, (uint)historyRequestParam.sensor_id, (DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type)historyRequestParam.sensor_type, historyRequestParam.start_time, historyRequestParam.end_time,
                         ref m_historyAccelDataBuffer, ref m_timestampBuffer, ref sample_count, (DataCollectionWrapper.Enum_DataManager_Wrapper_Density)historyRequestParam.density);
 
                     Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "getHistoryWrapper result: {0}, samples read {1}", error_code.ToString(), sample_count);
-                    if (error_code == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.NO_ERROR)
+                    if (error_code == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_NONE)
                     {
                         // sample_count comes from the library and is assumed to be no more than
                         // the 50000 rows allocated.
@@ -2779,7 +2779,7 @@ namespace PulseWindowsService
                        ref m_historyDataBuffer, ref m_timestampBuffer, ref sample_count, (DataCollectionWrapper.Enum_DataManager_Wrapper_Density)historyRequestParam.density);
 
                     Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "getHistoryWrapper result: {0}, samples read {1}", error_code.ToString(), sample_count);
-                    if (error_code == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.NO_ERROR)
+                    if (error_code == DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_NONE)
                     {
                         for (int c = 0; c < sample_count; c++)
                         {
@@ -2849,7 +2849,7 @@ namespace PulseWindowsService
             //No direct updates to the JSON file for now!
 
             //POLL for 
-            CollectionLibraryInterface.ECReadFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.DC_ENGINE_WRITE_ALERTS_XML, ref bAlertFlag);
+            CollectionLibraryInterface.ECReadFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.AlertsSentFromGui, ref bAlertFlag);
 
             if (bAlertFlag == false)
                 return;
@@ -2858,7 +2858,7 @@ namespace PulseWindowsService
             Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Saving alerts");
 
             // The flag is cleared first, so one request causes exactly one save.
-            CollectionLibraryInterface.ECWriteFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.DC_ENGINE_WRITE_ALERTS_XML, false);
+            CollectionLibraryInterface.ECWriteFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.AlertsSentFromGui, false);
             System.Threading.Thread.Sleep(50);
 
             List<AlertsEntryData> local_subscribers = new List<AlertsEntryData>();
@@ -2876,13 +2876,13 @@ namespace PulseWindowsService
             bool bTestMessage = false;
 
             //POLL for 
-            CollectionLibraryInterface.ECReadFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.DC_ENGINE_SEND_TEST_MESSAGE, ref bTestMessage);
+            CollectionLibraryInterface.ECReadFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.AlertsSendTestNotification, ref bTestMessage);
 
             if (bTestMessage == false)
                 return;
 
             Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Request to send test message/text received", m_reconnectCounter);
-            CollectionLibraryInterface.ECWriteFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.DC_ENGINE_SEND_TEST_MESSAGE, false);
+            CollectionLibraryInterface.ECWriteFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.AlertsSendTestNotification, false);
             System.Threading.Thread.Sleep(50);
 
             //32-nov: have to display using directory means, no Events Queue Mutex!
@@ -2916,28 +2916,28 @@ namespace PulseWindowsService
                 DateTime fullDateTime = DateTime.Now.AddDays(-Tools.DataBaseFullDataPeriod);
 
                 // A period of 0 skips that step entirely, which means keep forever.
-                if (Tools.DataBaseLimitedDataPeriod != 0)  //0 = Unlimited
+                if (Tools.DataBaseFullDataPeriod != 0)  //0 = Unlimited
                 {
                     string dateString = fullDateTime.ToString("yyyy\\-MM\\-dd");
-                    CollectionLibraryInterface.TableThinningWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_TEMP_SENSOR, dateString);
-                    CollectionLibraryInterface.TableThinningWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_HUMIDITY_SENSOR, dateString);
-                    CollectionLibraryInterface.TableThinningWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_AIRPRESSURE_SENSOR, dateString);
-                    CollectionLibraryInterface.TableThinningWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_LUMINANCE_SENSOR, dateString);
+                    CollectionLibraryInterface.TableThinningWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, dateString);
+                    CollectionLibraryInterface.TableThinningWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, dateString);
+                    CollectionLibraryInterface.TableThinningWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_AIRPRESSURE_CS, dateString);
+                    CollectionLibraryInterface.TableThinningWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_LUMINANCE_CS, dateString);
 
                 }
 
-                if (Tools.DataBaseFullDataPeriod != 0)
+                if (Tools.DataBaseLimitedDataPeriod != 0)
                 {
                     string dateString = limitedDataTime.ToString("yyyy\\-MM\\-dd");
-                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_TEMP_SENSOR, dateString);
-                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_HUMIDITY_SENSOR, dateString);
-                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR, dateString);
+                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, dateString);
+                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, dateString);
+                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS, dateString);
                     // The acceleration table is cleared for sensor 0 and sensor 1. The other
                     // sensor types only have sensor 0.
-                    CollectionLibraryInterface.TableEmptyingWrapper(1, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR, dateString);
-                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_AIRPRESSURE_SENSOR, dateString);
-                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_LUMINANCE_SENSOR, dateString);
-                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_SYSTEM_STATUS, dateString);
+                    CollectionLibraryInterface.TableEmptyingWrapper(1, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS, dateString);
+                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_AIRPRESSURE_CS, dateString);
+                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_LUMINANCE_CS, dateString);
+                    CollectionLibraryInterface.TableEmptyingWrapper(0, DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_SYSTEM_STATUS_CS, dateString);
                 }
             }
         }
@@ -3170,22 +3170,22 @@ namespace PulseWindowsService
                 //Read sensor data..this is pretty time consumimg because so many not connected
                 if (m_Connected)
                 {
-                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_TEMP_SENSOR, 0);
+                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, 0);
 
-                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_HUMIDITY_SENSOR, 0);
+                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, 0);
 
-                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_LUMINANCE_SENSOR, 0);
+                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_LUMINANCE_CS, 0);
 
-                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_AIRPRESSURE_SENSOR, 0);
+                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_AIRPRESSURE_CS, 0);
 
-                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR, 0);
+                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS, 0);
 
                     // Accelerometer 1 is the base sensor, which matches the BASE codes for every
                     // id other than 0 in getErrorCodeFromSensorStatus.
-                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_ACCELERATION_SENSOR, 1);
+                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS, 1);
 
                     //System Status is special case - related thread blocked from when a disconnect event occurs
-                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.TYPE_SYSTEM_STATUS, 0);
+                    handleSensorStatusChanges(DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_SYSTEM_STATUS_CS, 0);
                 }
                 else
                 {

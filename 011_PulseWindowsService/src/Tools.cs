@@ -54,14 +54,30 @@ namespace PulseWindowsService
 
         public static string SettingsFilePath { get { return Path.Combine(ConfigAppService.ConfigDirectory, SettingsFileName); } }
         public static string ServiceLogFilePath { get { return Path.Combine(ConfigAppService.LogDirectory, "ServiceLog.txt"); } }
-        public static string DataCollectionLibraryConfigFilePath { get { return Path.Combine(ConfigAppService.ConfigDirectory, "config.dat"); } }
+        public static string DataCollectionLibraryConfigFilePath { get { return ConfigFileFromDefault("config.dat"); } }
         public static string DataCollectionLibraryLogFilePath { get { return Path.Combine(ConfigAppService.LogDirectory, "DataCollectionLibraryLog.txt"); } }
 
         #region Settings file
 
         /// <summary>
-        /// Loaded on first use. A missing file starts from the defaults shipped next to the
-        /// executable (pulse_settings.json), which are then written to the config folder.
+        /// The path of a file in the config folder; a missing one is first copied from the default
+        /// shipped next to the executable.
+        /// </summary>
+        private static string ConfigFileFromDefault(string fileName)
+        {
+            string path = Path.Combine(ConfigAppService.ConfigDirectory, fileName);
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName);
+            if (!File.Exists(path) && File.Exists(shipped))
+            {
+                Directory.CreateDirectory(ConfigAppService.ConfigDirectory);
+                File.Copy(shipped, path);
+            }
+            return path;
+        }
+
+        /// <summary>
+        /// Loaded on first use, from the defaults shipped next to the executable when the config
+        /// folder has no settings file yet.
         /// </summary>
         private static RegistryContainer Settings
         {
@@ -71,10 +87,9 @@ namespace PulseWindowsService
                 {
                     if (_settings == null)
                     {
-                        string path = File.Exists(SettingsFilePath) ? SettingsFilePath : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SettingsFileName);
+                        string path = ConfigFileFromDefault(SettingsFileName);
                         _settings = File.Exists(path) ? JsonConvert.DeserializeObject<RegistryContainer>(File.ReadAllText(path)) : null;
                         if (_settings == null) _settings = new RegistryContainer();
-                        if (path != SettingsFilePath) Save();
                     }
                     return _settings;
                 }

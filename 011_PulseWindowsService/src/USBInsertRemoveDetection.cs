@@ -20,7 +20,7 @@ namespace PulseWindowsService
             Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_GENERAL_INFO, "USBInsertRemoveDetection Initialize Entry");
             // Only one watcher thread is kept; calling this again starts a second thread and drops
             // the reference to the first.
-            USBdeviceInsertRemoveDetectThread = new System.Threading.Thread(USBConnectDisconnectWatcher);
+            USBdeviceInsertRemoveDetectThread = new System.Threading.Thread(USBConnectDisconnectWatcher) { IsBackground = true };
             USBdeviceInsertRemoveDetectThread.Start();
         }
 
@@ -118,8 +118,8 @@ namespace PulseWindowsService
             removeWatcher.EventArrived += new EventArrivedEventHandler(DeviceRemovedEvent);
             removeWatcher.Start();
 
-            // The loop keeps the watchers referenced so they are not collected. The thread is not
-            // a background thread, so it keeps the process alive after OnStop.
+            // The loop keeps the watchers referenced so they are not collected. The thread is a
+            // background thread, so it ends with the process after OnStop.
             while (true)
             {
                 System.Threading.Thread.Sleep(20000000);

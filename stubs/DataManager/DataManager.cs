@@ -247,6 +247,7 @@ public static unsafe class cDataManager
     public static DataManager.DataManagerErrorEnum ECReadAlertsSubscribers(DataManager* dm, char* id, List<DataManager.AlertsEntryData> entries) { return E(dm).EC.ReadAlertsSubscribers(S(id), entries); }
     public static DataManager.DataManagerErrorEnum ECWriteAlertsProviders(DataManager* dm, char* id, DataManager.ProviderData provider) { return E(dm).EC.WriteAlertsProvider(S(id), provider); }
 
+    // HEX_ILLUM_CS is the temperature sensor in the library's numbering (see CollectionTypeEnum).
     public static DataManager.DataManagerErrorEnum ECWriteTemperatureSettings(DataManager* dm, char* id, int window, float criticalHigh, float warningHigh, float criticalLow, float warningLow, float swing1h, float swing24h, int rate)
     {
         return E(dm).EC.WriteSensorSettings(S(id), window, CollectionTypeEnum.HEX_ILLUM_CS, new[] { criticalHigh, warningHigh, criticalLow, warningLow, swing1h, swing24h }, rate);

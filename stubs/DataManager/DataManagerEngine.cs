@@ -88,8 +88,9 @@ class DataManagerEngine : IDisposable
             return Fail(Err.ErrorConfigFileIntTypeNotFound, "IntType missing in " + m_configPath);
         if (!config.TryGetValue("HubReadingsFile", out value) || value == "") value = "hub_readings.txt";
         m_readingsPath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(m_configPath)), value);
-        if (!File.Exists(m_readingsPath))
-            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(DataManagerEngine).Assembly.Location), "hub_readings.txt"), m_readingsPath);
+        string example = Path.Combine(Path.GetDirectoryName(typeof(DataManagerEngine).Assembly.Location), "hub_readings.txt");
+        if (!File.Exists(m_readingsPath) && File.Exists(example))
+            File.Copy(example, m_readingsPath);
         m_dbPath = dbPath;
 
         try
@@ -103,7 +104,7 @@ class DataManagerEngine : IDisposable
             return Fail(Err.EcExceptionThrown, e.Message);
         }
         m_initialized = true;
-        Log("Initialized, machine " + m_machineId + ", hub readings from " + m_readingsPath);
+        Log("Initialized library type " + m_libraryType + ", machine " + m_machineId + ", hub readings from " + m_readingsPath);
         return Err.ErrorNone;
     }
 

@@ -216,7 +216,7 @@ namespace EdgeClientNative
             if (id < 1 || id > Values.Length || idx != 0 || Type.Entries[id - 1].Key == null) return 1;
             switch (Type.Entries[id - 1].Value)
             {
-                case EntryKind.String: if (!(value is string)) return 2; break;
+                case EntryKind.String: if (value != null && !(value is string)) return 2; break;
                 case EntryKind.Bool: if (!(value is bool)) return 2; break;
                 case EntryKind.Int32: if (!(value is int)) return 2; break;
                 case EntryKind.Int8:

@@ -5,8 +5,8 @@ using System.Text;
 using System.Threading;
 using CS_Tools;
 using CS_PulseEC_Interface;
-using CS_PulseEC_Interface.ECSingletons;
-using CS_PulseEC_Interface.EdgeClientTypeCollection;
+using static CS_PulseEC_Interface.ECSingletons;
+using static CS_PulseEC_Interface.EdgeClientTypeCollection;
 
 using Core.TypeSystem;
 using Core.Services;

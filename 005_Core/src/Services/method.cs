@@ -50,5 +50,23 @@ namespace Core.Services {
 public class Method : MethodHandle {
     internal unsafe Method(edge_client.core.services.IMethod* method) : base(method){
     }
+    /// <summary>
+    /// Runs the method on the service state with its input and output streams; a failure throws
+    /// MethodExecutionException.
+    /// </summary>
+    public unsafe void Execute(Core.TypeSystem.StreamGroup state, System.Collections.Generic.List<Core.TypeSystem.Stream> inputs, System.Collections.Generic.List<Core.TypeSystem.Stream> outputs) {
+        edge_client.core.type_system.Stream*[] ins = new edge_client.core.type_system.Stream*[inputs.Count];
+        for (int i = 0; i < ins.Length; i++) {
+            ins[i] = inputs[i] == null ? null : inputs[i].NativeObject;
+        }
+        edge_client.core.type_system.Stream*[] outs = new edge_client.core.type_system.Stream*[outputs.Count];
+        for (int i = 0; i < outs.Length; i++) {
+            outs[i] = outputs[i] == null ? null : outputs[i].NativeObject;
+        }
+        string error = Module1.Method_Execute(NativeObject, state.NativeObject, ins, outs);
+        if (error != null) {
+            throw new MethodExecutionException(error);
+        }
+    }
 }
 }

@@ -50,5 +50,21 @@ namespace Core.Services {
 public class Service : ServiceHandle {
     internal unsafe Service(edge_client.core.services.IService* service) : base(service){
     }
+    /// <summary>
+    /// An unknown name throws MethodExecutionException.
+    /// </summary>
+    public unsafe Method GetMethod(string name) {
+    edge_client.core.services.IMethod* method = Module1.Service_GetMethod(NativeObject, name);
+    if (method == null) {
+        throw new MethodExecutionException("Method not found: " + name);
+    }
+    return new Method(method);
+}
+    /// <summary>
+    /// The group of streams holding the service's state, e.g. MQTTService's online_status.
+    /// </summary>
+    public unsafe Core.TypeSystem.StreamGroup GetStateStreamGroup() {
+    return new Core.TypeSystem.StreamGroup(Module1.Service_GetStateStreamGroup(NativeObject));
+}
 }
 }

@@ -74,5 +74,15 @@ namespace Core.Services {
 public class ServiceRepository : ServiceRepositoryHandle {
     internal unsafe ServiceRepository(edge_client.core.services.ServiceRepository* service) : base(service){
     }
+    /// <summary>
+    /// The service is borrowed; an unknown name throws ServiceNotFoundException.
+    /// </summary>
+    public unsafe Service Get(string name) {
+    edge_client.core.services.IService* service = Module1.ServiceRepository_Get(NativeObject, name);
+    if (service == null) {
+        throw new ServiceNotFoundException("Service not found: " + name);
+    }
+    return new Service(service);
+}
 }
 }

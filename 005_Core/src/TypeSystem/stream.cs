@@ -67,9 +67,52 @@ public partial class StreamHandle : System.IDisposable {
     }
 }
 namespace Core.TypeSystem {
+using System;
 using System.Collections.Generic;
 public class Stream : StreamHandle {
     internal unsafe Stream(edge_client.core.type_system.Stream* stream) : base(stream){
+    }
+    /// <summary>
+    /// A new stream of the type, owned until a group takes it, keeping up to maxSamples samples
+    /// (the oldest go first). Fewer than 1 throws StreamCreateException.
+    /// </summary>
+    public unsafe Stream(StreamType type, int maxSamples) : base(Create(type, maxSamples)){
+    }
+    private static unsafe std.StreamRef* Create(StreamType type, int maxSamples) {
+        std.StreamRef* stream = Module1.Stream_New(type.NativeObject, maxSamples);
+        if (*(long*)stream == 0L) {
+            throw new StreamCreateException("Cannot create a stream of " + maxSamples + " samples");
+        }
+        return stream;
+    }
+    /// <summary>
+    /// fill sets the new sample's entries; the sample is then appended, subscribers are called and
+    /// proxies publish it. If fill throws, nothing is appended.
+    /// </summary>
+    public unsafe void PushNew(Action<Sample> fill) {
+            Module1.Stream_PushNew(NativeObject, (sample) => fill(new Sample(sample)));
+    }
+    /// <summary>
+    /// Calls read with the newest sample before returning; an empty stream does not call it.
+    /// </summary>
+    public unsafe void GetLatest(Action<Sample> read) {
+            Module1.Stream_GetLatest(NativeObject, (sample) => read(new Sample(sample)));
+    }
+    /// <summary>
+    /// Calls read with every sample, oldest first; the samples are valid only during the call.
+    /// </summary>
+    public unsafe void GetAll(Action<IList<Sample>> read) {
+            Module1.Stream_GetAll(NativeObject, (samples) => {
+                List<Sample> all = new List<Sample>(samples.Length);
+                foreach (edge_client.core.type_system.Sample* sample in samples) {
+                    all.Add(new Sample(sample));
+                }
+                read(all);
+            });
+    }
+    public unsafe void Subscribe(StreamSubscription subscription) {
+            m_subs.Add(subscription);
+            Module1.Stream_Subscribe(NativeObject, (int)subscription.Rule.ChangeType, subscription.NativeCallback);
     }
     /// <summary>
     /// Managed subscriptions kept alongside the native stream; they must be dropped whenever native
@@ -82,6 +125,8 @@ public class Stream : StreamHandle {
     public enum CLEAR_FLAG {
     DATA = 1,
     SUBSCRIPTIONS = 2,
+    // Clears the data here and in every copy of the stream its proxies reach.
+    WRITERS = 4,
     ALL = 255
     };
     /// <summary>

@@ -60,5 +60,40 @@ public class StreamGroup : StreamGroupHandle {
     // Same raw reinterpretation is used to test for emptiness.
     return Module1.abd((edge_client.core.type_system.StreamGroupRaw*)NativeObject);
 }
+    /// <summary>
+    /// Adds a child group, or returns the one already under that name.
+    /// </summary>
+    public unsafe StreamGroup AddGroup(string name) {
+    return new StreamGroup(Module1.StreamGroup_AddGroup(NativeObject, name));
+}
+    /// <summary>
+    /// An unknown name throws GroupNotFoundException.
+    /// </summary>
+    public unsafe StreamGroup GetGroup(string name) {
+    edge_client.core.type_system.StreamGroup* group = Module1.StreamGroup_GetGroup(NativeObject, name);
+    if (group == null) {
+        throw new GroupNotFoundException("Group not found: " + name);
+    }
+    return new StreamGroup(group);
+}
+    /// <summary>
+    /// An unknown name throws StreamNotFoundException.
+    /// </summary>
+    public unsafe Stream Get(string streamName) {
+    edge_client.core.type_system.Stream* stream = Module1.StreamGroup_Get(NativeObject, streamName);
+    if (stream == null) {
+        throw new StreamNotFoundException("Stream not found: " + streamName);
+    }
+    return new Stream(stream);
+}
+    /// <summary>
+    /// The group takes the stream over. When the name is taken, the stream already there stays and
+    /// the given one remains the caller's.
+    /// </summary>
+    public unsafe void AddStream(string name, Stream stream) {
+            if (Module1.StreamGroup_AddStream(NativeObject, name, stream.NativeObject)) {
+                stream.TransferOwnership();
+            }
+    }
 }
 }

@@ -74,5 +74,16 @@ public class StreamRepository : StreamRepositoryHandle {
     public unsafe void Clear() {
             Module1.acb(NativeObject);
     }
+    /// <summary>
+    /// Finds a stream by its dotted name from the root, e.g. "client.PULSE_DATA.temp_sensor_1";
+    /// the stream is borrowed. An unknown name throws StreamNotFoundException.
+    /// </summary>
+    public unsafe Stream GetStream(string fullName) {
+    edge_client.core.type_system.Stream* stream = Module1.StreamRepository_GetStream(NativeObject, fullName);
+    if (stream == null) {
+        throw new StreamNotFoundException("Stream not found: " + fullName);
+    }
+    return new Stream(stream);
+}
 }
 }

@@ -83,8 +83,11 @@ namespace DataCollectionWrapper
 
             switch (t_request_type)
             {
-                // Only one native request result exists here, so every input, listed or not,
-                // converts to CS_EC_HISTORY_READ_STARTED.
+                case Enum_DataManager_Wrapper_EC_Request_Result_Type.CS_EC_SEND_TEST_NOTIFICATION_RESULT:
+                    returnType = DataManager.RequestResultTypeEnum.CS_EC_SEND_TEST_NOTIFICATION_RESULT;
+                    break;
+
+                // Any other input converts to CS_EC_HISTORY_READ_STARTED.
                 case Enum_DataManager_Wrapper_EC_Request_Result_Type.CS_EC_HISTORY_READ_STARTED:
                 default:
                     returnType = DataManager.RequestResultTypeEnum.CS_EC_HISTORY_READ_STARTED;
@@ -312,6 +315,9 @@ namespace DataCollectionWrapper
                     break;
                 case DataManager.DataManagerErrorEnum.EcExceptionThrown:
                     returnError = Enum_DataManager_Wrapper_Error.DM_ERROR_EC_EXCEPTION_THROWN;
+                    break;
+                case DataManager.DataManagerErrorEnum.ErrorEventReadNoRecords:
+                    returnError = Enum_DataManager_Wrapper_Error.DM_ERROR_EVENT_READ_NO_RECORDS;
                     break;
                 default:
                     returnError = Enum_DataManager_Wrapper_Error.DM_ERROR_NONE;

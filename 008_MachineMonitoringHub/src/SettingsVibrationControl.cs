@@ -1,0 +1,20 @@
+namespace MachineMonitoringHub
+{
+    /// <summary>Vibration sensor (second accelerometer) limits.</summary>
+    public class SettingsVibrationControl : SettingsSensorControl<AccelSensorSettingsManager>
+    {
+        public SettingsVibrationControl() : base(Properties.Resources.DetailsTabVibration, new[]
+        {
+            new Limit { Label = "Critical", Default = DataCollection.SettingsEnum.CRITICAL_HIGH, Get = s => s.Critical, Set = (s, v) => s.Critical = (float)v },
+            new Limit { Label = "Warning", Default = DataCollection.SettingsEnum.WARNING_HIGH, Get = s => s.Warning, Set = (s, v) => s.Warning = (float)v }
+        }) { }
+
+        protected override DataCollection.SensorType Sensor { get { return DataCollection.SensorType.ACCEL_BASE; } }
+        protected override AccelSensorSettingsManager AssignedSettings { get { return SettingsManager.Settings.AccelSensors[SensorID]; } }
+        public override int SensorID { get { return 2; } }
+        public override int DecimalPlaces { get { return 2; } }
+        public override decimal Increment { get { return 0.01m; } }
+        public override decimal Maximum { get { return 10; } }
+        public override decimal Minimum { get { return 0; } }
+    }
+}

@@ -1,0 +1,59 @@
+using System.Globalization;
+using MachineMonitoringHub;
+using Xunit;
+
+namespace MachineMonitoringHub.Tests
+{
+    /// <summary>The jobs through the program's own classes, against the service in the other process.</summary>
+    [Collection("hub")]
+    public class LiveDataTests
+    {
+        private readonly HubFixture m_f;
+
+        public LiveDataTests(HubFixture f) { m_f = f; }
+
+        private static DataCollection Temperature { get { return DataManager.getDataCollection(DataCollection.SensorType.TEMPERATURE); } }
+
+        private static double? CurrentTemperature()
+        {
+            Temperature.RefreshData();
+            var row = Temperature.Current;
+            return row == null ? (double?)null : (double)row["Data1"];
+        }
+
+        [Fact]
+        public void TheServicesTemperatureReachesTheDashboardWithItsStatus()
+        {
+            Assert.True(m_f.Started);
+            Assert.Equal("ok", m_f.Ask("temp 21.5 0"));
+            Assert.True(HubFixture.Eventually(() => CurrentTemperature() == 21.5));
+            Assert.Equal(DataCollection.StatusEnum.Idle, Temperature.Status);
+            Assert.Equal(SystemHealth.HealthStatus.IdleHealthy, DataManager.SystemHealthStatus);
+            Assert.Equal("21.5", Temperature.formatCurrent());
+
+            // Status bits: 2 (critical) with 64 (high critical) from the hub.
+            Assert.Equal("ok", m_f.Ask("temp 41 66"));
+            Assert.True(HubFixture.Eventually(() => CurrentTemperature() == 41 && Temperature.Status == DataCollection.StatusEnum.Critical));
+            Assert.Equal(ErrorEnum.TEMP_HIGH_CRITICAL, Temperature.SensorStatusError);
+            Assert.True(HubFixture.Eventually(() => DataManager.SystemHealthStatus == SystemHealth.HealthStatus.IdleCritical));
+            m_f.Ask("temp 20 0");
+        }
+
+        [Fact]
+        public void ThresholdsSetInTheProgramReachTheServiceAndItsChangesComeBack()
+        {
+            Assert.True(m_f.Started);
+            var temperature = SettingsManager.Settings.TemperatureSensor(1);
+            temperature.HiCritical = 42.5f;
+            Assert.True(HubFixture.Eventually(() => m_f.Ask("settings") == "42.5"));
+
+            string changed = null;
+            temperature.PropertyChanged += (s, e) => changed = e.PropertyName;
+            Assert.True(HubFixture.Eventually(() => !temperature.Dirty));
+            Assert.Equal("ok", m_f.Ask("thresholds 38"));
+            Assert.True(HubFixture.Eventually(() => temperature.RefreshCache() && temperature.HiCritical == 38f));
+            Assert.Equal("TempSensorSettings", changed);
+            Assert.Equal(38.0, Tools.GetSensorValue("CriticalHigh", "TEMPERATURE"));
+        }
+    }
+}
