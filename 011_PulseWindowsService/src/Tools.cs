@@ -66,7 +66,7 @@ namespace PulseWindowsService
         private static string ConfigFileFromDefault(string fileName)
         {
             string path = Path.Combine(ConfigAppService.ConfigDirectory, fileName);
-            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName);
+            string shipped = Path.Combine(Path.GetDirectoryName(typeof(Tools).Assembly.Location), fileName);
             if (!File.Exists(path) && File.Exists(shipped))
             {
                 Directory.CreateDirectory(ConfigAppService.ConfigDirectory);

@@ -497,8 +497,9 @@ class EdgeClientStreams : IDisposable
             List<object> list;
             if (!m_pcdmisReceived.TryGetValue(fullName, out list))
             {
-                m_pcdmisReceived[fullName] = list = new List<object>();
-                Watch(fullName, s => { lock (m_pcdmisReceived) list.Add(Copy(fullName, s)); });
+                List<object> received = list = new List<object>();
+                Watch(fullName, s => { lock (m_pcdmisReceived) received.Add(Copy(fullName, s)); });
+                m_pcdmisReceived[fullName] = list;
             }
             List<T> taken = list.Cast<T>().ToList();
             list.Clear();

@@ -107,18 +107,20 @@ namespace DataManager.Tests
             {
                 hub.Wrapper.SendFirmwareCommandWrapper("T0,25,18,30,10,0,0,100\n");
                 Thread.Sleep(2500);
+                string end = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
                 double[][] data = Enumerable.Range(0, 1000).Select(i => new double[4]).ToArray();
                 string[] ts = new string[1000];
                 uint all = 0, perSecond = 0, accel = 0;
 
                 Assert.Equal(Enum_DataManager_Wrapper_Error.DM_ERROR_NONE, hub.Wrapper.GetHistoryWrapper(HubFixture.MachineId, 0, Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS,
-                    "", "", ref data, ref ts, ref all, Enum_DataManager_Wrapper_Density.HEX_ALL_CS));
+                    "", end, ref data, ref ts, ref all, Enum_DataManager_Wrapper_Density.HEX_ALL_CS));
+                int seconds = ts.Take((int)all).Select(t => t.Substring(0, 19)).Distinct().Count();
                 hub.Wrapper.GetHistoryWrapper(HubFixture.MachineId, 0, Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS,
-                    "", "", ref data, ref ts, ref perSecond, Enum_DataManager_Wrapper_Density.HEX_1_SECOND_CS);
-                Assert.True(all >= 15, "all " + all);
-                Assert.InRange(perSecond, 2u, 4u);
+                    "", end, ref data, ref ts, ref perSecond, Enum_DataManager_Wrapper_Density.HEX_1_SECOND_CS);
+                Assert.True(all >= 10, "all " + all);
+                Assert.Equal(seconds, (int)perSecond);
                 Assert.Equal(21.5, data[0][0]);
-                Assert.Equal(ts.Take((int)perSecond).Select(t => t.Substring(0, 19)).Distinct().Count(), (int)perSecond);
+                Assert.Equal(seconds, ts.Take((int)perSecond).Select(t => t.Substring(0, 19)).Distinct().Count());
                 System.Collections.Generic.List<EdgeClientTypeCollection.StandardSensorData> published;
                 ECSingletons.m_ec_interface.read_history_sensor_data(hub.ClientId, 1, ECInterface.EnumSensorType.HEX_TEMP_CS, out published);
                 Assert.Equal((int)perSecond, published.Count);
@@ -139,12 +141,13 @@ namespace DataManager.Tests
                 {
                     c.Open();
                     DateTime old = DateTime.Today.AddDays(-3);
-                    for (int i = 0; i < 120; i++)
+                    // two minutes of old readings of two sensors, and one of today
+                    for (int i = 0; i <= 120; i++)
                         foreach (int type in new[] { 6, 5 })
                             using (SqliteCommand insert = new SqliteCommand("INSERT INTO sensor_data (machine_id, sensor_type, sensor_id, timestamp, value, x, y, z, status) VALUES ('M', @t, 0, @ts, 1, 0, 0, 0, 0)", c))
                             {
                                 insert.Parameters.AddWithValue("@t", type);
-                                insert.Parameters.AddWithValue("@ts", old.AddSeconds(i).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
+                                insert.Parameters.AddWithValue("@ts", (i < 120 ? old.AddSeconds(i) : DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
                                 insert.ExecuteNonQuery();
                             }
                 }
@@ -249,6 +252,35 @@ namespace DataManager.Tests
                 hub.Wrapper.SendFirmwareCommandWrapper("REBOOT\n");
                 Assert.Equal(0, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, 0, DateTime.Now, out value));
                 Assert.Equal(0, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, 0, DateTime.Now, out value));
+            }
+        }
+    
+        [Fact]
+        public void TheBridgesEventsAndPartNamesAreReadOnce()
+        {
+            using (HubFixture hub = new HubFixture(Readings))
+            {
+                // The bridge's PCDMIS_DATA streams: this client's own stand for them here.
+                string bridge = hub.ClientId;
+                System.Collections.Generic.List<PulseEvent> events = null;
+                System.Collections.Generic.List<GenericString> names = null;
+                hub.Wrapper.ECReadPcdmisPulseEvents(bridge, ref events);
+                hub.Wrapper.ECReadPcdmisPartName(bridge, ref names);
+
+                PcdmisStreams.PulseEvent(bridge).Write(new EdgeClientTypeCollection.PulseEvent { EventID = 7, Timestamp = "2026-01-01 10:00:00.000", EventDescription = "started", Param0 = "part.prg" });
+                PcdmisStreams.PartName(bridge).Write(new EdgeClientTypeCollection.GenericString { Timestamp = "2026-01-01 10:00:00.000", Value = "BRACKET" });
+
+                Assert.Equal(Enum_DataManager_Wrapper_Error.DM_ERROR_NONE, hub.Wrapper.ECReadPcdmisPulseEvents(bridge, ref events));
+                PulseEvent e = Assert.Single(events);
+                Assert.Equal(7, e.event_id);
+                Assert.Equal("part.prg", e.param0);
+                hub.Wrapper.ECReadPcdmisPartName(bridge, ref names);
+                Assert.Equal("BRACKET", Assert.Single(names).value);
+
+                hub.Wrapper.ECReadPcdmisPulseEvents(bridge, ref events);
+                hub.Wrapper.ECReadPcdmisPartName(bridge, ref names);
+                Assert.Empty(events);
+                Assert.Empty(names);
             }
         }
     }

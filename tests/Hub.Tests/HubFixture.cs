@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using CS_PulseEC_Interface;
 using MachineMonitoringHub;
@@ -11,19 +13,31 @@ namespace MachineMonitoringHub.Tests
     /// <summary>
     /// This process is the desktop program's side, started through
     /// DataCollectionWrapperInterface.Initialize as the program starts it; HubPeer.exe, a second
-    /// process, is the service with the hub. Both go through the broker on 127.0.0.1:1883.
+    /// process, is the service with the hub. Both go through a mosquitto of their own on
+    /// 127.0.0.1, so no other edge client on the machine's broker is taken for the service.
     /// </summary>
     public sealed class HubFixture : IDisposable
     {
         public readonly bool Started;
         private readonly Process m_peer;
+        private readonly Process m_broker;
 
         public HubFixture()
         {
             string dir = Path.Combine(Path.GetTempPath(), "hub-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(dir, "gui"));
             Tools.ConfigAppGui.ConfigDirectory = Path.Combine(dir, "gui");
             Tools.ConfigAppGui.LogDirectory = Path.Combine(dir, "log");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            m_broker = Process.Start(new ProcessStartInfo("mosquitto", "-p " + port) { UseShellExecute = false, RedirectStandardError = true });
+            foreach (var end in new[] { Tuple.Create(EcTypes.ECRole.Pulse_GUI, "gui"), Tuple.Create(EcTypes.ECRole.Pulse_Service, "service") })
+            {
+                string ini;
+                Assert.True(EdgeClientTools.GenerateIniFileIfNotExist(end.Item1, Path.Combine(dir, end.Item2), Path.Combine(dir, "log"), out ini));
+                File.AppendAllText(ini, "BrokerPort=" + port + Environment.NewLine);
+            }
             string exe = Path.Combine(Path.GetDirectoryName(typeof(HubFixture).Assembly.Location), "HubPeer.exe");
             m_peer = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + Path.Combine(dir, "service") + "\" \"" + Path.Combine(dir, "log") + "\"")
             {
@@ -71,6 +85,7 @@ namespace MachineMonitoringHub.Tests
             m_peer.StandardInput.WriteLine("quit");
             if (!m_peer.WaitForExit(10000)) m_peer.Kill();
             ECSingletons.m_ec_interface.Shutdown();
+            m_broker.Kill();
         }
     }
 

@@ -1,4 +1,5 @@
-using System.Globalization;
+using System.Linq;
+using DataCollectionWrapper;
 using MachineMonitoringHub;
 using Xunit;
 
@@ -54,6 +55,25 @@ namespace MachineMonitoringHub.Tests
             Assert.True(HubFixture.Eventually(() => temperature.RefreshCache() && temperature.HiCritical == 38f));
             Assert.Equal("TempSensorSettings", changed);
             Assert.Equal(38.0, Tools.GetSensorValue("CriticalHigh", "TEMPERATURE"));
+        }
+
+        [Fact]
+        public void AnHourOfTemperatureHistoryIsLoadedFromTheService()
+        {
+            Assert.True(m_f.Started);
+            DataCollectionWrapperInterface.setHistoryReadRange("m1", 0, Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS,
+                "2024-01-01 10:00:00", "2024-01-01 11:00:00", Enum_DataManager_Wrapper_Density.HEX_1_SECOND_CS);
+            DataCollectionWrapperInterface.dataMode = DataCollectionWrapperInterface.Data_Mode.HISTORY_DATA_MODE;
+
+            Assert.True(HubFixture.Eventually(() => DataCollectionWrapperInterface.historyReadCompleted));
+            Assert.True(HubFixture.Eventually(() =>
+            {
+                Temperature.RefreshData();
+                var table = Temperature.BindingSourceRefLock();
+                var history = table.Select("Data1 > 30").Select(r => (double)r["Data1"]).ToList();
+                Temperature.BindingSourceRefRelease();
+                return history.SequenceEqual(new[] { 31.0, 32.0, 33.0 });
+            }));
         }
     }
 }

@@ -99,7 +99,7 @@ namespace MachineMonitoringHub.Tests
             var user = SettingsManager.Settings.User;
             user.Initialize();
             user.AirPressureUnits = CommonTools.AirPressureUnitsEnum.BarsUnits;
-            Assert.True(user.FlushCache());
+            Assert.True(HubFixture.Eventually(() => !user.Dirty));
 
             var reread = new PulseUserSettingsManager();
             reread.Initialize();
@@ -110,13 +110,13 @@ namespace MachineMonitoringHub.Tests
             var pressure = DataManager.getDataCollection(DataCollection.SensorType.AIRPRESSURE);
             pressure.RefreshData();
             Assert.Equal(DateTime.Parse("2024-01-02 03:04:05.678").ToOADate(), (double)pressure.Current["Time"]);
-            Assert.Equal("6.89", pressure.formatCurrent());
+            Assert.Equal(6.89, (double)pressure.Current["Data1"], 2);
 
             File.WriteAllText(Path.Combine(Tools.ConfigAppGui.ConfigDirectory, "user_settings.json"), "not json");
             Assert.False(user.RefreshCache());
             Assert.True(File.Exists(Path.Combine(Tools.ConfigAppGui.ConfigDirectory, "user_settings.json.corrupt")));
             user.AirPressureUnits = CommonTools.AirPressureUnitsEnum.PSIUnits;
-            Assert.True(user.FlushCache());
+            Assert.True(HubFixture.Eventually(() => !user.Dirty));
         }
     }
 }

@@ -7,7 +7,7 @@ using static CS_PulseEC_Interface.EdgeClientTypeCollection;
 /// <summary>
 /// The service end of the desktop program's tests, in its own process: a Pulse_Service edge
 /// client that publishes the hub's system status and a temperature every 100 ms, answers the
-/// event-log request, prints "= READY id", then handles one command per stdin line:
+/// event-log request and a temperature history request with three samples, prints "= READY id", then handles one command per stdin line:
 /// "temp value status", "settings" (reads the temperature settings), "thresholds hi" (writes them).
 /// </summary>
 static class Program
@@ -25,6 +25,7 @@ static class Program
         }
         string id = EdgeClientTools.GetThisClientId();
         bool running = true;
+        bool historyAnswered = false;
         var publisher = new Thread(() =>
         {
             var repo = ECSingletons.ECWrapper.GetStreamRepo();
@@ -41,6 +42,25 @@ static class Program
                 bool start = false;
                 repo.GetStream(id + ".PULSE_HISTORY.start_get_history_event_log_data_request").GetLatest(s => start = s.GetBool(s.EntryId("flag_value")));
                 if (start) ec.write_history_event_log_request_completed(id, true);
+                bool history = false;
+                repo.GetStream(id + ".PULSE_HISTORY.start_get_history_data_request").GetLatest(s => history = s.GetBool(s.EntryId("flag_value")));
+                if (history && !historyAnswered)
+                {
+                    GetHistoryDataRequestParams request;
+                    ec.read_history_data_request_params(id, out request);
+                    DateTime first = DateTime.Parse(request.start_time, CultureInfo.InvariantCulture);
+                    for (int i = 1; i <= 3; i++)
+                    {
+                        repo.GetStream(id + ".PULSE_HISTORY.temp_sensor_1_history").PushNew(s =>
+                        {
+                            s.Set(s.EntryId("value"), 0, 30f + i);
+                            s.Set(s.EntryId("status"), 0, 0);
+                            s.Set(s.EntryId("Timestamp"), first.AddMinutes(i).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
+                        });
+                    }
+                    ec.write_history_request_completed(id, true);
+                }
+                historyAnswered = history;
                 Thread.Sleep(100);
             }
         });
