@@ -102,7 +102,7 @@ namespace MachineMonitoringHub
             advancedSettingsControl = new AdvancedSettingsControl { Location = pageLocation };
             currentSettingsPage = settingsMenu.SensorSettings;
 
-            burgerMenu = new BurgerMenu { Location = new Point(0, 0), Size = new Size(MenuWidth, 630) };
+            burgerMenu = new BurgerMenu { Location = new Point(0, 0), Size = new Size(MenuWidth, 80) };
             burgerMenu.OnBurgerButtonClick += (sender, e) =>
             {
                 if (burgerMenu.Width == MenuWidth) ShowSettingsPage(currentSettingsPage);
@@ -204,7 +204,7 @@ namespace MachineMonitoringHub
         private void ShowSettingsPage(Control page)
         {
             currentSettingsPage = page;
-            burgerMenu.Width = OpenMenuWidth;
+            burgerMenu.Size = new Size(OpenMenuWidth, ClientSize.Height);
             if (page == settingsMenu.SensorSettings || page == settingsMenu.SystemSettings)
             {
                 settingsMenu.SensorSettings.Visible = page == settingsMenu.SensorSettings;
@@ -217,7 +217,7 @@ namespace MachineMonitoringHub
         private void CloseSettings()
         {
             if (burgerMenu.Width == MenuWidth) return;
-            burgerMenu.Width = MenuWidth;
+            burgerMenu.Size = new Size(MenuWidth, 80);
             ShowView(dashboardView);
         }
     }

@@ -22,6 +22,7 @@ class EdgeClientStreams : IDisposable
 
     readonly DataManagerEngine m_engine;
     readonly List<StreamSubscription> m_subscriptions = new List<StreamSubscription>();
+    List<string> m_knownGuis = new List<string>();
     readonly Dictionary<string, List<object>> m_pcdmisReceived = new Dictionary<string, List<object>>();
     volatile bool m_settingsChanged, m_historyRequested, m_initialized;
 
@@ -469,6 +470,20 @@ class EdgeClientStreams : IDisposable
             if (!ECSingletons.ECManager.GetClientId(EcTypes.ECRole.Azure_Interface, out azure)) azure = "";
         });
         if (guis != null) monitors.AddRange(guis);
+        // Settings streams are not retained: a desktop program that joins gets the system and
+        // advanced settings sent again (the sensor settings are sent every 15 s by the service).
+        if (guis != null && guis.Except(m_knownGuis).Any())
+        {
+            m_knownGuis = guis;
+            Do(() =>
+            {
+                ECT.SystemSettings system;
+                ECT.AdvancedSettings advanced;
+                if (HubStreams.SettingsSystem(ClientId).ReadCurrent(out system) == EcTypes.ErrorStatus.NO_ERROR) HubStreams.SettingsSystem(ClientId).Write(system);
+                if (HubStreams.SettingsAdvanced(ClientId).ReadCurrent(out advanced) == EcTypes.ErrorStatus.NO_ERROR) HubStreams.SettingsAdvanced(ClientId).Write(advanced);
+                m_settingsChanged = false;
+            });
+        }
         mqttId = azure;
         pcdmisId = pcdmis != null && pcdmis.Count > 0 ? pcdmis[0] : "";
         return result;
