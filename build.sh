@@ -23,7 +23,7 @@ fi
 # --- build ---
 dotnet build Pulse.sln -nologo -v minimal || { echo "0 passed, 1 failed"; exit 1; }
 
-# --- tests ---
+# --- tests (each assembly gets at most 10 minutes, so a test process that does not exit cannot stall the run) ---
 RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe 2>/dev/null | head -1)
 export MONO_IOMAP=all
 passed=0; failed=0; status=0
@@ -33,9 +33,9 @@ for proj in tests/*/*.csproj; do
     [ -f "$dll" ] || continue
     out=$(mktemp)
     if [ -n "${DISPLAY:-}" ] || ! command -v xvfb-run >/dev/null; then
-        mono "$RUNNER" "$dll" -noappdomain -parallel none 2>&1 | tee "$out"
+        timeout -k 10 600 mono "$RUNNER" "$dll" -noappdomain -parallel none 2>&1 | tee "$out"
     else
-        xvfb-run -a mono "$RUNNER" "$dll" -noappdomain -parallel none 2>&1 | tee "$out"
+        xvfb-run -a timeout -k 10 600 mono "$RUNNER" "$dll" -noappdomain -parallel none 2>&1 | tee "$out"
     fi
     [ "${PIPESTATUS[0]}" -eq 0 ] || status=1
     line=$(grep -E "^ *$name +Total: " "$out" | tail -1)

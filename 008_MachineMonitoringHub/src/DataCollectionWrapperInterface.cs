@@ -1362,8 +1362,8 @@ namespace MachineMonitoringHub
             ErrorEnum activeAirPressureSensorCons = ErrorEnum.NO_ERROR;
 
             string cultureName = SettingsManager.Settings.Advanced.Language;
-            // An empty, unset ("\0") or "us" language setting falls back to "en", so GetCultureInfo is never
-            // called with an empty or unknown name for those cases.
+            // An empty, unset ("\0") or "us" language setting falls back to "en", so
+            // GetCultureInfo is never called with an empty or unknown name for those cases.
             if (cultureName.Equals("") || cultureName.Equals("\0") || cultureName.Equals("us"))
             {
                 cultureName = "en";

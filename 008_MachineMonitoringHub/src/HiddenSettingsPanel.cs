@@ -271,7 +271,7 @@ namespace MachineMonitoringHub
                 {
                     // Only a FormatException is caught. On a non-numeric suffix, the stored port
                     // number is left unchanged and the error is logged.
-                    number = CommonTools.ToInt32(numberStr);
+                    number = Convert.ToInt32(numberStr);
                     SettingsManager.Settings.System.SerialPortNumber = number;
                 }
                 catch (FormatException e)

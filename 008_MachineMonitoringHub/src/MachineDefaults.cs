@@ -327,7 +327,7 @@ namespace MachineMonitoringHub
 
             foreach (var file in jsonMachineDefaultsDir.GetFiles("*.json"))
             {
-                string machineTypeName = file.ToString();
+                string machineTypeName = file.Name;
                 machineTypeName = machineTypeName.Substring(0, machineTypeName.LastIndexOf('.'));
                 machineTypes.Add(machineTypeName);
             }
@@ -349,7 +349,7 @@ namespace MachineMonitoringHub
             // Find the right file name
             foreach (var file in jsonMachineDefaultsDir.GetFiles("*.json"))
             {
-                string machineTypeName = file.ToString();
+                string machineTypeName = file.Name;
                 machineTypeName = machineTypeName.Substring(0, machineTypeName.LastIndexOf('.'));
                 // The comparison is ordinal and case-sensitive, so "lathe" does not match
                 // "Lathe.json" even though the Windows file system would treat the names as equal.

@@ -1,9 +1,11 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using CS_PulseEC_Interface;
 
 namespace MachineMonitoringHub
 {
@@ -45,6 +47,17 @@ namespace MachineMonitoringHub
                 return;
             }
             Started = true;
+
+            // The service sends its settings again once it hears this program: read them when
+            // they are here, before the language is taken and the pages are filled from them.
+            Stopwatch wait = Stopwatch.StartNew();
+            EdgeClientTypeCollection.AdvancedSettings advanced;
+            while (HubStreams.SettingsAdvanced(Tools.PulseServiceClientId).ReadCurrent(out advanced) != EcTypes.ErrorStatus.NO_ERROR &&
+                   wait.ElapsedMilliseconds < Tools.EdgeClientInitTimeout)
+            {
+                Thread.Sleep(500);
+            }
+            SettingsManager.Settings.Initialize();
 
             string cultureName = SettingsManager.Settings.Advanced.Language;
             if (cultureName.Equals("") || cultureName.Equals("\0") || cultureName.Equals("us"))

@@ -23,15 +23,12 @@ namespace EC_PCDMIS_Interface
 
             Application.EnableVisualStyles();
             LogView logView = new LogView();
-            // The panes get their window handles here, on the UI thread: a handle first made by a
-            // logging thread would tie the pane to that thread, whose queued messages never show.
-            foreach (Control pane in logView.Controls) { IntPtr handle = pane.Handle; }
             NotifyIcon trayIcon = new NotifyIcon();
             trayIcon.Icon = Resources.PulseIcon;
             trayIcon.Text = "Pulse PC-DMIS";
             trayIcon.ContextMenu = new ContextMenu(new MenuItem[] {
                 new MenuItem("Show Log", logView.menuShow),
-                new MenuItem("Exit", (sender, e) => Application.Exit()) });
+                new MenuItem("Exit", (sender, e) => Application.ExitThread()) });
             trayIcon.Visible = true;
 
             using (PcdmisEdgeClientManager manager = new PcdmisEdgeClientManager())

@@ -11,7 +11,7 @@ using Xunit;
 namespace MachineMonitoringHub.Tests
 {
     /// <summary>
-    /// This process is the desktop program's side, started through
+    /// This process is the desktop program's side (without its window), started through
     /// DataCollectionWrapperInterface.Initialize as the program starts it; HubPeer.exe, a second
     /// process, is the service with the hub. Both go through a mosquitto of their own on
     /// 127.0.0.1, so no other edge client on the machine's broker is taken for the service.
@@ -46,7 +46,6 @@ namespace MachineMonitoringHub.Tests
                 RedirectStandardOutput = true,
             });
             Assert.StartsWith("READY ", Reply());
-            DataCollectionWrapperInterface.setMainWinformHandle(new MainHub());
             Started = DataCollectionWrapperInterface.Initialize();
         }
 

@@ -1,6 +1,6 @@
+using System;
 using System.Linq;
 using DataCollectionWrapper;
-using MachineMonitoringHub;
 using Xunit;
 
 namespace MachineMonitoringHub.Tests
@@ -14,6 +14,12 @@ namespace MachineMonitoringHub.Tests
         public LiveDataTests(HubFixture f) { m_f = f; }
 
         private static DataCollection Temperature { get { return DataManager.getDataCollection(DataCollection.SensorType.TEMPERATURE); } }
+
+        /// <summary>The read thread takes one history request per pass and then returns to live mode.</summary>
+        private static bool Live()
+        {
+            return HubFixture.Eventually(() => DataCollectionWrapperInterface.dataMode == DataCollectionWrapperInterface.Data_Mode.LIVE_DATA_MODE);
+        }
 
         private static double? CurrentTemperature()
         {
@@ -60,7 +66,7 @@ namespace MachineMonitoringHub.Tests
         [Fact]
         public void AnHourOfTemperatureHistoryIsLoadedFromTheService()
         {
-            Assert.True(m_f.Started);
+            Assert.True(m_f.Started && Live());
             DataCollectionWrapperInterface.setHistoryReadRange("m1", 0, Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS,
                 "2024-01-01 10:00:00", "2024-01-01 11:00:00", Enum_DataManager_Wrapper_Density.HEX_1_SECOND_CS);
             DataCollectionWrapperInterface.dataMode = DataCollectionWrapperInterface.Data_Mode.HISTORY_DATA_MODE;
@@ -74,6 +80,45 @@ namespace MachineMonitoringHub.Tests
                 Temperature.BindingSourceRefRelease();
                 return history.SequenceEqual(new[] { 31.0, 32.0, 33.0 });
             }));
+        }
+
+        [Fact]
+        public void HistoryPagesBackOneWindowAndForwardStopsAtNow()
+        {
+            Assert.True(m_f.Started && Live());
+            var graph = new HistoryGraphZed { CollectionType = DataCollection.SensorType.TEMPERATURE, TimeScaleSelected = HistoryGraphZed.TimeScale.SCALE_1h };
+            Tools.StreamingSeconds = 3600;
+            graph.set_scale_density(Enum_DataManager_Wrapper_Density.HEX_1_MINUTE_CS);
+            try
+            {
+                graph.shift_graph_now();
+                DateTime now = DateTime.Now;
+                string first = null;
+                Assert.True(HubFixture.Eventually(() => (first = m_f.Ask("request")).EndsWith("|" + (int)Enum_DataManager_Wrapper_Density.HEX_1_MINUTE_CS)
+                    && Math.Abs((DateTime.Parse(first.Split('|')[1]) - now).TotalSeconds) < 5));
+                string[] window = first.Split('|');
+                Assert.Equal(3600, (DateTime.Parse(window[1]) - DateTime.Parse(window[0])).TotalSeconds);
+
+                Assert.True(Live());
+                graph.shift_graph_back();
+                string earlier = DateTime.Parse(window[0]).AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss") + "|" + window[0];
+                Assert.True(HubFixture.Eventually(() => m_f.Ask("request").StartsWith(earlier)));
+
+                Assert.True(Live());
+                graph.shift_graph_forward();
+                graph.shift_graph_forward();
+                Assert.True(HubFixture.Eventually(() =>
+                {
+                    string[] latest = m_f.Ask("request").Split('|');
+                    return Math.Abs((DateTime.Parse(latest[0]) - DateTime.Parse(window[0])).TotalSeconds) < 10
+                        && (DateTime.Parse(latest[1]) - DateTime.Parse(latest[0])).TotalSeconds == 3600;
+                }));
+            }
+            finally
+            {
+                Tools.StreamingSeconds = 300;
+                graph.Dispose();
+            }
         }
     }
 }

@@ -16,7 +16,12 @@ namespace Pcdmis.Tests
                 using (StandIn standIn = new StandIn())
                 {
                     standIn.Type("open bracket.PRG BRACKET-7 SN0042 T1A0B0");   // opened before the bridge attaches
-                    pcd.Initialize();
+                    using (new StandIn("50516"))
+                    {
+                        pcd.Initialize();
+                        // two measuring programs running: the watcher waits for one to close
+                        recorder.ExpectNone(11);
+                    }
                     // one instance seen for 10 s: IDLE, then attached with the open part program's values
                     recorder.Expect("status PCD_STAT_IDLE", "part BRACKET-7", "serial SN0042");
                     standIn.WaitFor("automation client connected");

@@ -15,7 +15,7 @@ namespace Pcdmis.Tests
         readonly Process process;
         readonly BlockingCollection<string> output = new BlockingCollection<string>();
 
-        public StandIn()
+        public StandIn(string port = Port)
         {
             Environment.SetEnvironmentVariable("PCDLRN_PORT", Port);
             string dir = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(StandIn).Assembly.Location), "../../../../stubs/PCDLRN/bin/Debug"));
@@ -23,7 +23,7 @@ namespace Pcdmis.Tests
             {
                 WorkingDirectory = dir, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
             };
-            start.EnvironmentVariables["PCDLRN_PORT"] = Port;
+            start.EnvironmentVariables["PCDLRN_PORT"] = port;
             process = Process.Start(start);
             process.OutputDataReceived += (s, e) => { if (e.Data != null) output.Add(e.Data); };
             process.BeginOutputReadLine();
@@ -65,6 +65,12 @@ namespace Pcdmis.Tests
         public void PartNameChanged(string partName) { calls.Add("part " + partName); }
         public void RunStatusChanged(PcdmisTypes.RunStatus runStatus) { calls.Add("status " + runStatus); }
         public void SerialNumberChanged(string serialNumber) { calls.Add("serial " + serialNumber); }
+
+        public void ExpectNone(int seconds)
+        {
+            string next;
+            Assert.False(calls.TryTake(out next, seconds * 1000), "unexpected call " + next);
+        }
 
         /// <summary>Asserts that the next calls are exactly these, in this order.</summary>
         public void Expect(params string[] expected)

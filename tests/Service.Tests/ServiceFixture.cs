@@ -58,9 +58,17 @@ namespace Service.Tests
             ClientId = Field<string>("m_edgeclient_id");
 
             _mqtt = new MqttClient("127.0.0.1", 1883, "service-tests-" + Guid.NewGuid().ToString("N"));
-            _mqtt.MessageReceived += (topic, payload) => { lock (Topics) Topics.Add(topic + " " + Encoding.UTF8.GetString(payload)); };
-            _mqtt.Connect();
-            _mqtt.Subscribe(ClientId + ".#");
+            _mqtt.MessageReceived += (topic, payload) => { if (topic.StartsWith(ClientId)) lock (Topics) Topics.Add(topic + " " + Encoding.UTF8.GetString(payload)); };
+            try
+            {
+                _mqtt.Connect();
+                _mqtt.Subscribe("#");
+            }
+            catch (Exception)
+            {
+                Dispose();
+                throw;
+            }
         }
 
         public void WriteAlertsXml(string email, string smsProvider)

@@ -8,7 +8,8 @@ using static CS_PulseEC_Interface.EdgeClientTypeCollection;
 /// The service end of the desktop program's tests, in its own process: a Pulse_Service edge
 /// client that publishes the hub's system status and a temperature every 100 ms, answers the
 /// event-log request and a temperature history request with three samples, prints "= READY id", then handles one command per stdin line:
-/// "temp value status", "settings" (reads the temperature settings), "thresholds hi" (writes them).
+/// "temp value status", "settings" (reads the temperature settings), "thresholds hi" (writes them),
+/// "request" (the last history request's start|end|density).
 /// </summary>
 static class Program
 {
@@ -81,6 +82,12 @@ static class Program
                 TempSensorSettings settings;
                 HubStreams.SettingsTempSensor1(id).Read(out settings);
                 Console.WriteLine("= " + settings.hi_critical.ToString(CultureInfo.InvariantCulture));
+            }
+            else if (words[0] == "request")
+            {
+                GetHistoryDataRequestParams request;
+                ec.read_history_data_request_params(id, out request);
+                Console.WriteLine("= " + request.start_time + "|" + request.end_time + "|" + request.density);
             }
             else if (words[0] == "thresholds")
             {
