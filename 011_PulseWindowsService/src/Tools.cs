@@ -96,14 +96,6 @@ namespace PulseWindowsService
             }
         }
 
-        /// <summary>
-        /// Forgets the loaded settings, so the next read loads the file again.
-        /// </summary>
-        public static void ReloadSettings()
-        {
-            lock (_settingsLock) { _settings = null; }
-        }
-
         private static void Save()
         {
             lock (_settingsLock)

@@ -160,6 +160,7 @@ namespace Service.Tests
                 if (_savedAlertFiles.ContainsKey(name)) File.WriteAllBytes(path, _savedAlertFiles[name]);
                 else if (File.Exists(path)) File.Delete(path);
             }
+            try { Directory.Delete(ConfigDir, true); } catch (Exception) { }
         }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using PulseWindowsService;
 using Xunit;
@@ -89,6 +90,8 @@ namespace Service.Tests
 
             Assert.True(ServiceFixture.WaitFor(() => File.ReadAllText(Tools.SettingsFilePath).Contains("\"_warningHigh\": \"75\"")));
             Assert.Equal("75", Tools.GetSensorValue("WarningHigh", "HUMIDITY"));
+            Assert.Equal(1, Tools.SerialPortId);
+            Assert.Equal("pulse@localhost", Tools.NotificationEmailAccount);
             float cH = 0, wH = 0, cL = 0, wL = 0;
             int rate = 0;
             ServiceFixture.Library.ECReadSensorSettingsWrapper(_f.ClientId, 1, DCW.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, ref cH, ref wH, ref cL, ref wL, ref rate);
@@ -96,11 +99,22 @@ namespace Service.Tests
         }
 
         [Fact]
-        public void EventLogRequestIsAnswered()
+        public void HistoryAndEventLogRequestsAreAnswered()
         {
-            ServiceFixture.Library.ECWriteFlag(_f.ClientId, DCW.Enum_DataManager_Wrapper_EC_Flag_Type.HistoryReadStartRequestEventData, true);
-
+            var gui = CS_PulseEC_Interface.ECSingletons.m_ec_interface;
+            gui.write_history_event_log_start_request(_f.ClientId, true);
             Assert.True(ServiceFixture.WaitFor(() => _f.TopicSeen("PULSE_HISTORY.get_history_event_log_request_completed", "")));
+            gui.write_history_event_log_start_request(_f.ClientId, false);
+
+            gui.write_history_request_params(_f.ClientId, new CS_PulseEC_Interface.EdgeClientTypeCollection.GetHistoryDataRequestParams
+            {
+                sensor_id = 0, sensor_type = (int)DCW.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, density = 0, machine_id = Tools.SerialNumberStr,
+                start_time = DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"), end_time = DateTime.Now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss")
+            });
+            gui.write_history_start_request(_f.ClientId, true);
+            Assert.True(ServiceFixture.WaitFor(() => _f.TopicSeen("PULSE_HISTORY.humidity_sensor_1_history", "")));
+            Assert.True(ServiceFixture.WaitFor(() => _f.TopicSeen("PULSE_HISTORY.get_history_data_request_completed", "")));
+            gui.write_history_start_request(_f.ClientId, false);
         }
 
         [Fact]
@@ -111,6 +125,26 @@ namespace Service.Tests
             typeof(DataCollectionWrapperInterface).GetField("m_force_database_cleanup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
 
             Assert.True(ServiceFixture.WaitFor(() => _f.Query("SELECT id FROM sensor_data WHERE timestamp = @p0", old).Count == 0));
+        }
+
+        [Fact]
+        public void BridgeEventsAreRelayedIntoTheEventLog()
+        {
+            string part = "PART-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string dir = Path.Combine(_f.ConfigDir, "peer");
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(ServiceJobTests).Assembly.Location), "PcdmisPeer.exe");
+            using (Process peer = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + dir + "\" \"" + dir + "\" " + part) { UseShellExecute = false, RedirectStandardInput = true }))
+            {
+                try
+                {
+                    Assert.True(ServiceFixture.WaitFor(() => _f.Query("SELECT id FROM events WHERE event_id = @p0 AND param0 = @p1", (int)Event_ID.PartProgramOpened, part).Count > 0, 60));
+                }
+                finally
+                {
+                    peer.StandardInput.Close();
+                    if (!peer.WaitForExit(5000)) peer.Kill();
+                }
+            }
         }
     }
 }

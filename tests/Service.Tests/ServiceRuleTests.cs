@@ -69,7 +69,7 @@ namespace Service.Tests
         public void QueueEventMapsErrorsToEventsAndSkipsSensorsNotInstalled()
         {
             Assert.Equal(new[] { Event_ID.SensorTempHighWarning, Event_ID.SensorHumidityCritical, Event_ID.BaseDisconnected },
-                Queued(ErrorEnum.NO_ERROR, ErrorEnum.TEMP_HIGH_WARNING, ErrorEnum.HUMIDITY_LOW_CRITICAL, ErrorEnum.BASE_DISCONNECTED));
+                Queued(ErrorEnum.NO_ERROR, ErrorEnum.TEMP_HIGH_WARNING, ErrorEnum.HUMIDITY_LOW_CRITICAL, ErrorEnum.BASE_DISCONNECTED).ToArray());
 
             bool installed = Tools.ZramInstalled;
             Tools.ZramInstalled = false;

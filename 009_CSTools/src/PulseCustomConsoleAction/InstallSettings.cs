@@ -75,7 +75,7 @@ namespace PulseCustomConsoleAction
                 {
                     if (string.IsNullOrWhiteSpace(_CompanyName))
                     {
-                        _CompanyName = "Northwind";
+                        _CompanyName = "Fabrikam";
                     }
                 }
                 catch (Exception ex)
