@@ -164,6 +164,7 @@ namespace MachineMonitoringHub
         /// <summary>A sensor leaving the normal state brings the minimised program back as the mini view, if the advanced settings ask for it.</summary>
         private void OnSensorStatusChanged(DataCollection.SensorType sensor, ErrorEnum sensorError, DateTime timeStamp)
         {
+            Console.WriteLine("DBG {0} {1} {2} {3}", sensor, sensorError, WindowState, SettingsManager.Settings.Advanced.EnableMiniviewPopup);
             if (sensorError != ErrorEnum.NO_ERROR && WindowState == FormWindowState.Minimized &&
                 SettingsManager.Settings.Advanced.EnableMiniviewPopup)
             {
