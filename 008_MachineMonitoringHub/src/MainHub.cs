@@ -48,8 +48,9 @@ namespace MachineMonitoringHub
             }
             Started = true;
 
-            // The service sends its settings again once it hears this program: read them when
-            // they are here, before the language is taken and the pages are filled from them.
+            // Settings streams are not retained: the service sends them again every few seconds.
+            // Read them once they are here, before the language is taken and the pages, which
+            // write their values back, are filled from them.
             Stopwatch wait = Stopwatch.StartNew();
             EdgeClientTypeCollection.AdvancedSettings advanced;
             while (HubStreams.SettingsAdvanced(Tools.PulseServiceClientId).ReadCurrent(out advanced) != EcTypes.ErrorStatus.NO_ERROR &&
@@ -143,7 +144,12 @@ namespace MachineMonitoringHub
             refreshTimer = new System.Windows.Forms.Timer { Interval = 500 };
             refreshTimer.Tick += RefreshTimer_Tick;
             refreshTimer.Start();
-            FormClosing += (sender, e) => { refreshTimer.Stop(); DataCollectionWrapperInterface.Dispose(); };
+            FormClosing += (sender, e) =>
+            {
+                refreshTimer.Stop();
+                DataCollectionWrapperInterface.Dispose();
+                SettingsManager.Settings.Dispose();
+            };
         }
 
         /// <summary>Moves the rows the read thread queued into the tables, and repaints what shows them.</summary>
@@ -164,7 +170,6 @@ namespace MachineMonitoringHub
         /// <summary>A sensor leaving the normal state brings the minimised program back as the mini view, if the advanced settings ask for it.</summary>
         private void OnSensorStatusChanged(DataCollection.SensorType sensor, ErrorEnum sensorError, DateTime timeStamp)
         {
-            Console.WriteLine("DBG {0} {1} {2} {3}", sensor, sensorError, WindowState, SettingsManager.Settings.Advanced.EnableMiniviewPopup);
             if (sensorError != ErrorEnum.NO_ERROR && WindowState == FormWindowState.Minimized &&
                 SettingsManager.Settings.Advanced.EnableMiniviewPopup)
             {

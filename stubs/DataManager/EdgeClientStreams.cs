@@ -22,8 +22,6 @@ class EdgeClientStreams : IDisposable
 
     readonly DataManagerEngine m_engine;
     readonly List<StreamSubscription> m_subscriptions = new List<StreamSubscription>();
-    List<string> m_knownGuis = new List<string>();
-    int m_resendSettings;
     readonly Dictionary<string, List<object>> m_pcdmisReceived = new Dictionary<string, List<object>>();
     volatile bool m_settingsChanged, m_historyRequested, m_initialized;
 
@@ -471,24 +469,18 @@ class EdgeClientStreams : IDisposable
             if (!ECSingletons.ECManager.GetClientId(EcTypes.ECRole.Azure_Interface, out azure)) azure = "";
         });
         if (guis != null) monitors.AddRange(guis);
-        // Settings streams are not retained: a desktop program that joins gets the system and
-        // advanced settings sent again on the next three polls, as it may start listening only
-        // after it is heard (the sensor settings are sent every 15 s by the service).
-        if (guis != null && guis.Except(m_knownGuis).Any()) m_resendSettings = 3;
-        if (guis != null) m_knownGuis = guis;
-        if (m_resendSettings > 0)
+        // Settings streams are not retained: the system and advanced settings are sent again on
+        // every poll, so a desktop program that starts later gets them (the sensor settings are
+        // sent every 15 s by the service). A change flag raised by this write is dropped.
+        Do(() =>
         {
-            m_resendSettings--;
-            Do(() =>
-            {
-                bool changed = m_settingsChanged;
-                ECT.SystemSettings system;
-                ECT.AdvancedSettings advanced;
-                if (HubStreams.SettingsSystem(ClientId).ReadCurrent(out system) == EcTypes.ErrorStatus.NO_ERROR) HubStreams.SettingsSystem(ClientId).Write(system);
-                if (HubStreams.SettingsAdvanced(ClientId).ReadCurrent(out advanced) == EcTypes.ErrorStatus.NO_ERROR) HubStreams.SettingsAdvanced(ClientId).Write(advanced);
-                m_settingsChanged = changed;
-            });
-        }
+            bool changed = m_settingsChanged;
+            ECT.SystemSettings system;
+            ECT.AdvancedSettings advanced;
+            if (HubStreams.SettingsSystem(ClientId).ReadCurrent(out system) == EcTypes.ErrorStatus.NO_ERROR) HubStreams.SettingsSystem(ClientId).Write(system);
+            if (HubStreams.SettingsAdvanced(ClientId).ReadCurrent(out advanced) == EcTypes.ErrorStatus.NO_ERROR) HubStreams.SettingsAdvanced(ClientId).Write(advanced);
+            m_settingsChanged = changed;
+        });
         mqttId = azure;
         pcdmisId = pcdmis != null && pcdmis.Count > 0 ? pcdmis[0] : "";
         return result;
