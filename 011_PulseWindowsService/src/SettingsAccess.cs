@@ -685,7 +685,7 @@ namespace PulseWindowsService
             // directory must exist, or GetFiles throws.
             foreach (System.IO.FileInfo f in configDirectory.GetFiles("*.json"))
             {
-                string filename = f.ToString();
+                string filename = f.Name;
                 filename = filename.Substring(0, filename.LastIndexOf('.'));
                 defaultfileList.Add(filename);
             }
@@ -962,7 +962,7 @@ namespace PulseWindowsService
             FileInfo myJsonFile = null;
             foreach (System.IO.FileInfo f in configDirectory.GetFiles("*.json"))
             {
-                string filename = f.ToString();
+                string filename = f.Name;
                 filename = filename.Substring(0, filename.LastIndexOf('.'));
                 // Ordinal, case-sensitive match on the name without its last extension, so "abc"
                 // does not select "ABC.json". t_machineType must not be null; this call and

@@ -47,6 +47,12 @@ namespace PulseWindowsService
                     config.ConfigDirectory = CS_PulseEC_Interface.ECConfig.ProgramDataFilePath.Replace('\\', Path.DirectorySeparatorChar);
                     config.LogDirectory = Path.Combine(config.ConfigDirectory, "Logs");
                     _configAppService = config;
+                    // Data files the service and the desktop program read from the config folder.
+                    ConfigFileFromDefault("providers.xml");
+                    string shippedDefaults = Path.Combine(Path.GetDirectoryName(typeof(Tools).Assembly.Location), "Defaults");
+                    if (Directory.Exists(shippedDefaults))
+                        foreach (string machineDefaults in Directory.GetFiles(shippedDefaults, "*.json"))
+                            ConfigFileFromDefault(Path.Combine("Defaults", Path.GetFileName(machineDefaults)));
                 }
                 return _configAppService;
             }
@@ -69,7 +75,7 @@ namespace PulseWindowsService
             string shipped = Path.Combine(Path.GetDirectoryName(typeof(Tools).Assembly.Location), fileName);
             if (!File.Exists(path) && File.Exists(shipped))
             {
-                Directory.CreateDirectory(ConfigAppService.ConfigDirectory);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.Copy(shipped, path);
             }
             return path;

@@ -241,15 +241,16 @@ class HubDevice : IDisposable
         }
     }
 
-    /// <summary>Starts again with no settings, as a hub does after power-up.</summary>
+    /// <summary>
+    /// Goes quiet for a few seconds and starts again. There is no USB bus here to tell the service
+    /// to send the settings again, so the hub keeps the ones it was given.
+    /// </summary>
     void Reboot()
     {
         foreach (Sensor s in m_sensors)
         {
-            s.WarningHigh = s.WarningLow = s.CriticalHigh = s.CriticalLow = s.Swing1h = s.Swing24h = double.NaN;
-            s.ClearMs = 0; s.RateMs = 1000; s.Offset = new double[3]; s.Latched = 0; s.Past.Clear(); s.Due = DateTime.Now.AddSeconds(2);
+            s.Latched = 0; s.Past.Clear(); s.Due = DateTime.Now.AddSeconds(3);
         }
-        m_idleLevel = double.NaN;
     }
 
     public void Dispose()
