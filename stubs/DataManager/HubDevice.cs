@@ -76,6 +76,8 @@ class HubDevice : IDisposable
     readonly object m_lock = new object();
 
     public int ComPort { get; private set; }
+    /// <summary>The hub's USB controller as the service's USB detection knows it.</summary>
+    const string UsbDeviceId = @"USB\VID_1D6B&PID_0104\PULSEHUB";
 
     /// <summary>Starts the hub on the port; send receives each line the hub writes.</summary>
     public HubDevice(int comPort, string readingsPath, Action<string> send)
@@ -242,15 +244,19 @@ class HubDevice : IDisposable
     }
 
     /// <summary>
-    /// Goes quiet for a few seconds and starts again. There is no USB bus here to tell the service
-    /// to send the settings again, so the hub keeps the ones it was given.
+    /// Starts again with no settings, as a hub does after power-up; meanwhile it leaves the USB bus
+    /// for a few seconds, so the service reconnects and sends its settings again.
     /// </summary>
     void Reboot()
     {
+        System.Management.UsbBus.Announce("__InstanceDeletionEvent", UsbDeviceId, "USB Composite Device");
+        new Thread(() => { Thread.Sleep(3000); System.Management.UsbBus.Announce("__InstanceCreationEvent", UsbDeviceId, "USB Composite Device"); }) { IsBackground = true }.Start();
         foreach (Sensor s in m_sensors)
         {
-            s.Latched = 0; s.Past.Clear(); s.Due = DateTime.Now.AddSeconds(3);
+            s.WarningHigh = s.WarningLow = s.CriticalHigh = s.CriticalLow = s.Swing1h = s.Swing24h = double.NaN;
+            s.ClearMs = 0; s.RateMs = 1000; s.Offset = new double[3]; s.Latched = 0; s.Past.Clear(); s.Due = DateTime.Now.AddSeconds(2);
         }
+        m_idleLevel = double.NaN;
     }
 
     public void Dispose()

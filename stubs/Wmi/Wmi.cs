@@ -1,8 +1,8 @@
 // Stand-in for the WMI types (System.Management) that the service's USB detection and hub port
 // search use. Mono does not implement WMI (its System.Management throws NotImplementedException),
-// and this machine has no Windows device tree to query: a search finds no instances and an event
-// watcher never raises an event. The hub is then reached on the configured COM port
-// (AllowDifferentCOMPort) instead of a detected one.
+// and this machine has no Windows device tree to query: a search finds no instances, and an event
+// watcher hears only what a device stand-in announces on UsbBus (the hub stand-in, when it reboots).
+// The hub is reached on the configured COM port (AllowDifferentCOMPort) instead of a detected one.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -118,10 +118,12 @@ namespace System.Management
     public delegate void EventArrivedEventHandler(object sender, EventArrivedEventArgs e);
 
     /// <summary>
-    /// No device events arrive here, so Start only marks the watcher started.
+    /// Hears the events announced on UsbBus whose class its query names.
     /// </summary>
     public class ManagementEventWatcher : IDisposable
     {
+        internal static readonly List<ManagementEventWatcher> Started = new List<ManagementEventWatcher>();
+
         public ManagementEventWatcher(WqlEventQuery query)
         {
             Query = query;
@@ -136,16 +138,44 @@ namespace System.Management
         public void Start()
         {
             IsStarted = true;
+            lock (Started) Started.Add(this);
         }
 
         public void Stop()
         {
             IsStarted = false;
+            lock (Started) Started.Remove(this);
+        }
+
+        internal void Raise(ManagementBaseObject newEvent)
+        {
+            EventArrived?.Invoke(this, new EventArrivedEventArgs(newEvent));
         }
 
         public void Dispose()
         {
             Stop();
+        }
+    }
+
+    /// <summary>
+    /// The machine's USB bus: a device stand-in announces here that it left
+    /// (__InstanceDeletionEvent) or joined (__InstanceCreationEvent) the bus, and each started
+    /// watcher whose query names that event class hears it on a worker thread, as from WMI.
+    /// </summary>
+    public static class UsbBus
+    {
+        public static void Announce(string eventClass, string deviceId, string description)
+        {
+            ManagementBaseObject device = new ManagementBaseObject();
+            device.Properties.Items.Add(new PropertyData { Name = "DeviceID", Value = deviceId });
+            device.Properties.Items.Add(new PropertyData { Name = "Description", Value = description });
+            ManagementBaseObject newEvent = new ManagementBaseObject();
+            newEvent.Properties.Items.Add(new PropertyData { Name = "TargetInstance", Value = device });
+            List<ManagementEventWatcher> watchers;
+            lock (ManagementEventWatcher.Started) watchers = ManagementEventWatcher.Started.FindAll(w => w.Query.QueryString.Contains(eventClass));
+            foreach (ManagementEventWatcher watcher in watchers)
+                Threading.ThreadPool.QueueUserWorkItem(_ => watcher.Raise(newEvent));
         }
     }
 }

@@ -238,7 +238,7 @@ namespace DataManager.Tests
         }
 
         [Fact]
-        public void ATemperatureSwingIsCritical()
+        public void ATemperatureSwingIsCriticalAndARebootForgetsTheThresholds()
         {
             using (HubFixture hub = new HubFixture(Readings.Replace("humidity = 45", "humidity = 85")))
             {
@@ -248,6 +248,10 @@ namespace DataManager.Tests
                 Assert.Equal(0, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, 0, DateTime.Now, out value));
                 File.WriteAllText(hub.ReadingsPath, Readings.Replace("temperature = 21.5", "temperature = 24"));
                 Assert.Equal(2 | 256, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, 0, DateTime.Now, out value));
+
+                hub.Wrapper.SendFirmwareCommandWrapper("REBOOT\n");
+                Assert.Equal(0, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, 0, DateTime.Now, out value));
+                Assert.Equal(0, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, 0, DateTime.Now, out value));
             }
         }
     

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using PulseWindowsService;
 using Xunit;
 using DCW = DataCollectionWrapper;
@@ -96,6 +97,21 @@ namespace Service.Tests
             int rate = 0;
             ServiceFixture.Library.ECReadSensorSettingsWrapper(_f.ClientId, 1, DCW.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, ref cH, ref wH, ref cL, ref wL, ref rate);
             Assert.Equal(75f, wH);
+        }
+
+        [Fact]
+        public void HubRebootFromTheDesktopReconnectsTheHub()
+        {
+            string count = "SELECT COUNT(*) FROM events WHERE event_id = @p0";
+            long connected = (long)_f.Query(count, (int)Event_ID.HubConnected)[0][0];
+            // The service drops change notices that come while it still saves an earlier change,
+            // as the desktop's own writes are never that close.
+            Thread.Sleep(3000);
+            ServiceFixture.Library.ECWriteRebootHubSettings(_f.ClientId, true);
+
+            Assert.True(ServiceFixture.WaitFor(() => EventSaved(Event_ID.HubDisconnected)));
+            Assert.True(ServiceFixture.WaitFor(() => (long)_f.Query(count, (int)Event_ID.HubConnected)[0][0] > connected));
+            Assert.True(DataCollectionWrapperInterface.ConnectedToHub);
         }
 
         [Fact]
