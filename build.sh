@@ -24,7 +24,8 @@ fi
 dotnet build Pulse.sln -nologo -v minimal || { echo "0 passed, 1 failed"; exit 1; }
 
 # --- tests (each assembly gets at most 10 minutes, so a test process that does not exit cannot stall the run) ---
-RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe 2>/dev/null | head -1)
+RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+[ -f "$RUNNER" ] || { echo "xunit.console.exe not found at $RUNNER"; echo "0 passed, 1 failed"; exit 1; }
 export MONO_IOMAP=all
 passed=0; failed=0; status=0
 for proj in tests/*/*.csproj; do
