@@ -21,7 +21,7 @@ namespace MachineMonitoringHub
         public ChangePasswordControl()
         {
             int y = 20;
-            foreach (var row in new[] { Tuple.Create("Current password", currentBox), Tuple.Create("New password", newBox), Tuple.Create("Confirm password", confirmBox) })
+            foreach (var row in new[] { Tuple.Create(Properties.Resources.AdvancedCurrentPasswordStr, currentBox), Tuple.Create(Properties.Resources.AdvancedNewPasswordStr, newBox), Tuple.Create(Properties.Resources.AdvancedConfirmPasswordStr, confirmBox) })
             {
                 Controls.Add(new Label { Text = row.Item1, ForeColor = Color.White, Location = new Point(20, y + 3), AutoSize = true });
                 row.Item2.Location = new Point(160, y);
@@ -31,8 +31,8 @@ namespace MachineMonitoringHub
             }
             messageLabel.Location = new Point(20, y);
             Controls.Add(messageLabel);
-            var okButton = new Button { Text = "OK", ForeColor = Color.White, Location = new Point(160, y + 30) };
-            var cancelButton = new Button { Text = "Cancel", ForeColor = Color.White, Location = new Point(250, y + 30) };
+            var okButton = new Button { Text = Properties.Resources.OKStr, ForeColor = Color.White, Location = new Point(160, y + 30) };
+            var cancelButton = new Button { Text = Properties.Resources.CancelStr, ForeColor = Color.White, Location = new Point(250, y + 30) };
             okButton.Click += okButton_Click;
             cancelButton.Click += (s, e) => OnPasswordChange?.Invoke(this, e);
             Controls.Add(okButton);
@@ -48,11 +48,11 @@ namespace MachineMonitoringHub
         {
             if (currentBox.Text != SettingsManager.Settings.Advanced.Password)
             {
-                messageLabel.Text = "The current password is wrong.";
+                messageLabel.Text = Properties.Resources.AdvancedPasswordWrongStr;
             }
             else if (newBox.Text != confirmBox.Text)
             {
-                messageLabel.Text = "The new passwords differ.";
+                messageLabel.Text = Properties.Resources.AdvancedPasswordsDifferStr;
             }
             else
             {

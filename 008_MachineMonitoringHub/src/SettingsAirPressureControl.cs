@@ -11,10 +11,10 @@ namespace MachineMonitoringHub
 
         public SettingsAirPressureControl() : base(Properties.Resources.DetailsTabAirPressure, new[]
         {
-            new Limit { Label = "Critical High", Default = DataCollection.SettingsEnum.CRITICAL_HIGH, Get = s => Show(s.HiCritical), Set = (s, v) => s.HiCritical = Store(v) },
-            new Limit { Label = "Warning High", Default = DataCollection.SettingsEnum.WARNING_HIGH, Get = s => Show(s.HiWarning), Set = (s, v) => s.HiWarning = Store(v) },
-            new Limit { Label = "Warning Low", Default = DataCollection.SettingsEnum.WARNING_LOW, Get = s => Show(s.LowWarning), Set = (s, v) => s.LowWarning = Store(v) },
-            new Limit { Label = "Critical Low", Default = DataCollection.SettingsEnum.CRITICAL_LOW, Get = s => Show(s.LowCritical), Set = (s, v) => s.LowCritical = Store(v) }
+            new Limit { Label = Properties.Resources.SettingsCriticalHighStr, Default = DataCollection.SettingsEnum.CRITICAL_HIGH, Get = s => Show(s.HiCritical), Set = (s, v) => s.HiCritical = Store(v) },
+            new Limit { Label = Properties.Resources.SettingsWarningHighStr, Default = DataCollection.SettingsEnum.WARNING_HIGH, Get = s => Show(s.HiWarning), Set = (s, v) => s.HiWarning = Store(v) },
+            new Limit { Label = Properties.Resources.SettingsWarningLowStr, Default = DataCollection.SettingsEnum.WARNING_LOW, Get = s => Show(s.LowWarning), Set = (s, v) => s.LowWarning = Store(v) },
+            new Limit { Label = Properties.Resources.SettingsCriticalLowStr, Default = DataCollection.SettingsEnum.CRITICAL_LOW, Get = s => Show(s.LowCritical), Set = (s, v) => s.LowCritical = Store(v) }
         }) { }
 
         protected override DataCollection.SensorType Sensor { get { return DataCollection.SensorType.AIRPRESSURE; } }

@@ -5,10 +5,10 @@ namespace MachineMonitoringHub
     {
         public SettingsHumidityControl() : base(Properties.Resources.DetailsTabHumidity, new[]
         {
-            new Limit { Label = "Critical High", Default = DataCollection.SettingsEnum.CRITICAL_HIGH, Get = s => s.HiCritical, Set = (s, v) => s.HiCritical = (float)v },
-            new Limit { Label = "Warning High", Default = DataCollection.SettingsEnum.WARNING_HIGH, Get = s => s.HiWarning, Set = (s, v) => s.HiWarning = (float)v },
-            new Limit { Label = "Warning Low", Default = DataCollection.SettingsEnum.WARNING_LOW, Get = s => s.LowWarning, Set = (s, v) => s.LowWarning = (float)v },
-            new Limit { Label = "Critical Low", Default = DataCollection.SettingsEnum.CRITICAL_LOW, Get = s => s.LowCritical, Set = (s, v) => s.LowCritical = (float)v }
+            new Limit { Label = Properties.Resources.SettingsCriticalHighStr, Default = DataCollection.SettingsEnum.CRITICAL_HIGH, Get = s => s.HiCritical, Set = (s, v) => s.HiCritical = (float)v },
+            new Limit { Label = Properties.Resources.SettingsWarningHighStr, Default = DataCollection.SettingsEnum.WARNING_HIGH, Get = s => s.HiWarning, Set = (s, v) => s.HiWarning = (float)v },
+            new Limit { Label = Properties.Resources.SettingsWarningLowStr, Default = DataCollection.SettingsEnum.WARNING_LOW, Get = s => s.LowWarning, Set = (s, v) => s.LowWarning = (float)v },
+            new Limit { Label = Properties.Resources.SettingsCriticalLowStr, Default = DataCollection.SettingsEnum.CRITICAL_LOW, Get = s => s.LowCritical, Set = (s, v) => s.LowCritical = (float)v }
         }) { }
 
         protected override DataCollection.SensorType Sensor { get { return DataCollection.SensorType.HUMIDITY; } }

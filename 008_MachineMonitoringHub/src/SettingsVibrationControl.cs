@@ -5,8 +5,8 @@ namespace MachineMonitoringHub
     {
         public SettingsVibrationControl() : base(Properties.Resources.DetailsTabVibration, new[]
         {
-            new Limit { Label = "Critical", Default = DataCollection.SettingsEnum.CRITICAL_HIGH, Get = s => s.Critical, Set = (s, v) => s.Critical = (float)v },
-            new Limit { Label = "Warning", Default = DataCollection.SettingsEnum.WARNING_HIGH, Get = s => s.Warning, Set = (s, v) => s.Warning = (float)v }
+            new Limit { Label = Properties.Resources.StatusCriticalStr, Default = DataCollection.SettingsEnum.CRITICAL_HIGH, Get = s => s.Critical, Set = (s, v) => s.Critical = (float)v },
+            new Limit { Label = Properties.Resources.StatusWarningStr, Default = DataCollection.SettingsEnum.WARNING_HIGH, Get = s => s.Warning, Set = (s, v) => s.Warning = (float)v }
         }) { }
 
         protected override DataCollection.SensorType Sensor { get { return DataCollection.SensorType.ACCEL_BASE; } }

@@ -7,7 +7,7 @@ namespace MachineMonitoringHub
     /// <summary>Waits for the service to finish the test alert and shows its result.</summary>
     public class StatusInfoDlg : Form
     {
-        private readonly Label statusLabel = new Label { Text = "Sending test message...", Location = new Point(12, 12), Size = new Size(360, 60) };
+        private readonly Label statusLabel = new Label { Text = Properties.Resources.AlertsPanelSendingTestStr, Location = new Point(12, 12), Size = new Size(360, 60) };
         private readonly Timer pollTimer = new Timer { Interval = 250 };
 
         public StatusInfoDlg()
@@ -16,7 +16,7 @@ namespace MachineMonitoringHub
             ClientSize = new Size(384, 120);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
-            var okButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(297, 85) };
+            var okButton = new Button { Text = Properties.Resources.OKStr, DialogResult = DialogResult.OK, Location = new Point(297, 85) };
             Controls.Add(statusLabel);
             Controls.Add(okButton);
             AcceptButton = okButton;

@@ -89,6 +89,24 @@ namespace MachineMonitoringHub.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Confirm password.
+        /// </summary>
+        internal static string AdvancedConfirmPasswordStr {
+            get {
+                return ResourceManager.GetString("AdvancedConfirmPasswordStr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Current password.
+        /// </summary>
+        internal static string AdvancedCurrentPasswordStr {
+            get {
+                return ResourceManager.GetString("AdvancedCurrentPasswordStr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Database Mgmt..
         /// </summary>
         internal static string AdvancedDatabaseMgmtStr {
@@ -215,11 +233,38 @@ namespace MachineMonitoringHub.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to New password.
+        /// </summary>
+        internal static string AdvancedNewPasswordStr {
+            get {
+                return ResourceManager.GetString("AdvancedNewPasswordStr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Notification Setup.
         /// </summary>
         internal static string AdvancedNotificationSetupStr {
             get {
                 return ResourceManager.GetString("AdvancedNotificationSetupStr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The new passwords differ..
+        /// </summary>
+        internal static string AdvancedPasswordsDifferStr {
+            get {
+                return ResourceManager.GetString("AdvancedPasswordsDifferStr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The current password is wrong..
+        /// </summary>
+        internal static string AdvancedPasswordWrongStr {
+            get {
+                return ResourceManager.GetString("AdvancedPasswordWrongStr", resourceCulture);
             }
         }
         
@@ -648,6 +693,15 @@ namespace MachineMonitoringHub.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Sending test message....
+        /// </summary>
+        internal static string AlertsPanelSendingTestStr {
+            get {
+                return ResourceManager.GetString("AlertsPanelSendingTestStr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Send Test Message.
         /// </summary>
         internal static string AlertsPanelSendTestStr {
@@ -777,6 +831,15 @@ namespace MachineMonitoringHub.Properties {
             get {
                 object obj = ResourceManager.GetObject("cancelButton", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        internal static string CancelStr {
+            get {
+                return ResourceManager.GetString("CancelStr", resourceCulture);
             }
         }
         
@@ -1608,6 +1671,15 @@ namespace MachineMonitoringHub.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        internal static string OKStr {
+            get {
+                return ResourceManager.GetString("OKStr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
         /// </summary>
         internal static System.Drawing.Icon PCDMIS {
@@ -1724,6 +1796,24 @@ namespace MachineMonitoringHub.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Critical High.
+        /// </summary>
+        internal static string SettingsCriticalHighStr {
+            get {
+                return ResourceManager.GetString("SettingsCriticalHighStr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Critical Low.
+        /// </summary>
+        internal static string SettingsCriticalLowStr {
+            get {
+                return ResourceManager.GetString("SettingsCriticalLowStr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Set Default Settings.
         /// </summary>
         internal static string SettingsDefaultButtonStr {
@@ -1774,6 +1864,24 @@ namespace MachineMonitoringHub.Properties {
         internal static string SettingsSystemButtonStr {
             get {
                 return ResourceManager.GetString("SettingsSystemButtonStr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Warning High.
+        /// </summary>
+        internal static string SettingsWarningHighStr {
+            get {
+                return ResourceManager.GetString("SettingsWarningHighStr", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Warning Low.
+        /// </summary>
+        internal static string SettingsWarningLowStr {
+            get {
+                return ResourceManager.GetString("SettingsWarningLowStr", resourceCulture);
             }
         }
         
