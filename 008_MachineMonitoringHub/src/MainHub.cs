@@ -1,11 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using CS_PulseEC_Interface;
 
 namespace MachineMonitoringHub
 {
@@ -38,42 +36,14 @@ namespace MachineMonitoringHub
 
         public MainHub()
         {
-            StringBuilder reasons = new StringBuilder();
-            CS_Tools.Log.UserConsole.OnConsoleMessage += message => reasons.AppendLine(message);
-            DataCollectionWrapperInterface.setMainWinformHandle(this);
-            if (!DataCollectionWrapperInterface.Initialize())
-            {
-                MessageBox.Show(reasons.ToString(), Properties.Resources.HeadePulseStr, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                return;
-            }
-            Started = true;
-
-            // Settings streams are not retained: the service sends them again every few seconds.
-            // Read them once they are here, before the language is taken and the pages, which
-            // write their values back, are filled from them.
-            Stopwatch wait = Stopwatch.StartNew();
-            EdgeClientTypeCollection.AdvancedSettings advanced;
-            while (HubStreams.SettingsAdvanced(Tools.PulseServiceClientId).ReadCurrent(out advanced) != EcTypes.ErrorStatus.NO_ERROR &&
-                   wait.ElapsedMilliseconds < Tools.EdgeClientInitTimeout)
-            {
-                Thread.Sleep(500);
-            }
-            SettingsManager.Settings.Initialize();
-
-            string cultureName = SettingsManager.Settings.Advanced.Language;
-            if (cultureName.Equals("") || cultureName.Equals("\0") || cultureName.Equals("us"))
-            {
-                cultureName = "en";
-            }
-            Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(cultureName);
-            LogManager.Instance.Prime();
-
             Text = Properties.Resources.HeadePulseStr;
             BackColor = Color.FromArgb(18, 46, 53);
             FormBorderStyle = FormBorderStyle.FixedSingle;
             MaximizeBox = false;
             ClientSize = new Size(MenuWidth + 1290, 630);
 
+            // The views the read thread feeds are made before the data collection starts. The
+            // history panel draws only the entries that come once its handle exists.
             dashboardView = new DashboardView { Location = new Point(MenuWidth + 20, 20) };
             dashboardView.statusControl1.miniview_toggle = false;
             dashboardView.PanelSelected += panel => ShowView(detailsView);
@@ -81,6 +51,7 @@ namespace MachineMonitoringHub
             dashboardView.OnChildExit += (sender, e) => Close();
             dashboardView.OnChildMaximize += (sender, e) => ShowFullView(dashboardView);
             dashboardView.OnHistoryLogClicked += (sender, e) => ShowView(expandedHistoryControl);
+            IntPtr historyHandle = dashboardView.historyControl1.Handle;
 
             detailsView = new DetailsView { Location = new Point(MenuWidth, 20) };
             // Its Home button only hides it.
@@ -108,6 +79,25 @@ namespace MachineMonitoringHub
             miniView.OnChildMaxToPres += (sender, e) => ShowSensor(ActivePanelEnum.AirPressurePanelActive);
             miniView.OnChildMaxToLumin += (sender, e) => ShowSensor(ActivePanelEnum.LuminancePanelActive);
 
+            StringBuilder reasons = new StringBuilder();
+            CS_Tools.Log.UserConsole.OnConsoleMessage += message => reasons.AppendLine(message);
+            DataCollectionWrapperInterface.setMainWinformHandle(this);
+            if (!DataCollectionWrapperInterface.Initialize())
+            {
+                MessageBox.Show(reasons.ToString(), Properties.Resources.HeadePulseStr, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return;
+            }
+            Started = true;
+
+            // The settings pages are filled from the service's settings, which Initialize has read.
+            string cultureName = SettingsManager.Settings.Advanced.Language;
+            if (cultureName.Equals("") || cultureName.Equals("\0") || cultureName.Equals("us"))
+            {
+                cultureName = "en";
+            }
+            Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(cultureName);
+            LogManager.Instance.Prime();
+
             Point pageLocation = new Point(OpenMenuWidth + 20, 20);
             settingsMenu = new SettingsMenuControl { Location = pageLocation, Size = new Size(1290 + MenuWidth - OpenMenuWidth - 20, 600) };
             settingsMenu.SystemSettings.OnOkButtonClicked += (sender, e) => CloseSettings();
@@ -126,6 +116,8 @@ namespace MachineMonitoringHub
             burgerMenu.OnSystemButtonClick += (sender, e) => ShowSettingsPage(settingsMenu.SystemSettings);
             burgerMenu.OnAlertsButtonClick += (sender, e) => ShowSettingsPage(alertsPanel);
             burgerMenu.OnAdvancedButtonClick += (sender, e) => ShowSettingsPage(advancedSettingsControl);
+            burgerMenu.OnAboutButtonClick += (sender, e) => MessageBox.Show(Application.ProductName + " " + GetType().Assembly.GetName().Version,
+                Properties.Resources.HeadePulseStr, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             views = new Control[] { dashboardView, detailsView, expandedHistoryControl, miniView, settingsMenu, alertsPanel, advancedSettingsControl };
             Controls.Add(burgerMenu);

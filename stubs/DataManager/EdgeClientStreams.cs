@@ -469,18 +469,6 @@ class EdgeClientStreams : IDisposable
             if (!ECSingletons.ECManager.GetClientId(EcTypes.ECRole.Azure_Interface, out azure)) azure = "";
         });
         if (guis != null) monitors.AddRange(guis);
-        // Settings streams are not retained: the system and advanced settings are sent again on
-        // every poll, so a desktop program that starts later gets them (the sensor settings are
-        // sent every 15 s by the service). A change flag raised by this write is dropped.
-        Do(() =>
-        {
-            bool changed = m_settingsChanged;
-            ECT.SystemSettings system;
-            ECT.AdvancedSettings advanced;
-            if (HubStreams.SettingsSystem(ClientId).ReadCurrent(out system) == EcTypes.ErrorStatus.NO_ERROR) HubStreams.SettingsSystem(ClientId).Write(system);
-            if (HubStreams.SettingsAdvanced(ClientId).ReadCurrent(out advanced) == EcTypes.ErrorStatus.NO_ERROR) HubStreams.SettingsAdvanced(ClientId).Write(advanced);
-            m_settingsChanged = changed;
-        });
         mqttId = azure;
         pcdmisId = pcdmis != null && pcdmis.Count > 0 ? pcdmis[0] : "";
         return result;

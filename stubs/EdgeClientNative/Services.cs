@@ -1,6 +1,9 @@
 // Stand-in for the native edge-client library: the client itself (ini, state, heartbeat) and its
 // MQTTService, whose AddProxy binds a stream to the broker topic named after the stream: samples
 // pushed here are published (retained where asked), samples arriving on the topic are pushed here.
+// Settings and configuration streams hold a state that is written only when it changes: a reader
+// binding one of another client's, not retained, asks that client, the owner named first in the
+// topic, for its current sample, and holds it before AddProxy returns.
 // The broker is the local mosquitto; host and port come from the ini's BrokerHost and BrokerPort
 // (127.0.0.1 and 1883 when absent).
 using System;
@@ -33,7 +36,9 @@ namespace EdgeClientNative
     /// <summary>One stream bound to one topic.</summary>
     public sealed class Proxy
     {
-        private const byte KindSample = 0, KindClear = 1;
+        private const byte KindSample = 0, KindClear = 1, KindRequest = 2, KindCurrent = 3;
+        private const int CurrentWaitMs = 1000;
+        private readonly ManualResetEvent m_current = new ManualResetEvent(false);
         internal readonly ClientImpl Client;
         internal readonly StreamImpl Stream;
         internal readonly string Topic;
@@ -44,30 +49,56 @@ namespace EdgeClientNative
             Client = client; Stream = stream; Topic = topic; Retained = retained; WriteOnly = writeOnly;
         }
 
-        internal void Publish(SampleImpl sample) { Client.Send(Topic, Encode(KindSample, sample), Retained); }
-        internal void PublishClear() { Client.Send(Topic, Encode(KindClear, null), Retained); }
+        internal void Publish(SampleImpl sample) { Client.Send(Topic, Encode(KindSample, null, sample), Retained); }
+        internal void PublishClear() { Client.Send(Topic, Encode(KindClear, null, null), Retained); }
 
-        /// <summary>Payload: kind, sending client instance, then the sample's named entries.</summary>
-        private byte[] Encode(byte kind, SampleImpl sample)
+        /// <summary>Asks the owner for its current sample and waits until it is here or a second has passed.</summary>
+        internal void RequestCurrent()
+        {
+            Client.Send(Topic, Encode(KindRequest, null, null), false);
+            m_current.WaitOne(CurrentWaitMs);
+        }
+
+        /// <summary>Payload: kind, sending client instance, for an owner's answer the asking instance
+        /// and whether a sample follows, then the sample's named entries.</summary>
+        private byte[] Encode(byte kind, string target, SampleImpl sample)
         {
             var ms = new MemoryStream();
             using (var w = new BinaryWriter(ms, Encoding.UTF8))
             {
                 w.Write(kind);
                 w.Write(Client.InstanceId);
+                if (target != null)
+                {
+                    w.Write(target);
+                    w.Write(sample != null);
+                }
                 if (sample != null) sample.Write(w);
             }
             return ms.ToArray();
         }
 
-        /// <summary>Applies what arrived on the topic; our own messages coming back are skipped.</summary>
+        /// <summary>Applies what arrived on the topic; our own messages coming back are skipped, and
+        /// an owner's answer is taken only by the instance that asked.</summary>
         internal void Apply(byte[] payload)
         {
-            if (WriteOnly) return;
             var r = new BinaryReader(new MemoryStream(payload), Encoding.UTF8);
             byte kind = r.ReadByte();
-            if (r.ReadString() == Client.InstanceId) return;
-            if (kind == KindClear) Stream.Clear(StreamImpl.ClearData, this);
+            string sender = r.ReadString();
+            if (sender == Client.InstanceId) return;
+            if (kind == KindRequest)
+            {
+                if (Client.Owns(Topic)) Client.Send(Topic, Encode(KindCurrent, sender, Stream.Latest()), false);
+                return;
+            }
+            if (WriteOnly) return;
+            if (kind == KindCurrent)
+            {
+                if (r.ReadString() != Client.InstanceId) return;
+                if (r.ReadBoolean()) Stream.PushNew(s => s.Read(r), this);
+                m_current.Set();
+            }
+            else if (kind == KindClear) Stream.Clear(StreamImpl.ClearData, this);
             else Stream.PushNew(s => s.Read(r), this);
         }
     }
@@ -210,6 +241,11 @@ namespace EdgeClientNative
 
         private List<string> Topics() { lock (m_topics) return new List<string>(m_topics.Keys); }
 
+        /// <summary>A stream's topic starts with the id of the client whose stream it is.</summary>
+        internal bool Owns(string topic) { return topic.StartsWith(m_clientId + "."); }
+
+        private static bool HoldsState(string topic) { return topic.Contains(".PULSE_SETTINGS.") || topic.Contains(".PULSE_CONFIGURATION."); }
+
         internal void Send(string topic, byte[] payload, bool retain)
         {
             var mqtt = m_mqtt;
@@ -233,7 +269,8 @@ namespace EdgeClientNative
             }
         }
 
-        private void Bind(Proxy proxy)
+        /// <summary>False when the stream is already bound to the topic.</summary>
+        private bool Bind(Proxy proxy)
         {
             bool newTopic;
             lock (m_topics)
@@ -241,12 +278,13 @@ namespace EdgeClientNative
                 List<Proxy> list;
                 newTopic = !m_topics.TryGetValue(proxy.Topic, out list);
                 if (newTopic) m_topics[proxy.Topic] = list = new List<Proxy>();
-                foreach (var p in list) if (p.Stream == proxy.Stream) return;
+                foreach (var p in list) if (p.Stream == proxy.Stream) return false;
                 list.Add(proxy);
             }
             lock (proxy.Stream.Proxies) proxy.Stream.Proxies.Add(proxy);
             var mqtt = m_mqtt;
             if (newTopic && mqtt != null && mqtt.IsConnected) mqtt.Subscribe(proxy.Topic);
+            return true;
         }
 
         /// <summary>MQTTService.AddProxy: inputs are the ProxyParams stream and the stream to carry.</summary>
@@ -257,9 +295,12 @@ namespace EdgeClientNative
             if (param == null || param.Type.Name != "MQTTService.ProxyParams") return "AddProxy: no ProxyParams sample";
             string topic = (string)param.Values[param.Type.EntryId("stream_name") - 1];
             if (topic == "\0" || topic.Length == 0) return "AddProxy: no stream_name";
-            Bind(new Proxy(this, inputs[1], topic,
+            var proxy = new Proxy(this, inputs[1], topic,
                 (bool)param.Values[param.Type.EntryId("retained") - 1],
-                (bool)param.Values[param.Type.EntryId("is_write_only") - 1]));
+                (bool)param.Values[param.Type.EntryId("is_write_only") - 1]);
+            var mqtt = m_mqtt;
+            if (Bind(proxy) && HoldsState(topic) && !proxy.Retained && !proxy.WriteOnly && !Owns(topic) && mqtt != null && mqtt.IsConnected)
+                proxy.RequestCurrent();
             return null;
         }
     }

@@ -1,7 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using static CS_PulseEC_Interface.EcTypes;
@@ -11,6 +11,10 @@ namespace MachineMonitoringHub.Tests
     [Collection("hub")]
     public class EventLogTests
     {
+        private readonly HubFixture m_f;
+
+        public EventLogTests(HubFixture f) { m_f = f; }
+
         private static T Field<T>(object control, string name)
         {
             return (T)control.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
@@ -19,28 +23,28 @@ namespace MachineMonitoringHub.Tests
         [Fact]
         public void TheEventLogFilterShowsTheChosenCategorysServiceEventIds()
         {
-            var log = new ExpandedHistoryControl();
+            Assert.True(m_f.Started);
+            var log = (ExpandedHistoryControl)m_f.Hub.Invoke((Func<ExpandedHistoryControl>)(() => m_f.Hub.Controls.OfType<ExpandedHistoryControl>().Single()));
             var ids = new[] { Event_ID.SensorZRamCritical, Event_ID.SensorTempSwing1HrCritical, Event_ID.PartProgramStarted, Event_ID.SettingsChangedLuminance, Event_ID.HubConnected };
             foreach (Event_ID id in ids)
             {
                 log.add_history_log(id, id.ToString(), "2024-01-01 00:00:00.000");
             }
-            // The rows are made on the control's timer.
-            for (int i = 0; i < 40 && Field<List<ExtendedHistoryEntryControl>>(log, "alerts_entries").Count < ids.Length; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
+            // The rows are made on the control's timer, on the window's thread.
+            Assert.True(HubFixture.Eventually(() => (bool)m_f.Hub.Invoke((Func<bool>)(() =>
+                ids.All(id => Field<List<ExtendedHistoryEntryControl>>(log, "alerts_entries").Any(e => e.CollectionEventID == id))))));
 
             var combo = Field<ComboBox>(log, "searchComboBox");
             var expected = new Dictionary<int, Event_ID> { { 1, Event_ID.PartProgramStarted }, { 2, Event_ID.SensorZRamCritical }, { 4, Event_ID.SensorTempSwing1HrCritical }, { 8, Event_ID.SettingsChangedLuminance } };
             foreach (var category in expected)
             {
-                combo.SelectedIndex = category.Key;
-                var shown = Field<List<ExtendedHistoryEntryControl>>(log, "search_alerts_entries").Select(e => e.CollectionEventID).ToList();
+                var shown = (List<Event_ID>)m_f.Hub.Invoke((Func<List<Event_ID>>)(() =>
+                {
+                    combo.SelectedIndex = category.Key;
+                    return Field<List<ExtendedHistoryEntryControl>>(log, "search_alerts_entries").Select(e => e.CollectionEventID).Where(ids.Contains).ToList();
+                }));
                 Assert.Equal(new List<Event_ID> { category.Value }, shown);
             }
-            log.Dispose();
         }
     }
 }

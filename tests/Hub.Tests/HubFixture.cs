@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Windows.Forms;
 using CS_PulseEC_Interface;
 using MachineMonitoringHub;
 using Xunit;
@@ -11,14 +12,17 @@ using Xunit;
 namespace MachineMonitoringHub.Tests
 {
     /// <summary>
-    /// This process is the desktop program's side (without its window), started through
-    /// DataCollectionWrapperInterface.Initialize as the program starts it; HubPeer.exe, a second
-    /// process, is the service with the hub. Both go through a mosquitto of their own on
-    /// 127.0.0.1, so no other edge client on the machine's broker is taken for the service.
+    /// This process is the desktop program, its MainHub started on a window thread of its own as
+    /// Program starts it, once HubPeer.exe, a second process, is running as the service with the
+    /// hub and has written its settings. Both go through a mosquitto of their own on 127.0.0.1, so
+    /// no other edge client on the machine's broker is taken for the service.
     /// </summary>
     public sealed class HubFixture : IDisposable
     {
         public readonly bool Started;
+        public MainHub Hub;
+        /// <summary>The settings samples the service got from elsewhere in the first seconds after the start.</summary>
+        public readonly string WritesAtStart;
         private readonly Process m_peer;
         private readonly Process m_broker;
 
@@ -46,7 +50,20 @@ namespace MachineMonitoringHub.Tests
                 RedirectStandardOutput = true,
             });
             Assert.StartsWith("READY ", Reply());
-            Started = DataCollectionWrapperInterface.Initialize();
+            var created = new ManualResetEvent(false);
+            var window = new Thread(() =>
+            {
+                Hub = new MainHub();
+                created.Set();
+                if (Hub.Started) Application.Run(Hub);
+            });
+            window.SetApartmentState(ApartmentState.STA);
+            window.IsBackground = true;
+            window.Start();
+            Started = created.WaitOne(60000) && Hub.Started;
+            // A settings manager flushes what the pages changed 3 s after the last change.
+            Thread.Sleep(5000);
+            WritesAtStart = Ask("writes");
         }
 
         public string Ask(string command)
@@ -78,6 +95,7 @@ namespace MachineMonitoringHub.Tests
 
         public void Dispose()
         {
+            if (Started) Hub.Invoke((Action)Hub.Close);
             DataCollectionWrapperInterface.Dispose();
             Thread.Sleep(1000);
             SettingsManager.Settings.Dispose();

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using DataCollectionWrapper;
 using Xunit;
 
@@ -26,6 +28,32 @@ namespace MachineMonitoringHub.Tests
             Temperature.RefreshData();
             var row = Temperature.Current;
             return row == null ? (double?)null : (double)row["Data1"];
+        }
+
+        /// <summary>What the window's views show, read on the window's thread.</summary>
+        private T OnWindow<T>(Func<T> read)
+        {
+            return (T)m_f.Hub.Invoke(read);
+        }
+
+        [Fact]
+        public void TheStartTakesTheServicesSettingsShowsItsEventsAndWritesNothingBack()
+        {
+            Assert.True(m_f.Started);
+            Assert.Equal(90, SettingsManager.Settings.System.DatabaseMgmtDeleteDays);
+            Assert.Equal(2, SettingsManager.Settings.HumiditySensor(1).UpdateRate);
+            Assert.Equal("0", m_f.WritesAtStart);
+
+            // The service answers only with the events inside the window asked, the last two hours.
+            Assert.True(HubFixture.Eventually(() => OnWindow(() =>
+                m_f.Hub.Controls.OfType<DashboardView>().Single().historyControl1.Controls.OfType<HistoryEntryControl>()
+                    .Count(e => e.EventString.StartsWith("Temperature warning")) == 2)));
+            Assert.True(HubFixture.Eventually(() => OnWindow(() =>
+            {
+                var log = m_f.Hub.Controls.OfType<ExpandedHistoryControl>().Single();
+                var entries = (List<ExtendedHistoryEntryControl>)typeof(ExpandedHistoryControl).GetField("alerts_entries", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(log);
+                return entries.Count(e => e.CollectionEventID == CS_PulseEC_Interface.EcTypes.Event_ID.SensorTempHighWarning) == 2;
+            })));
         }
 
         [Fact]
