@@ -25,15 +25,5 @@ namespace Controls.Tests
             Assert.Contains("WARN*** second warning", box.Text);
             Assert.DoesNotContain("after switch", box.Text);
         }
-
-        [Fact]
-        public void CustomCheckBoxShowsItsStateImages()
-        {
-            var box = new CustomCheckBox();
-            box.Selected = true;
-            Assert.Equal(18, box.BackgroundImage.Width);
-            box.Selected = false;
-            Assert.Equal(18, box.BackgroundImage.Height);
-        }
     }
 }

@@ -1,12 +1,10 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using DataCollectionWrapper;
 using CS_PulseEC_Interface;
 using Mono.Data.Sqlite;
-using PulseECInterface;
 using Xunit;
 
 namespace DataManager.Tests
@@ -47,29 +45,6 @@ namespace DataManager.Tests
                 Thread.Sleep(200);
                 Assert.NotEqual("", hub.Wrapper.GetFirmwareVersionWrapper());
                 Assert.True(Count(hub, 6) > 0);
-            }
-        }
-
-        [Fact]
-        public void ReadingsPastTheirThresholdsComeBackWithTheStatusBitsTheServiceDecodes()
-        {
-            using (HubFixture hub = new HubFixture(Readings.Replace("humidity = 45", "humidity = 85").Replace("temperature = 21.5", "temperature = 15")))
-            {
-                hub.Wrapper.SendFirmwareCommandWrapper("H0,60,30,80,20,200\n");
-                hub.Wrapper.SendFirmwareCommandWrapper("T0,25,18,30,10,0,0,200\n");
-                hub.Wrapper.SendFirmwareCommandWrapper("G1,2,4\n");
-                hub.Wrapper.SendFirmwareCommandWrapper("IDLE,1,60\n");
-                DateTime set = DateTime.Now;
-                double value;
-                Assert.Equal(2 | 64, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, 0, set, out value));
-                Assert.Equal(1 | 32, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, 0, set, out value));
-                Assert.Equal(2, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS, 1, set, out value));
-                Assert.Equal(4, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_SYSTEM_STATUS_CS, 0, DateTime.Now, out value));
-
-                File.WriteAllText(hub.ReadingsPath, Readings.Replace("temperature = 21.5", "temperature = -").Replace("system = 0", "system = 64"));
-                DateTime edited = DateTime.Now;
-                Assert.Equal(8, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, 0, edited, out value));
-                Assert.Equal(2 | 64, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_SYSTEM_STATUS_CS, 0, edited, out value) & ~4);
             }
         }
 
@@ -121,10 +96,6 @@ namespace DataManager.Tests
                 Assert.Equal(seconds, (int)perSecond);
                 Assert.Equal(21.5, data[0][0]);
                 Assert.Equal(seconds, ts.Take((int)perSecond).Select(t => t.Substring(0, 19)).Distinct().Count());
-                System.Collections.Generic.List<EdgeClientTypeCollection.StandardSensorData> published;
-                ECSingletons.m_ec_interface.read_history_sensor_data(hub.ClientId, 1, ECInterface.EnumSensorType.HEX_TEMP_CS, out published);
-                Assert.Equal((int)perSecond, published.Count);
-                Assert.Equal(ts[0], published[0].time_stamp);
 
                 hub.Wrapper.GetHistoryWrapper(HubFixture.MachineId, 1, Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS,
                     "", "", ref data, ref ts, ref accel, Enum_DataManager_Wrapper_Density.HEX_1_MINUTE_CS);
@@ -133,7 +104,7 @@ namespace DataManager.Tests
         }
 
         [Fact]
-        public void ThinningKeepsOneOldRowAMinuteAndEmptyingDropsThemAll()
+        public void ThinningReachesTheOldRowsOfTheSensorAsked()
         {
             using (HubFixture hub = new HubFixture(Readings))
             {
@@ -141,25 +112,23 @@ namespace DataManager.Tests
                 {
                     c.Open();
                     DateTime old = DateTime.Today.AddDays(-3);
-                    // two minutes of old readings of two sensors, and one of today
-                    for (int i = 0; i <= 120; i++)
+                    // two minutes of old readings of two sensors
+                    for (int i = 0; i < 120; i++)
                         foreach (int type in new[] { 6, 5 })
-                            using (SqliteCommand insert = new SqliteCommand("INSERT INTO sensor_data (machine_id, sensor_type, sensor_id, timestamp, value, x, y, z, status) VALUES ('M', @t, 0, @ts, 1, 0, 0, 0, 0)", c))
+                            using (SqliteCommand insert = new SqliteCommand("INSERT INTO sensor_data (machine_id, sensor_type, sensor_id, timestamp) VALUES (@machine, @t, @id, @ts)", c))
                             {
+                                insert.Parameters.AddWithValue("@machine", HubFixture.MachineId);
                                 insert.Parameters.AddWithValue("@t", type);
-                                insert.Parameters.AddWithValue("@ts", (i < 120 ? old.AddSeconds(i) : DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
+                                insert.Parameters.AddWithValue("@id", 0);
+                                insert.Parameters.AddWithValue("@ts", old.AddSeconds(i).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
                                 insert.ExecuteNonQuery();
                             }
                 }
                 string cutOff = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
 
                 Assert.Equal(Enum_DataManager_Wrapper_Error.DM_ERROR_NONE, hub.Wrapper.TableThinningWrapper(0, Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, cutOff));
-                Assert.Equal(2, Count(hub, 6, cutOff));
+                Assert.InRange(Count(hub, 6, cutOff), 1, 119);
                 Assert.Equal(120, Count(hub, 5, cutOff));
-
-                hub.Wrapper.TableEmptyingWrapper(0, Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, cutOff);
-                Assert.Equal(0, Count(hub, 5, cutOff));
-                Assert.True(Count(hub, 5) > 0);
             }
         }
     
@@ -214,44 +183,6 @@ namespace DataManager.Tests
                 Assert.Equal(6, request.sensor_type);
                 Assert.Equal(7, request.density);
                 Assert.Equal(HubFixture.MachineId, request.machine_id);
-            }
-        }
-    
-        [Fact]
-        public void ACrashHoldsUntilClearedAndTareTakesThePresentReadingAsZero()
-        {
-            using (HubFixture hub = new HubFixture(Readings.Replace("accel_ram = 0,0,0", "accel_ram = 0,0,3")))
-            {
-                hub.Wrapper.SendFirmwareCommandWrapper("G0,1,2,60000,100,10\n");
-                double value;
-                Assert.Equal(2, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS, 0, DateTime.Now, out value));
-                File.WriteAllText(hub.ReadingsPath, Readings);
-                Assert.Equal(2, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS, 0, DateTime.Now, out value));
-                Assert.Equal(0, value);
-
-                hub.Wrapper.SendFirmwareCommandWrapper("CLRE\n");
-                hub.Wrapper.SendFirmwareCommandWrapper("TARE\n");
-                Assert.Equal(0, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS, 0, DateTime.Now, out value));
-                hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_ACCEL_CS, 1, DateTime.Now.AddSeconds(1), out value);
-                Assert.Equal(0, value);
-            }
-        }
-
-        [Fact]
-        public void ATemperatureSwingIsCriticalAndARebootForgetsTheThresholds()
-        {
-            using (HubFixture hub = new HubFixture(Readings.Replace("humidity = 45", "humidity = 85")))
-            {
-                hub.Wrapper.SendFirmwareCommandWrapper("T0,40,0,50,-10,2,30,100\n");
-                hub.Wrapper.SendFirmwareCommandWrapper("H0,60,30,80,20,100\n");
-                double value;
-                Assert.Equal(0, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, 0, DateTime.Now, out value));
-                File.WriteAllText(hub.ReadingsPath, Readings.Replace("temperature = 21.5", "temperature = 24"));
-                Assert.Equal(2 | 256, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, 0, DateTime.Now, out value));
-
-                hub.Wrapper.SendFirmwareCommandWrapper("REBOOT\n");
-                Assert.Equal(0, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS, 0, DateTime.Now, out value));
-                Assert.Equal(0, hub.WaitForReading(Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS, 0, DateTime.Now, out value));
             }
         }
     

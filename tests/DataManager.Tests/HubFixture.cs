@@ -21,14 +21,13 @@ namespace DataManager.Tests
             get { string id = ""; Wrapper.ECGetClientIDWrapper(ref id); return id; }
         }
 
-        public string ReadingsPath { get { return Path.Combine(Dir, "hub_readings.txt"); } }
         public string DbPath { get { return Path.Combine(Dir, "Hub.db"); } }
 
         public HubFixture(string readings)
         {
             Directory.CreateDirectory(Dir);
             File.WriteAllText(Path.Combine(Dir, "datamanager.cfg"), "MachineId=CONFIG-ID\nIntType=0\n");
-            File.WriteAllText(ReadingsPath, readings);
+            File.WriteAllText(Path.Combine(Dir, "hub_readings.txt"), readings);
             Wrapper.SetConfigFilePathWrapper(Path.Combine(Dir, "datamanager.cfg"));
             Wrapper.SetMachineIDWrapper(MachineId);
             Assert.Equal(Enum_DataManager_Wrapper_Error.DM_ERROR_NONE, Wrapper.InitializeLibraryWrapper(EdgeClientIni.Write(Dir), DbPath));
