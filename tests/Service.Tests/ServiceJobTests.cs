@@ -38,8 +38,9 @@ namespace Service.Tests
         [Fact]
         public void ReadingsAreKeptInHubDbAndPublished()
         {
-            long before = (long)_f.Query("SELECT COUNT(*) FROM sensor_data WHERE sensor_type = 5")[0][0];
-            Assert.True(ServiceFixture.WaitFor(() => (long)_f.Query("SELECT COUNT(*) FROM sensor_data WHERE sensor_type = 5")[0][0] > before));
+            string count = "SELECT COUNT(*) FROM sensor_data WHERE sensor_type = @p0";
+            long before = (long)_f.Query(count, 5)[0][0];
+            Assert.True(ServiceFixture.WaitFor(() => (long)_f.Query(count, 5)[0][0] > before));
             Assert.True(ServiceFixture.WaitFor(() => _f.TopicSeen("PULSE_DATA.humidity_sensor_1", "humidity")));
         }
 
@@ -137,7 +138,7 @@ namespace Service.Tests
         public void DatabaseCleanupEmptiesRowsPastTheLimitedPeriod()
         {
             string old = DateTime.Now.AddDays(-(Tools.DataBaseLimitedDataPeriod + 5)).ToString("yyyy-MM-dd HH:mm:ss.fff");
-            _f.Query("INSERT INTO sensor_data (machine_id, sensor_type, sensor_id, timestamp, value) VALUES (@p0, 6, 0, @p1, 20)", Tools.SerialNumberStr, old);
+            _f.Query("INSERT INTO sensor_data (machine_id, sensor_type, sensor_id, timestamp, value) VALUES (@p0, @p1, @p2, @p3, @p4)", Tools.SerialNumberStr, 6, 0, old, 20);
             typeof(DataCollectionWrapperInterface).GetField("m_force_database_cleanup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
 
             Assert.True(ServiceFixture.WaitFor(() => _f.Query("SELECT id FROM sensor_data WHERE timestamp = @p0", old).Count == 0));
