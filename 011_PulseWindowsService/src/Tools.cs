@@ -213,18 +213,18 @@ namespace PulseWindowsService
         /// The schema's COM port field (BtComm) holds the hub's serial port number.
         /// </summary>
         public static int SerialPortId { get { return ToInt(Settings.BtComm); } set { Update(s => s.BtComm = value); } }
-        public static bool AllowDifferentCOMPort { get { return ToBool(Settings.AllowDifferentCOMPort); } set { Update(s => s.AllowDifferentCOMPort = value); } }
+        public static bool AllowDifferentCOMPort { get { return ToBool(Settings.AllowDifferentCOMPort); } }
         public static string CurrentCulture { get { return Settings.CurrentCulture ?? ""; } set { Update(s => s.CurrentCulture = value); } }
         public static string SerialNumberStr { get { return Settings.SerialNumber ?? ""; } set { Update(s => s.SerialNumber = value); } }
         public static string MachineTypeStr { get { return Settings.MachineType ?? ""; } set { Update(s => s.MachineType = value); } }
         public static string LocationStr { get { return Settings.Location ?? ""; } set { Update(s => s.Location = value); } }
         public static string FirmwareVersion { get { return Settings.FirmwareVersion ?? ""; } set { Update(s => s.FirmwareVersion = value); } }
-        public static string IdleOrRunningDetectLevel { get { return Settings.IdleOrRunningDetectLevel ?? ""; } set { Update(s => s.IdleOrRunningDetectLevel = value); } }
-        public static string IdleOrRunningDetectTimeout { get { return Settings.IdleOrRunningDetectTimeout ?? ""; } set { Update(s => s.IdleOrRunningDetectTimeout = value); } }
+        public static string IdleOrRunningDetectLevel { get { return Settings.IdleOrRunningDetectLevel ?? ""; } }
+        public static string IdleOrRunningDetectTimeout { get { return Settings.IdleOrRunningDetectTimeout ?? ""; } }
         public static int DataBaseFullDataPeriod { get { return ToInt(Settings.DataBaseFullDataPeriod); } set { Update(s => s.DataBaseFullDataPeriod = value); } }
         public static int DataBaseLimitedDataPeriod { get { return ToInt(Settings.DataBaseLimitedDataPeriod); } set { Update(s => s.DataBaseLimitedDataPeriod = value); } }
-        public static bool DataCollectionLibraryLoggingEnable { get { return ToBool(Settings.DataCollectionLibraryLoggingEnabled); } set { Update(s => s.DataCollectionLibraryLoggingEnabled = value); } }
-        public static int DataCollectionLibraryLoggingLevel { get { return ToInt(Settings.DataCollectionLibraryLoggingLevel); } set { Update(s => s.DataCollectionLibraryLoggingLevel = value); } }
+        public static bool DataCollectionLibraryLoggingEnable { get { return ToBool(Settings.DataCollectionLibraryLoggingEnabled); } }
+        public static int DataCollectionLibraryLoggingLevel { get { return ToInt(Settings.DataCollectionLibraryLoggingLevel); } }
         public static bool ServiceLoggingEnable { get { return ToBool(Settings.ServiceLoggingEnabled); } set { Update(s => s.ServiceLoggingEnabled = value); } }
         public static bool MainAppLoggingEnable { get { return ToBool(Settings.MainAppLoggingEnabled); } set { Update(s => s.MainAppLoggingEnabled = value); } }
         public static int MainAppLoggingZones { get { return ToInt(Settings.MainAppLoggingZones); } set { Update(s => s.MainAppLoggingZones = value); } }

@@ -70,19 +70,16 @@ class HubDevice : IDisposable
     readonly Sensor[] m_sensors;
     double m_idleLevel = double.NaN, m_idleTimeoutSeconds;
     DateTime m_lastRunning = DateTime.MinValue;
-    public double SliderDistance, RangeFinderCm, RangeFinderTimeoutMs;
     readonly Thread m_thread;
     volatile bool m_running = true;
     readonly object m_lock = new object();
 
-    public int ComPort { get; private set; }
     /// <summary>The hub's USB controller as the service's USB detection knows it.</summary>
     const string UsbDeviceId = @"USB\VID_1D6B&PID_0104\PULSEHUB";
 
     /// <summary>Starts the hub on the port; send receives each line the hub writes.</summary>
     public HubDevice(int comPort, string readingsPath, Action<string> send)
     {
-        ComPort = comPort;
         m_readingsPath = readingsPath;
         m_send = send;
         m_sensors = new[] { m_temp, m_humidity, m_pressure, m_light, m_accelRam, m_accelBase, m_system };
@@ -215,8 +212,7 @@ class HubDevice : IDisposable
                 // G0: warning, critical, clear time (ms), rate (ms), a time in minutes
                 case "G0": SetLevels(m_accelRam, n[0], double.NaN, n[1], double.NaN, n[3]); m_accelRam.ClearMs = n[2]; break;
                 case "G1": m_accelBase.WarningHigh = n[0]; m_accelBase.CriticalHigh = n[1]; break;
-                case "SLDR": SliderDistance = n[0]; break;
-                case "RNGF": RangeFinderCm = n[0]; RangeFinderTimeoutMs = n[1]; break;
+                case "SLDR": case "RNGF": break; // no reading depends on them
                 case "TARE": Tare(); break;
                 case "CLRE": foreach (Sensor s in m_sensors) { s.Latched = 0; s.Past.Clear(); } break;
                 case "REBOOT": Reboot(); break;

@@ -67,19 +67,13 @@ namespace System.Management
         public ManagementException(string message) : base(message) { }
     }
 
-    public class ManagementObjectCollection : IEnumerable, IDisposable
+    public class ManagementObjectCollection : IEnumerable
     {
         internal readonly List<ManagementObject> Items = new List<ManagementObject>();
-
-        public int Count { get { return Items.Count; } }
 
         public IEnumerator GetEnumerator()
         {
             return Items.GetEnumerator();
-        }
-
-        public void Dispose()
-        {
         }
     }
 
@@ -90,10 +84,7 @@ namespace System.Management
     {
         public ManagementObjectSearcher(string queryString)
         {
-            QueryString = queryString;
         }
-
-        public string QueryString { get; private set; }
 
         public ManagementObjectCollection Get()
         {
@@ -120,7 +111,7 @@ namespace System.Management
     /// <summary>
     /// Hears the events announced on UsbBus whose class its query names.
     /// </summary>
-    public class ManagementEventWatcher : IDisposable
+    public class ManagementEventWatcher
     {
         internal static readonly List<ManagementEventWatcher> Started = new List<ManagementEventWatcher>();
 
@@ -131,30 +122,16 @@ namespace System.Management
 
         public WqlEventQuery Query { get; private set; }
 
-        public bool IsStarted { get; private set; }
-
         public event EventArrivedEventHandler EventArrived;
 
         public void Start()
         {
-            IsStarted = true;
             lock (Started) Started.Add(this);
-        }
-
-        public void Stop()
-        {
-            IsStarted = false;
-            lock (Started) Started.Remove(this);
         }
 
         internal void Raise(ManagementBaseObject newEvent)
         {
             EventArrived?.Invoke(this, new EventArrivedEventArgs(newEvent));
-        }
-
-        public void Dispose()
-        {
-            Stop();
         }
     }
 

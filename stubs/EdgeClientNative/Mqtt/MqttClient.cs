@@ -1,8 +1,8 @@
 // Part of the stand-in for the native edge-client library (stubs/EdgeClientNative).
 // A small MQTT 3.1.1 client written from the specification: TCP connect with a clean session,
-// QoS 0 publish (optionally retained), QoS 0 subscribe/unsubscribe, keep-alive pings, and a
+// QoS 0 publish (optionally retained), QoS 0 subscribe, keep-alive pings, and a
 // background reader thread that hands every received PUBLISH to MessageReceived.
-// No TLS, no authentication, no QoS 2, no automatic reconnect.
+// No TLS, no authentication, no QoS 1 or 2, no automatic reconnect.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -117,14 +117,8 @@ namespace EdgeClientNative.Mqtt
             }
         }
 
-        /// <summary>Removes a subscription; waits for UNSUBACK.</summary>
-        public void Unsubscribe(string topicFilter)
-        {
-            SendAndWait(0xA2, EncodeString(topicFilter));
-        }
-
         /// <summary>Sends DISCONNECT and closes the connection; idempotent.</summary>
-        public void Disconnect()
+        public void Dispose()
         {
             if (m_Connected)
             {
@@ -139,8 +133,6 @@ namespace EdgeClientNative.Mqtt
             }
             Close(m_Tcp);
         }
-
-        public void Dispose() => Disconnect();
 
         /// <summary>Sends a packet with a fresh packet identifier before the fields, and waits for its acknowledgement.</summary>
         private byte[] SendAndWait(byte type, params byte[][] fields)
@@ -208,25 +200,15 @@ namespace EdgeClientNative.Mqtt
                     m_LastReceived = Environment.TickCount;
                     switch (header >> 4)
                     {
-                        case 3: // PUBLISH
-                            int qos = (header >> 1) & 3;
+                        case 3: // PUBLISH, at QoS 0 as subscribed: no packet identifier
                             int topicLength = (body[0] << 8) | body[1];
                             string topic = Encoding.UTF8.GetString(body, 2, topicLength);
                             int offset = 2 + topicLength;
-                            if (qos > 0)
-                            {
-                                if (qos == 1)
-                                {
-                                    Send(new byte[] { 0x40, 0x02, body[offset], body[offset + 1] });
-                                }
-                                offset += 2;
-                            }
                             var payload = new byte[body.Length - offset];
                             Buffer.BlockCopy(body, offset, payload, 0, payload.Length);
                             MessageReceived?.Invoke(topic, payload);
                             break;
                         case 9: // SUBACK
-                        case 11: // UNSUBACK
                             PendingAck pending;
                             lock (m_Pending)
                             {
