@@ -405,14 +405,14 @@ namespace MachineMonitoringHub
                     case (int)searchComboItem.enumSearchPcdmisEvents:
                         tempEnumEventList.Add(Event_ID.PartProgramClosed); //6
                         tempEnumEventList.Add(Event_ID.PCDMISControllerError); //17
-                        // Program Memory Alerts
+                        // Program Opened
                         tempEnumEventList.Add(Event_ID.PartProgramOpened); //5
-                        // Check Alarms
+                        // Program Started and Stopped
                         tempEnumEventList.Add(Event_ID.PartProgramStarted);  //7
                         tempEnumEventList.Add(Event_ID.PartProgramStopped); //8
                         break;
                     case (int)searchComboItem.enumSearchCrashErrors:
-                        // PC-DMIS Crashes
+                        // Crash Alerts
                         tempEnumEventList.Add(Event_ID.SensorZRamWarning); //10
                         tempEnumEventList.Add(Event_ID.SensorZRamCritical); //24
                         break;
@@ -425,10 +425,10 @@ namespace MachineMonitoringHub
                         // Temperature Alerts
                         tempEnumEventList.Add(Event_ID.SensorTempHighWarning); //12
                         tempEnumEventList.Add(Event_ID.SensorTempLowWarning); //13
-                        // Step Temperature Alerts
+                        // Critical Temperature Alerts
                         tempEnumEventList.Add(Event_ID.SensorTempHighCritical); //21
                         tempEnumEventList.Add(Event_ID.SensorTempLowCritical); //22
-                        // Rapid Temperature Increase
+                        // Temperature Swing Alerts
                         tempEnumEventList.Add(Event_ID.SensorTempSwing1HrCritical); //19
                         tempEnumEventList.Add(Event_ID.SensorTempSwing24HrCritical); //20
                         break;

@@ -25,7 +25,7 @@ namespace MachineMonitoringHub
             // Placeholder shown until a real timestamp is assigned through EventTimestamp.
             this.timestampLabel.Text = "0000-00-00 00-00-00.000";
             this.collectionEventId = Event_ID.NoEvent;
-            // The default row shows the HUB_APP_INFO icon, which is the first table entry (index
+            // The default row shows the NoEvent icon, which is the first table entry (index
             // 0).
             this.eventIcon = _EventIdIcons[(int)Event_ID.NoEvent];
         }

@@ -145,7 +145,7 @@ namespace MachineMonitoringHub
                     _entryIcon = Properties.Resources.PCDMIS.ToBitmap();
                     break;
 
-                // A detected bus shows the same image as a disconnected bus.
+                // A controller error shows the same image as a bus error.
                 case EcTypes.Event_ID.PCDMISControllerError:
                     _entryIcon = Properties.Resources.Sensor_bus_status_critical;
                     break;

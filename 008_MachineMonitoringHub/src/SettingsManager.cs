@@ -442,7 +442,7 @@ namespace MachineMonitoringHub
         #region Base Class Abstract Methods - Need to be implemented
         protected override bool doRefreshCache()
         {
-            // Created before the SensorId check because ReadCurrent fills it by ref.
+            // Created before the SensorId check; ReadCurrent replaces it through out.
             TempSensorSettings newSettings = new TempSensorSettings ();
 
             // Without a sensor number, the refresh logs a developer error and returns false,
@@ -742,7 +742,7 @@ namespace MachineMonitoringHub
                 return false;
             }
 
-            // Passed by ref to ReadCurrent, so it must be created first.
+            // Passed out to ReadCurrent, which replaces it.
             CommonThresholdSettings newSettings = new CommonThresholdSettings();
             
             CS_PulseEC_Interface.HubStreams.SettingsHumiditySensor1(CS_PulseEC_Interface.ECSingletons.m_ec_interface.SelectedPulseServiceClientId).ReadCurrent(out newSettings);
