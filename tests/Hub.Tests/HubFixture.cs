@@ -66,6 +66,12 @@ namespace MachineMonitoringHub.Tests
             WritesAtStart = Ask("writes");
         }
 
+        /// <summary>What the window's views show, read on the window's thread.</summary>
+        public T OnWindow<T>(Func<T> read)
+        {
+            return (T)Hub.Invoke(read);
+        }
+
         public string Ask(string command)
         {
             m_peer.StandardInput.WriteLine(command);

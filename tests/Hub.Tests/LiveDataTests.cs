@@ -30,12 +30,6 @@ namespace MachineMonitoringHub.Tests
             return row == null ? (double?)null : (double)row["Data1"];
         }
 
-        /// <summary>What the window's views show, read on the window's thread.</summary>
-        private T OnWindow<T>(Func<T> read)
-        {
-            return (T)m_f.Hub.Invoke(read);
-        }
-
         [Fact]
         public void TheStartTakesTheServicesSettingsShowsItsEventsAndWritesNothingBack()
         {
@@ -45,10 +39,10 @@ namespace MachineMonitoringHub.Tests
             Assert.Equal("0", m_f.WritesAtStart);
 
             // The service answers only with the events inside the window asked, the last two hours.
-            Assert.True(HubFixture.Eventually(() => OnWindow(() =>
+            Assert.True(HubFixture.Eventually(() => m_f.OnWindow(() =>
                 m_f.Hub.Controls.OfType<DashboardView>().Single().historyControl1.Controls.OfType<HistoryEntryControl>()
                     .Count(e => e.EventString.StartsWith("Temperature warning")) == 2)));
-            Assert.True(HubFixture.Eventually(() => OnWindow(() =>
+            Assert.True(HubFixture.Eventually(() => m_f.OnWindow(() =>
             {
                 var log = m_f.Hub.Controls.OfType<ExpandedHistoryControl>().Single();
                 var entries = (List<ExtendedHistoryEntryControl>)typeof(ExpandedHistoryControl).GetField("alerts_entries", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(log);
