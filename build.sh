@@ -23,7 +23,8 @@ fi
 # --- build ---
 dotnet build Pulse.sln -nologo -v minimal || { echo "0 passed, 1 failed"; exit 1; }
 
-# --- tests (each assembly gets at most 10 minutes, so a test process that does not exit cannot stall the run) ---
+# --- tests (each assembly gets at most 10 minutes, so a test process that does not exit cannot stall the run;
+# its output goes to a file, not a pipe, so a process it leaves behind cannot hold the run either) ---
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 [ -f "$RUNNER" ] || { echo "xunit.console.exe not found at $RUNNER"; echo "0 passed, 1 failed"; exit 1; }
 export MONO_IOMAP=all
@@ -34,11 +35,12 @@ for proj in tests/*/*.csproj; do
     [ -f "$dll" ] || continue
     out=$(mktemp)
     if [ -n "${DISPLAY:-}" ] || ! command -v xvfb-run >/dev/null; then
-        timeout -k 10 600 mono "$RUNNER" "$dll" -noappdomain -parallel none 2>&1 | tee "$out"
+        timeout -k 10 600 mono "$RUNNER" "$dll" -noappdomain -parallel none >"$out" 2>&1
     else
-        xvfb-run -a timeout -k 10 600 mono "$RUNNER" "$dll" -noappdomain -parallel none 2>&1 | tee "$out"
+        xvfb-run -a timeout -k 10 600 mono "$RUNNER" "$dll" -noappdomain -parallel none >"$out" 2>&1
     fi
-    [ "${PIPESTATUS[0]}" -eq 0 ] || status=1
+    [ $? -eq 0 ] || status=1
+    cat "$out"
     line=$(grep -E "^ *$name +Total: " "$out" | tail -1)
     if [ -z "$line" ]; then failed=$((failed + 1)); status=1; echo "$name: no summary"; continue; fi
     total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')

@@ -5,7 +5,8 @@ using CS_PulseEC_Interface;
 using static CS_PulseEC_Interface.EdgeClientTypeCollection;
 
 /// <summary>
-/// The service end of the desktop program's tests, in its own process: a Pulse_Service edge
+/// The service end of the desktop program's tests, in its own process: puts the service's shipped
+/// machine defaults in its config folder as the service's start does, then is a Pulse_Service edge
 /// client that writes its settings once, publishes the hub's system status and a temperature
 /// every 100 ms, answers the event-log request with its two events inside the window asked and a
 /// temperature history request with three samples, prints "= READY id", then handles one command
@@ -20,6 +21,7 @@ static class Program
 
     static int Main(string[] args)
     {
+        Console.WriteLine("config folder " + PulseWindowsService.Tools.ConfigAppService.ConfigDirectory);
         var ec = ECSingletons.m_ec_interface;
         if (ec.Initialize(EcTypes.ECRole.Pulse_Service, args[0], args[1]) != EcTypes.ErrorStatus.NO_ERROR)
         {
