@@ -144,7 +144,10 @@ namespace MachineMonitoringHub
             };
         }
 
-        /// <summary>Moves the rows the read thread queued into the tables, and repaints what shows them.</summary>
+        /// <summary>
+        /// Moves the rows the read thread queued into the tables, and repaints what shows them. The
+        /// history panel lays out its entries only in paints after the start's event-log read.
+        /// </summary>
         private void RefreshTimer_Tick(object sender, EventArgs e)
         {
             foreach (DataCollection.SensorType sensor in Enum.GetValues(typeof(DataCollection.SensorType)))
@@ -157,6 +160,7 @@ namespace MachineMonitoringHub
             }
             dashboardView.statusControl1.Invalidate();
             miniView.statusControl1.Invalidate();
+            dashboardView.historyControl1.Invalidate();
         }
 
         /// <summary>A sensor leaving the normal state brings the minimised program back as the mini view, if the advanced settings ask for it.</summary>

@@ -38,15 +38,21 @@ namespace MachineMonitoringHub.Tests
             Assert.Equal(2, SettingsManager.Settings.HumiditySensor(1).UpdateRate);
             Assert.Equal("0", m_f.WritesAtStart);
 
-            // The service answers only with the events inside the window asked, the last two hours.
+            // The service answers with its four events of the last hours; once the read has ended
+            // the dashboard's history panel shows them all, visible, within its client area and
+            // none over another.
             Assert.True(HubFixture.Eventually(() => m_f.OnWindow(() =>
-                m_f.Hub.Controls.OfType<DashboardView>().Single().historyControl1.Controls.OfType<HistoryEntryControl>()
-                    .Count(e => e.EventString.StartsWith("Temperature warning")) == 2)));
+            {
+                var panel = m_f.Hub.Controls.OfType<DashboardView>().Single().historyControl1;
+                var shown = panel.Controls.OfType<HistoryEntryControl>().Where(e => e.EventString.StartsWith("Temperature warning")).ToList();
+                return shown.Count == 4 && shown.All(e => e.Visible && panel.ClientRectangle.Contains(e.Location)
+                    && shown.All(other => other == e || !other.Bounds.IntersectsWith(e.Bounds)));
+            })));
             Assert.True(HubFixture.Eventually(() => m_f.OnWindow(() =>
             {
                 var log = m_f.Hub.Controls.OfType<ExpandedHistoryControl>().Single();
                 var entries = (List<ExtendedHistoryEntryControl>)typeof(ExpandedHistoryControl).GetField("alerts_entries", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(log);
-                return entries.Count(e => e.CollectionEventID == CS_PulseEC_Interface.EcTypes.Event_ID.SensorTempHighWarning) == 2;
+                return entries.Count(e => e.CollectionEventID == CS_PulseEC_Interface.EcTypes.Event_ID.SensorTempHighWarning) == 4;
             })));
         }
 

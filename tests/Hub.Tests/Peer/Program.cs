@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using CS_PulseEC_Interface;
 using static CS_PulseEC_Interface.EdgeClientTypeCollection;
@@ -8,7 +9,7 @@ using static CS_PulseEC_Interface.EdgeClientTypeCollection;
 /// The service end of the desktop program's tests, in its own process: puts the service's shipped
 /// machine defaults in its config folder as the service's start does, then is a Pulse_Service edge
 /// client that writes its settings once, publishes the hub's system status and a temperature
-/// every 100 ms, answers the event-log request with its two events inside the window asked and a
+/// every 100 ms, answers the event-log request with its four events inside the window asked and a
 /// temperature history request with three samples, prints "= READY id", then handles one command
 /// per stdin line: "temp value status", "settings" (reads the temperature settings), "thresholds hi"
 /// (writes them), "request" (the last history request's start|end|density), "writes" (how many
@@ -31,7 +32,7 @@ static class Program
         string id = EdgeClientTools.GetThisClientId();
         bool running = true;
         bool historyAnswered = false, eventLogAnswered = false;
-        string[] events = { DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) };
+        string[] events = Enumerable.Range(1, 4).Select(hour => DateTime.Now.AddHours(hour - 5).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture)).ToArray();
         HubStreams.SettingsSystem(id).Write(new SystemSettings
         {
             clear_timeout_accel_1_seconds = 60, range_finder_range_cm = 100, range_finder_timeout_seconds = 30, serial_port_number = 3,
