@@ -38,9 +38,9 @@ namespace MachineMonitoringHub.Tests
             Assert.Equal(2, SettingsManager.Settings.HumiditySensor(1).UpdateRate);
             Assert.Equal("0", m_f.WritesAtStart);
 
-            // The service answers with its four events of the last hours; once the read has ended
-            // the dashboard's history panel shows them all, visible, within its client area and
-            // none over another.
+            // The service answers with its four events of the last hours, enough for the history
+            // panel to paint while the read still runs, as at a real start. Once the read has
+            // ended the panel shows them all, visible, within its client area and none over another.
             Assert.True(HubFixture.Eventually(() => m_f.OnWindow(() =>
             {
                 var panel = m_f.Hub.Controls.OfType<DashboardView>().Single().historyControl1;
