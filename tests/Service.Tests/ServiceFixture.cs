@@ -100,15 +100,15 @@ namespace Service.Tests
                 {
                     for (int i = 0; i < args.Length; i++) command.Parameters.AddWithValue("@p" + i, args[i]);
                     using (var reader = command.ExecuteReader())
-                {
-                    while (reader.Read())
                     {
-                        object[] row = new object[reader.FieldCount];
-                        reader.GetValues(row);
-                        rows.Add(row);
+                        while (reader.Read())
+                        {
+                            object[] row = new object[reader.FieldCount];
+                            reader.GetValues(row);
+                            rows.Add(row);
+                        }
                     }
                 }
-            }
             }
             return rows;
         }
