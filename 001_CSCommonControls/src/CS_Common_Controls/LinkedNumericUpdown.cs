@@ -254,8 +254,9 @@ namespace CS_Common_Controls
         {
           CS_Tools.Log.Global.DevErr("TestSetValue FAILED because: " + ex.Message);
           // Revert with events ignored so the write-back does not trigger another round.
+          decimal revertValue = PreviousValue;
           IgnoreChangeEvents = true;
-          Control.Value = PreviousValue;
+          Control.Value = revertValue;
           IgnoreChangeEvents = false;
           return;
         }
