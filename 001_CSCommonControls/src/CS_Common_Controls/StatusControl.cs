@@ -253,6 +253,7 @@ namespace CS_Common_Controls
       }
       messageMutex.WaitOne();
       richTextBoxStatusMessages.Text = "";
+      LastLineIsNewLine = true;
       messageMutex.ReleaseMutex();
     }
 
