@@ -168,7 +168,7 @@ namespace MachineMonitoringHub
         void ILogConsumer.LogOnErrorMessage(string m) { AddNewMessage(m); }
         void ILogConsumer.LogOnDebugMessage(string m) { AddNewMessage(m); }
         void ILogConsumer.LogOnConsoleMessage(string m) { AddNewMessage(m); }
-        void ILogConsumer.LogOnClearMessages() { this._historyLog.Clear(); this.Invalidate(); }
+        void ILogConsumer.LogOnClearMessages() { _historyLogMutex.WaitOne(); try { this._historyLog.Clear(); } finally { _historyLogMutex.ReleaseMutex(); } this.Invalidate(); }
         void ILogConsumer.LogOnAppendConsoleMessage(string m) { AddNewMessage(m); }
 
         #region Dispose overrides
