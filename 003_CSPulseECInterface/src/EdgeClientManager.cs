@@ -108,12 +108,13 @@ namespace CS_PulseEC_Interface
                 EdgeClientConnection NewConnection = new EdgeClientConnection();
                 NewConnection.ClientId = clientId;
                 // The connection is listed before Initialize runs. If initialization fails, it
-                // stays in Connections and a later AddConnection for the same id reports a
-                // duplicate.
+                // is taken out of Connections again so a later AddConnection for the same id
+                // retries.
                 Connections.Add(NewConnection);
 
                 if (!NewConnection.Initialize())
                 {
+                    Connections.Remove(NewConnection);
                     CS_Tools.Log.Zone(ECConfig.ZoneId).Error("Failed to initalize new connection: " + Environment.NewLine
                      + "    clientId: " + clientId);
                     return false;
@@ -403,7 +404,7 @@ namespace CS_PulseEC_Interface
             // Second pass: the drop check comes before any role check. A dropped connection is
             // never reported, and our own connection is never dropped. A connection is reported
             // only after its proxies have started, and it lands in at most one list.
-            foreach (EdgeClientConnection connection in Connections)
+            foreach (EdgeClientConnection connection in Connections.ToList())
             {
                 if (IsConnectionDropped(connection.ClientId))
                 {
