@@ -154,7 +154,7 @@ namespace CS_PulseEC_Interface
 
         public static string GetEcTimeStamp(DateTime time)
         {
-            return time.ToString("yyyy/MM/dd HH:mm:ss");
+            return time.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
