@@ -179,9 +179,9 @@ namespace CS_Tools
             try
             {
                 // Attempt to get a list of security permissions from the folder. 
-                // This will raise an exception if the path is read only or do not have access to view the permissions. 
+                // This will raise an exception if we do not have access to view the permissions. 
                 System.IO.Directory.GetAccessControl(folderPath);
-                return true;
+                return IsDirectoryWritable(folderPath);
             }
             catch (UnauthorizedAccessException)
             {
@@ -274,7 +274,7 @@ namespace CS_Tools
                 {
                     // if filepath doesnt exist, make sure the parent folder does
                     var parentFolder = Path.GetDirectoryName(path);
-                    if(!Directory.Exists(parentFolder))
+                    if(!string.IsNullOrEmpty(parentFolder) && !Directory.Exists(parentFolder))
                         Directory.CreateDirectory(Path.GetDirectoryName(path));
                     
                     // make the file
