@@ -439,15 +439,24 @@ namespace CS_Tools
                     break; // exit the thread function
                 }
                 // The result is not checked. Dirty is cleared below even when the flush fails, so
-                // a failed change is not retried unless it is marked again.
-                FlushCache();
-
-                if (ExitFlushThread) // Check to stop refresh (can take a while)
+                // a failed change is not retried unless it is marked again. CacheMutex is held from
+                // the flush to the clear, so a change marked meanwhile waits and stays marked.
+                CacheMutex.WaitOne();
+                try
                 {
-                    break; // exit the thread function
+                    FlushCache();
+
+                    if (ExitFlushThread) // Check to stop refresh (can take a while)
+                    {
+                        break; // exit the thread function
+                    }
+                    RefreshCache();
+                    Dirty = false;
                 }
-                RefreshCache();
-                Dirty = false;
+                finally
+                {
+                    CacheMutex.ReleaseMutex();
+                }
             }
         }
     }

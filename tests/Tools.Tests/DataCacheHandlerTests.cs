@@ -12,9 +12,10 @@ namespace Tools.Tests
         class StringCache : DataCacheHandler
         {
             public string Store = "stored", Value;
-            public int Refreshes;
+            public int Refreshes, FlushTime;
+            public ManualResetEvent Flushing = new ManualResetEvent(false);
             public void Set(string value) { CacheMutex.WaitOne(); Value = value; CacheMutex.ReleaseMutex(); MarkDirty(); }
-            protected override bool doFlushCache() { Store = Value; return true; }
+            protected override bool doFlushCache() { Flushing.Set(); Thread.Sleep(FlushTime); Store = Value; return true; }
             protected override bool doRefreshCache() { Refreshes++; Value = Store; return true; }
         }
 
@@ -37,6 +38,19 @@ namespace Tools.Tests
                 cache.Store = "from outside";
                 Assert.True(cache.RefreshCache());
                 Assert.Equal("from outside", cache.Value);
+            }
+        }
+
+        [Fact]
+        public void AChangeMadeWhileTheWorkerFlushesIsFlushedAfterIt()
+        {
+            using (var cache = new StringCache { FlushWaitTimeout = 100, FlushThreadSleepTime = 10, AutoRefreshTime = 0, FlushTime = 300 })
+            {
+                cache.Initialize();
+                cache.Set("first");
+                Assert.True(cache.Flushing.WaitOne(5000));
+                cache.Set("second");
+                Assert.True(WaitFor(() => cache.Store == "second"));
             }
         }
 
