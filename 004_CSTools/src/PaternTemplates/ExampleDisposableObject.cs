@@ -21,13 +21,13 @@ namespace CS_Tools.PaternTemplates
 		#endregion
 
 		#region "Disposable Objects"
-		private ExampleDisposableObject _ExampleNeedsDispose1 = new ExampleDisposableObject();
-		private ExampleDisposableObject _ExampleNeedsDispose2 = new ExampleDisposableObject();
+		private ExampleDisposableObject _ExampleNeedsDispose1 = null;
+		private ExampleDisposableObject _ExampleNeedsDispose2 = null;
 		#endregion
 
 		#region "Threaded objects"
 		//scalar
-		private ExampleThreadedObject _ExampleThreadedObject = new ExampleThreadedObject();
+		private ExampleThreadedObject _ExampleThreadedObject = null;
 		//Standard dynamic array
 		private List<ExampleThreadedObject> _ExampleThreadedList = new List<ExampleThreadedObject>();
 		//Dictonary
@@ -45,7 +45,7 @@ namespace CS_Tools.PaternTemplates
 		private void doDispose()
 		{
 			//shutdown threads first
-			_ExampleThreadedObject.ExitThread = true;
+			if (_ExampleThreadedObject != null) _ExampleThreadedObject.ExitThread = true;
 			// Empty collections are simply skipped.
 			foreach (ExampleThreadedObject exampleObj in _ExampleThreadedList)
 			{
@@ -57,7 +57,7 @@ namespace CS_Tools.PaternTemplates
 			}
 
 			//stop thread, release threaded object
-			_ExampleThreadedObject.Dispose();
+			if (_ExampleThreadedObject != null) _ExampleThreadedObject.Dispose();
 			//Dispose of Objects in collections
 			foreach (ExampleThreadedObject exampleObj in _ExampleThreadedList)
 			{
