@@ -49,6 +49,8 @@ namespace CS_Tools.PaternTemplates
             {
                 item.Value.Dispose();
             }
+            _ExampleNeedsDispose1.Dispose();
+            _ExampleNeedsDispose2.Dispose();
         }        
         ~TemplateThread()
         {
