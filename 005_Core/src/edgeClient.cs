@@ -24,6 +24,7 @@ public class EdgeClientHandle : System.IDisposable {
                 // Runs Module1.yz on the client before deleting its memory.
                 Module1.yz(t);
                 Module1.delete((void*)t);
+                m_obj = null;
             }
         }
     }
@@ -96,7 +97,8 @@ protected void raise_StateChangeEvent(EdgeClientState value0) {
     /// Detaches the native state callback held at offset 104 of the client object.
     /// </summary>
     private unsafe void DisconnectStateCallback() {
-    Module1.rg(*(long*)NativeObject + 104L);
+    if (NativeObject != null)
+        Module1.rg(*(long*)NativeObject + 104L);
 }
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
     protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
