@@ -654,6 +654,7 @@ namespace MachineMonitoringHub
 
             if (m_selected_entry != null)
             {
+                deregister_subscriber(m_selected_entry);
                 m_selected_entry.alertsDataEntry.firstName = firstNameTextbox.Text;
                 m_selected_entry.alertsDataEntry.lastName = lastNameTextbox.Text;
                 m_selected_entry.alertsDataEntry.phoneNumber = phoneTextbox.Text;
@@ -696,8 +697,7 @@ namespace MachineMonitoringHub
 
             }
             // The registration is replaced by removing the old name and adding the current data.
-            // An edited name therefore does not remove the entry registered under the old name.
-            deregister_subscriber(m_selected_entry);
+            // The old name is removed above, before the edited name is stored.
             register_subscriber(m_selected_entry);
 
             //save the list of subscribers
@@ -709,6 +709,7 @@ namespace MachineMonitoringHub
         private void alertsUpButton_Click(object sender, EventArgs e)
         {
             shift_alerts_up();
+            Refresh();
         }
 
         private void alertsDownButton_Click(object sender, EventArgs e)
