@@ -966,10 +966,12 @@ namespace MachineMonitoringHub
 		}
 
 		/// <summary>
-		/// This runs without taking either mutex.
+		/// This takes both mutexes, table first and then pending.
 		/// </summary>
 		public void Clear()
 		{
+			_tableDataMutex.WaitOne();
+			_pendingAddMutex.WaitOne();
 			try
 			{
 				_tableData.Clear();
@@ -978,6 +980,11 @@ namespace MachineMonitoringHub
 			catch (System.Data.DataException e)
 			{
 				Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_ERROR, "Exception of type {0} occurred.", e.GetType());
+			}
+			finally
+			{
+				_pendingAddMutex.ReleaseMutex();
+				_tableDataMutex.ReleaseMutex();
 			}
 		}
 
@@ -1050,6 +1057,17 @@ namespace MachineMonitoringHub
 						}
 						break;
 					case SensorType.STATUS:
+						switch ((StatusEnum)CS_Tools.CommonTools.objToInt32(row["data1"]))
+						{
+							case StatusEnum.Running:
+								return Resources.RunningStr;
+							case StatusEnum.Warning:
+								return Resources.LowStr;
+							case StatusEnum.Critical:
+								return Resources.HighStr;
+							case StatusEnum.LostConnection:
+								return Resources.StatusLostConnectionStr;
+						}
 						return formatStatus();
 					case SensorType.SLIDER:
 						return string.Format("{0}", (int)CS_Tools.CommonTools.objToDouble(row["data1"]));
