@@ -79,6 +79,11 @@ namespace MachineMonitoringHub
 
         public void activePanelUpdated(ActivePanelEnum value)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<ActivePanelEnum>(activePanelUpdated), value);
+                return;
+            }
             // Reconfigures the graph for the new sensor before redrawing it.
             this.setActivePanel();
             sensorGraph1.update_graph();
@@ -126,6 +131,7 @@ namespace MachineMonitoringHub
                 // raised off the UI thread. Touching controls there is not allowed, so the call is
                 // re-queued on the UI thread with BeginInvoke, which does not wait for it to run.
                 this.BeginInvoke(new setActivePanelCallback(setActivePanel));
+                return;
             }
             else
             {
