@@ -196,25 +196,25 @@ namespace MachineMonitoringHub
             initVisibleIndexToTop();
         }
         /// <summary>
-        /// Moves toward newer entries. Past the end, it clamps to the newest full page. For
+        /// Moves toward newer entries. Past the newest full page, it clamps to that page. For
         /// example, with 30 entries, visible_index 27 + 12 = 39 clamps to 18. With fewer than 12
-        /// entries, the clamp value would be negative.
+        /// entries, it clamps to 0.
         /// </summary>
         private bool shift_alerts_up(int t_shift_amount)
         {
             visible_index += t_shift_amount;
             if(fullListVisible)
             {
-                if (visible_index >= alerts_entries.Count())
+                if (visible_index > alerts_entries.Count() - MAX_VISIBLE_ENTRIES)
                 {
-                    visible_index = alerts_entries.Count() - MAX_VISIBLE_ENTRIES;
+                    visible_index = Math.Max(0, alerts_entries.Count() - MAX_VISIBLE_ENTRIES);
                 }
             }
             else
             {
-                if (visible_index >= search_alerts_entries.Count())
+                if (visible_index > search_alerts_entries.Count() - MAX_VISIBLE_ENTRIES)
                 {
-                    visible_index = search_alerts_entries.Count() - MAX_VISIBLE_ENTRIES;
+                    visible_index = Math.Max(0, search_alerts_entries.Count() - MAX_VISIBLE_ENTRIES);
                 }
             }
 
