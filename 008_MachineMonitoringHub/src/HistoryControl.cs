@@ -27,11 +27,6 @@ namespace MachineMonitoringHub
         private static Mutex _historyLogMutex = new Mutex();
 
         /// <summary>
-        /// Counts entries actually added to Controls; once it reaches _linesAvailable it stops
-        /// growing and each new entry replaces the oldest one.
-        /// </summary>
-        private static int _drawnLines = 0;
-        /// <summary>
         /// The static addToLog routes into whichever HistoryControl was constructed last.
         /// </summary>
         private static HistoryControl _this;
@@ -161,8 +156,8 @@ namespace MachineMonitoringHub
         }
 
         /// <summary>
-        /// Entries are always added to the list, but they go into Controls only once a window
-        /// handle exists. Before that, _drawnLines does not advance.
+        /// Entries are always added to the list, which keeps the newest _linesAvailable, but they
+        /// go into Controls only once a window handle exists.
         /// </summary>
         private void LogToEntry(HistoryControl.HistoryLog _newLog)
         {
@@ -173,38 +168,43 @@ namespace MachineMonitoringHub
             
             _historyLogMutex.WaitOne();
             _historyLog.Add(newEntry);
+            HistoryEntryControl oldest = null;
+            if (_historyLog.Count > _linesAvailable)
+            {
+                oldest = _historyLog.First();
+                _historyLog.Remove(oldest);
+            }
             _historyLogMutex.ReleaseMutex();
 
-            // When full, the new control goes in and the oldest comes out in one UI-thread call,
-            // and then the oldest is dropped from the list. Until that removal, the list briefly
-            // holds five entries.
-            if (_drawnLines >= _linesAvailable)
+            // When full, the oldest is dropped from the list together with the add, and then
+            // the new control goes in and the oldest comes out in one UI-thread call.
+            if (oldest != null)
             {
                 if (this.IsHandleCreated == false)
                     return;
 
                 // Invoke blocks the caller until the UI thread has run the delegate, so the
-                // Controls change has finished before the list is trimmed.
+                // Controls change has finished before this call returns.
                 MethodInvoker uiMethod = delegate
                 {
-                    this.Controls.Add(newEntry);
-                    this.Controls.Remove(_historyLog.First());
+                    _historyLogMutex.WaitOne();
+                    if (_historyLog.Contains(newEntry))
+                        this.Controls.Add(newEntry);
+                    this.Controls.Remove(oldest);
+                    _historyLogMutex.ReleaseMutex();
                 };
                 this.Invoke(uiMethod);
-
-
-                _historyLogMutex.WaitOne();
-                _historyLog.Remove(_historyLog.First());
-                _historyLogMutex.ReleaseMutex();
             }
             else if (this.IsHandleCreated == true)
             {
                 MethodInvoker uiMethod = delegate
                 {
-                    this.Controls.Add(newEntry);
+                    _historyLogMutex.WaitOne();
+                    if (_historyLog.Contains(newEntry))
+                        this.Controls.Add(newEntry);
+                    _historyLogMutex.ReleaseMutex();
                 };
                 this.Invoke(uiMethod);
-                _drawnLines++;
             }
         }
 
