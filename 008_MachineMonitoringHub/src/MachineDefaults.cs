@@ -336,7 +336,7 @@ namespace MachineMonitoringHub
 
         /// <summary>
         /// Returns the validated defaults for one machine type. A read, parse or validation error
-        /// is shown in a message box rather than thrown. A missing file shows a warning, clears the
+        /// is shown in a message box and then thrown again. A missing file shows a warning, clears the
         /// saved machine type and then throws FileNotFoundException.
         /// </summary>
         public static DefaultValues GetMachineDefaults(string t_machineType)
@@ -375,7 +375,7 @@ namespace MachineMonitoringHub
                         fs.CopyTo(ms);
                         ms.Position = 0;
                         // values is assigned before validation runs. If Validatedata throws, the
-                        // caller still receives this partly filled object, not a fresh one.
+                        // error is passed on and the caller receives no object.
                         values = (DefaultValues)m_serializer.ReadObject(ms);
                         values.Validatedata();
                     }
@@ -385,10 +385,12 @@ namespace MachineMonitoringHub
                     // The message names the defaults folder rather than the file that failed.
                     string strMessage = "Error reading machine default data in file " + MachineDefaultsPath;
                     MessageBox.Show(strMessage, Properties.Resources.HeadePulseStr);
+                    throw;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message, Properties.Resources.HeadePulseStr);
+                    throw;
                 }
             }
             else
