@@ -136,12 +136,11 @@ namespace CS_Tools
         {
             try
             {
-                // This only reads the folder's ACL. A true result means the ACL could be read, not
-                // that a write will succeed. Exceptions other than UnauthorizedAccessException
-                // propagate to the caller.
+                // This reads the folder's ACL and then tries a write. Exceptions other than
+                // UnauthorizedAccessException propagate to the caller.
                 Directory.GetAccessControl(folderPath);
 
-                return true;
+                return IsDirectoryWritable(folderPath);
             }
             catch (UnauthorizedAccessException)
             {
@@ -210,7 +209,7 @@ namespace CS_Tools
                 // to exist.
                 if (!File.Exists(path))
                 {
-                    if (!Directory.Exists(Path.GetDirectoryName(path)))
+                    if (!string.IsNullOrEmpty(Path.GetDirectoryName(path)) && !Directory.Exists(Path.GetDirectoryName(path)))
                         Directory.CreateDirectory(Path.GetDirectoryName(path));
                     File.Create(path).Dispose();
                 }
