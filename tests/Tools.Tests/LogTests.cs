@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using CS_Tools;
 using Xunit;
 
@@ -41,6 +42,21 @@ namespace Tools.Tests
             late.DiskWritesAllowed = false;
             late.Error("not written");
             Assert.DoesNotContain("not written", File.ReadAllText(late.LogPath));
+        }
+
+        [Fact]
+        public void AWriteThatFailsLeavesTheLogFileToOtherThreads()
+        {
+            Log log = new Log("Failing");
+            log.InitLogFile(Path.Combine(NewTempDir(), "failing.log"));
+            File.Delete(log.LogPath);
+            Directory.CreateDirectory(log.LogPath);     // the file's path is taken by a folder, so the append throws
+            Assert.ThrowsAny<System.Exception>(() => log.Console("not written"));
+            Directory.Delete(log.LogPath);
+            var other = new Thread(() => log.Console("written")) { IsBackground = true };
+            other.Start();
+            Assert.True(other.Join(5000));
+            Assert.Contains("written", File.ReadAllText(log.LogPath));
         }
 
         [Fact]

@@ -198,8 +198,8 @@ namespace CS_Tools
         // Static Functions
         public static bool GetZoneIdByName(string zoneName, out int zoneID)
         {
-            // Passing -1 always creates a new zone under the next free ID, even if one with this
-            // name already exists.
+            // Passing -1 returns the ID of an existing zone with this name, or creates one under
+            // the next free ID.
             return SafeGetZoneId(zoneName, -1, out zoneID);
         }
         public static bool GetZoneIdById(string zoneName, int requestedId)
@@ -316,6 +316,11 @@ namespace CS_Tools
                 Log newZone = null;
                 if (requestedId == -1)
                 {
+                    if (UnsafeZoneExists(zoneName))
+                    {
+                        zoneID = UnsafeZone(zoneName).ID;
+                        return true;
+                    }
                     while (UnsafeZoneExists(_IdIncrementor))
                     {
                         // find the next available ID
@@ -582,21 +587,29 @@ namespace CS_Tools
         private void AppendToLogFileNL(string message)
         {
             _LogFileMutex.WaitOne();
-            if (CreateLogFile) {
-                // AppendAllText throws on I/O failure, and without try/finally the mutex then
-                // stays held by this thread.
-                File.AppendAllText(LogPath, message + Environment.NewLine);
+            try {
+                if (CreateLogFile) {
+                    // AppendAllText throws on I/O failure; the finally releases the mutex either way.
+                    File.AppendAllText(LogPath, message + Environment.NewLine);
+                }
+            } finally {
+                _LogFileMutex.ReleaseMutex();
             }
-            _LogFileMutex.ReleaseMutex();
         }//End
         private void AppendToLogFile(string message)
         {
             _LogFileMutex.WaitOne();
-            if (CreateLogFile)
+            try
             {
-                File.AppendAllText(LogPath, message);
+                if (CreateLogFile)
+                {
+                    File.AppendAllText(LogPath, message);
+                }
             }
-            _LogFileMutex.ReleaseMutex();
+            finally
+            {
+                _LogFileMutex.ReleaseMutex();
+            }
         }//End
         #endregion
 
@@ -612,8 +625,9 @@ namespace CS_Tools
         public bool InitLogFile(string fullLogPath, bool autoCreateLogDir=true, bool createLogTimestamp=false, bool deleteOldLog=true)
         {
             // GetDirectoryName returns an empty string for a bare file name, which is passed on as
-            // logDir unchanged.
+            // the current directory.
             string dirPath = Path.GetDirectoryName(fullLogPath);
+            if (string.IsNullOrEmpty(dirPath)) { dirPath = "."; }
             string fileName = Path.GetFileName(fullLogPath);
             return InitLogFile(dirPath, fileName, autoCreateLogDir, createLogTimestamp, deleteOldLog);
         }
