@@ -32,7 +32,7 @@ namespace Tools.Tests
         }
 
         [Fact]
-        public void TryMigrateFileKeepsAnExistingDestinationAndStillDeletesTheSource()
+        public void TryMigrateFileKeepsAnExistingDestinationAndTheSource()
         {
             string dir = NewTempDir(), src = Path.Combine(dir, "old.db"), dst = Path.Combine(dir, "new", "new.db");
             Assert.True(InstallSettings.TryMigrateFile(src, dst));   // no source: nothing to do
@@ -42,7 +42,7 @@ namespace Tools.Tests
             File.WriteAllText(dst, "new");
             Assert.True(InstallSettings.TryMigrateFile(src, dst));
             Assert.Equal("new", File.ReadAllText(dst));
-            Assert.False(File.Exists(src));
+            Assert.True(File.Exists(src));
         }
 
         [Fact]

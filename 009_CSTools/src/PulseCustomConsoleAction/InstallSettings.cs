@@ -280,6 +280,7 @@ namespace PulseCustomConsoleAction
         public static bool TryMigrateFile(string sourcePath, string destinationPath)
         {
             bool success = false;
+            bool copied = false;
 
             try
             {
@@ -311,6 +312,7 @@ namespace PulseCustomConsoleAction
                 }
 
                 File.Copy(sourcePath, destinationPath);
+                copied = true;
 
                 Log.Global.Console("Migrated: " + sourcePath + Environment.NewLine
                                         + "      to: " + destinationPath);
@@ -323,7 +325,7 @@ namespace PulseCustomConsoleAction
             }
             finally
             {
-                if(File.Exists(destinationPath))
+                if(copied && File.Exists(destinationPath))
                 {
                     Log.Global.Console("Deleting old install:" + Environment.NewLine
                                         + "   - " + sourcePath);
