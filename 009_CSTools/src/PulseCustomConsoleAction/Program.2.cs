@@ -88,7 +88,7 @@ namespace PulseCustomConsoleAction
                 if (serviceControler.Status == ServiceControllerStatus.Stopped)
                 {
                     serviceControler.Start();
-                    serviceControler.WaitForStatus(ServiceControllerStatus.StartPending, startLimit);
+                    serviceControler.WaitForStatus(ServiceControllerStatus.Running, startLimit);
 
                     Log.Global.Console("PulseService running!");
                 }
