@@ -5,8 +5,8 @@ using CS_Tools;
 namespace EC_PCDMIS_Interface
 {
 	/// <summary>
-	/// Shows three live panes, for the global, edge client and PC-DMIS loggers. Closing only hides
-	/// the form, so the same instance can be shown again.
+	/// Shows three live panes, for the global, edge client and PC-DMIS loggers. Closing by the user
+	/// only hides the form, so the same instance can be shown again.
 	/// </summary>
 	public class LogView : System.Windows.Forms.Form
 	{
@@ -69,7 +69,9 @@ namespace EC_PCDMIS_Interface
 
 		private void LogView_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			// Dont really close the form.
+			// Dont really close the form when the user closes it.
+			if (e.CloseReason != CloseReason.UserClosing)
+				return;
 			this.Hide();
 			// Cancelling keeps the form and its pane contents alive for the next menuShow.
 			e.Cancel = true;
