@@ -204,13 +204,13 @@ namespace PulseWindowsService
 
         public struct ServiceStatus
         {
-            public long dwServiceType;
+            public int dwServiceType;
             public ServiceState dwCurrentState;
-            public long dwControlsAccepted;
-            public long dwWin32ExitCode;
-            public long dwServiceSpecificExitCode;
-            public long dwCheckPoint;
-            public long dwWaitHint;
+            public int dwControlsAccepted;
+            public int dwWin32ExitCode;
+            public int dwServiceSpecificExitCode;
+            public int dwCheckPoint;
+            public int dwWaitHint;
         };
 
         #region Component Designer generated code
