@@ -3,7 +3,7 @@ using System;
 #endregion
 // Release steps of the service handles: both only borrow, so nothing is freed unless owned.
 public partial class MethodHandle {
-    private unsafe void adz() {
+    private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
             Module1.delete((void*)m_obj);
@@ -11,7 +11,7 @@ public partial class MethodHandle {
     }
 }
 public partial class ServiceHandle {
-    private unsafe void aeb() {
+    private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
             Module1.delete((void*)m_obj);

@@ -12,8 +12,8 @@ public partial class MethodHandle : System.IDisposable {
     private unsafe edge_client.core.services.IMethod* m_obj;
     private void DisposeOnce() {
         if (!m_disposed) {
-            // adz is the release step, reached from both dispose paths.
-            adz();
+            // ReleaseNative is the release step, reached from both dispose paths.
+            ReleaseNative();
             m_disposed = true;
         }
     }
@@ -27,7 +27,7 @@ public partial class MethodHandle : System.IDisposable {
         if (disposing) {
             DisposeOnce();
         } else {
-            adz();
+            ReleaseNative();
         }
     }
     public void Dispose() {

@@ -12,8 +12,8 @@ public partial class ServiceHandle : System.IDisposable {
     private unsafe edge_client.core.services.IService* m_obj;
     private void DisposeOnce() {
         if (!m_disposed) {
-            // aeb is the release step, reached from both dispose paths.
-            aeb();
+            // ReleaseNative is the release step, reached from both dispose paths.
+            ReleaseNative();
             m_disposed = true;
         }
     }
@@ -27,7 +27,7 @@ public partial class ServiceHandle : System.IDisposable {
         if (disposing) {
             DisposeOnce();
         } else {
-            aeb();
+            ReleaseNative();
         }
     }
     public void Dispose() {

@@ -4,7 +4,7 @@ using System;
 // Release steps of the handle classes: each frees its native object only when the wrapper owns it,
 // once (the flag is dropped first, as both dispose paths may reach it).
 public partial class SampleHandle {
-    private unsafe void adp() {
+    private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
             Module1.delete((void*)m_obj);
@@ -12,7 +12,7 @@ public partial class SampleHandle {
     }
 }
 public partial class StreamRepositoryHandle {
-    private unsafe void aef() {
+    private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
             Module1.delete((void*)m_obj);
@@ -20,7 +20,7 @@ public partial class StreamRepositoryHandle {
     }
 }
 public partial class StreamGroupHandle {
-    private unsafe void adx() {
+    private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
             Module1.delete((void*)m_obj);
@@ -28,7 +28,7 @@ public partial class StreamGroupHandle {
     }
 }
 public partial class StreamTypeCollectionHandle {
-    private unsafe void ael() {
+    private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
             Module1.delete((void*)m_obj);
@@ -36,7 +36,7 @@ public partial class StreamTypeCollectionHandle {
     }
 }
 public partial class StreamTypeHandle {
-    private unsafe void adt() {
+    private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
             Module1.delete((void*)m_obj);
@@ -47,7 +47,7 @@ public partial class StreamTypeHandle {
 /// A stream built with a public constructor is owned until a group takes it over (AddStream).
 /// </summary>
 public partial class StreamHandle {
-    private unsafe void adv() {
+    private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
             Module1.delete((void*)m_obj);
@@ -55,7 +55,7 @@ public partial class StreamHandle {
     }
 }
 public partial class StreamTypeCollectionGroupHandle {
-    private unsafe void aen() {
+    private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
             Module1.delete((void*)m_obj);

@@ -13,9 +13,9 @@ public partial class SampleHandle : System.IDisposable {
     private unsafe edge_client.core.type_system.Sample* m_obj;
     private void DisposeOnce() {
         if (!m_disposed) {
-            // adp is the release step for this type; it is also called from the finalizer path
+            // ReleaseNative is the release step for this type; it is also called from the finalizer path
             // without the disposed guard.
-            adp();
+            ReleaseNative();
             m_disposed = true;
         }
     }
@@ -29,7 +29,7 @@ public partial class SampleHandle : System.IDisposable {
         if (disposing) {
             DisposeOnce();
         } else {
-            adp();
+            ReleaseNative();
         }
     }
     public void Dispose() {

@@ -14,7 +14,7 @@ public partial class StreamHandle : System.IDisposable {
     private unsafe edge_client.core.type_system.Stream* m_obj;
     private void DisposeOnce() {
         if (!m_disposed) {
-            adv();
+            ReleaseNative();
             m_disposed = true;
         }
     }
@@ -28,7 +28,7 @@ public partial class StreamHandle : System.IDisposable {
         if (disposing) {
             DisposeOnce();
         } else {
-            adv();
+            ReleaseNative();
         }
     }
     public void Dispose() {

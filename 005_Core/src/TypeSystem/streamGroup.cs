@@ -12,9 +12,9 @@ public partial class StreamGroupHandle : System.IDisposable {
     private unsafe edge_client.core.type_system.StreamGroup* m_obj;
     private void DisposeOnce() {
         if (!m_disposed) {
-            // adx is the release step; the finalizer calls it without the disposed guard, so it
+            // ReleaseNative is the release step; the finalizer calls it without the disposed guard, so it
             // must tolerate repeat calls.
-            adx();
+            ReleaseNative();
             m_disposed = true;
         }
     }
@@ -28,7 +28,7 @@ public partial class StreamGroupHandle : System.IDisposable {
         if (disposing) {
             DisposeOnce();
         } else {
-            adx();
+            ReleaseNative();
         }
     }
     public void Dispose() {

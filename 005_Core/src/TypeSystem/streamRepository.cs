@@ -13,8 +13,8 @@ public partial class StreamRepositoryHandle : System.IDisposable {
     private unsafe edge_client.core.type_system.StreamRepository* m_obj;
     private void DisposeOnce() {
         if (!m_disposed) {
-            // aef is the release step, reached from both dispose paths.
-            aef();
+            // ReleaseNative is the release step, reached from both dispose paths.
+            ReleaseNative();
             m_disposed = true;
         }
     }
@@ -28,7 +28,7 @@ public partial class StreamRepositoryHandle : System.IDisposable {
         if (disposing) {
             DisposeOnce();
         } else {
-            aef();
+            ReleaseNative();
         }
     }
     public void Dispose() {

@@ -12,7 +12,7 @@ public partial class StreamTypeHandle : System.IDisposable {
     private unsafe edge_client.core.type_system.StreamType* m_obj;
     private void DisposeOnce() {
         if (!m_disposed) {
-            adt();
+            ReleaseNative();
             m_disposed = true;
         }
     }
@@ -26,7 +26,7 @@ public partial class StreamTypeHandle : System.IDisposable {
         if (disposing) {
             DisposeOnce();
         } else {
-            adt();
+            ReleaseNative();
         }
     }
     public void Dispose() {

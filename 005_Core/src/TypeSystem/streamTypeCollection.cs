@@ -13,8 +13,8 @@ public partial class StreamTypeCollectionHandle : System.IDisposable {
     private unsafe edge_client.core.type_system.StreamTypeCollection* m_obj;
     private void DisposeOnce() {
         if (!m_disposed) {
-            // ael is the release step, reached from both dispose paths.
-            ael();
+            // ReleaseNative is the release step, reached from both dispose paths.
+            ReleaseNative();
             m_disposed = true;
         }
     }
@@ -28,7 +28,7 @@ public partial class StreamTypeCollectionHandle : System.IDisposable {
         if (disposing) {
             DisposeOnce();
         } else {
-            ael();
+            ReleaseNative();
         }
     }
     public void Dispose() {

@@ -12,8 +12,8 @@ public partial class StreamTypeCollectionGroupHandle : System.IDisposable {
     private unsafe edge_client.core.type_system.StreamTypeCollectionGroup* m_obj;
     private void DisposeOnce() {
         if (!m_disposed) {
-            // aen is the release step, reached from both dispose paths.
-            aen();
+            // ReleaseNative is the release step, reached from both dispose paths.
+            ReleaseNative();
             m_disposed = true;
         }
     }
@@ -27,7 +27,7 @@ public partial class StreamTypeCollectionGroupHandle : System.IDisposable {
         if (disposing) {
             DisposeOnce();
         } else {
-            aen();
+            ReleaseNative();
         }
     }
     public void Dispose() {
