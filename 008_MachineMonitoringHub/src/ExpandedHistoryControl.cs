@@ -12,7 +12,7 @@ namespace MachineMonitoringHub
     {
         /// <summary>
         /// One page of the list; Paint shows this many rows, from visible_index up to visible_index
-        /// + 11.
+        /// + MAX_VISIBLE_ENTRIES - 1.
         /// </summary>
         private const int MAX_VISIBLE_ENTRIES = 12;
         private const int HISTORY_ENTRY_CONTROL_HEIGHT = 40;
@@ -69,7 +69,7 @@ namespace MachineMonitoringHub
             searchComboBox.Items.Insert((int)searchComboItem.enumSearchSettingChangeEvents, searchSettingChangeEvents);
 
             // Setting this raises SelectedIndexChanged, which sets the control to "show all".
-            searchComboBox.SelectedIndex = 0;
+            searchComboBox.SelectedIndex = (int)searchComboItem.enumSearchShowAll;
         }
         private enum searchComboItem
         {
@@ -136,7 +136,7 @@ namespace MachineMonitoringHub
                 // When fewer than a full page of entries remains above visible_index, the page
                 // ends at the last (newest) entry.
                 if ((visible_index + MAX_VISIBLE_ENTRIES) < alerts_entries.Count)
-                    lastIndex = visible_index + 11;
+                    lastIndex = visible_index + MAX_VISIBLE_ENTRIES - 1;
                 else
                     lastIndex = alerts_entries.Count - 1;
 
@@ -146,7 +146,7 @@ namespace MachineMonitoringHub
                     if (j >= visible_index && j <= lastIndex)
                     {
                         alerts_entries[j].Location = new Point(5, 140 + y);
-                        y += 40;
+                        y += HISTORY_ENTRY_CONTROL_HEIGHT;
                         alerts_entries[j].Visible = true;
                     }
                     else
@@ -158,7 +158,7 @@ namespace MachineMonitoringHub
                 int y = 0;
                 int lastIndex = 0;
                 if ((visible_index + MAX_VISIBLE_ENTRIES) < search_alerts_entries.Count)
-                    lastIndex = visible_index + 11;
+                    lastIndex = visible_index + MAX_VISIBLE_ENTRIES - 1;
                 else
                     lastIndex = search_alerts_entries.Count - 1;
 
@@ -370,7 +370,7 @@ namespace MachineMonitoringHub
         /// </summary>
         public void ResetComboBox()
         {
-            searchComboBox.SelectedIndex = 0;
+            searchComboBox.SelectedIndex = (int)searchComboItem.enumSearchShowAll;
         }
 
         /// <summary>
