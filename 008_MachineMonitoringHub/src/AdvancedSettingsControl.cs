@@ -339,7 +339,7 @@ namespace MachineMonitoringHub
 		private void AdvancedSettingsControl_Paint(object sender, PaintEventArgs e)
 		{
 			int fontSize = CS_Common_Controls.CommonControlTools.GetFontSizeToFitWidth(e, this.notificationSetupLabel.ClientRectangle, "Open Sans", this.notificationSetupLabel.Text, 15, 6);
-			this.notificationSetupLabel.Font = new Font("Open Sans", (float)fontSize, FontStyle.Regular);
+			this.notificationSetupLabel.Font = new Font("Open Sans", fontSize, FontStyle.Regular);
 		}
 
 		private void splashCheckBox_CheckedChanged(object sender, EventArgs e)

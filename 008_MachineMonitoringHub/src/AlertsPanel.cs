@@ -682,15 +682,15 @@ namespace MachineMonitoringHub
                 //assign SMS members based whether the twilio or nexmo is selected
                 if ((string)SMSProviderCombo.SelectedItem == "Nexmo")
                 {
-                    m_selected_entry.alertsDataEntry.SMSAuthIdNexmo = (string)SMSAuthIDTextBox.Text;
-                    m_selected_entry.alertsDataEntry.SMSAuthTokenNexmo = (string)SMSAuthTokenTextBox.Text;
-                    m_selected_entry.alertsDataEntry.SMSPhoneNumberNexmo = (string)SMSPhoneNumberTextBox.Text;
+                    m_selected_entry.alertsDataEntry.SMSAuthIdNexmo = SMSAuthIDTextBox.Text;
+                    m_selected_entry.alertsDataEntry.SMSAuthTokenNexmo = SMSAuthTokenTextBox.Text;
+                    m_selected_entry.alertsDataEntry.SMSPhoneNumberNexmo = SMSPhoneNumberTextBox.Text;
                 }
                 else if ((string)SMSProviderCombo.SelectedItem == "Twilio")
                 {
-                    m_selected_entry.alertsDataEntry.SMSAuthIdTwilio = (string)SMSAuthIDTextBox.Text;
-                    m_selected_entry.alertsDataEntry.SMSAuthTokenTwilio = (string)SMSAuthTokenTextBox.Text;                    
-                    m_selected_entry.alertsDataEntry.SMSPhoneNumberTwilio = (string)SMSPhoneNumberTextBox.Text;
+                    m_selected_entry.alertsDataEntry.SMSAuthIdTwilio = SMSAuthIDTextBox.Text;
+                    m_selected_entry.alertsDataEntry.SMSAuthTokenTwilio = SMSAuthTokenTextBox.Text;                    
+                    m_selected_entry.alertsDataEntry.SMSPhoneNumberTwilio = SMSPhoneNumberTextBox.Text;
                 }
 
 

@@ -71,7 +71,7 @@ namespace MachineMonitoringHub
         /// Gets the default value.
         /// </summary>
         public override decimal DefaultValue
-        { get { return (decimal)1; } }
+        { get { return 1; } }
 
         /// <summary>
         /// Gets the decimal places.
@@ -89,19 +89,19 @@ namespace MachineMonitoringHub
         /// Gets the maximum.
         /// </summary>
         public override decimal Maximum
-        { get { return (decimal)365; } }
+        { get { return 365; } }
 
         /// <summary>
         /// Gets the minimum.
         /// </summary>
         public override decimal Minimum 
-        { get { return (decimal)0; } }
+        { get { return 0; } }
 
         /// <summary>
         /// Gets the boundry.
         /// </summary>
         public override decimal Boundry
-        { get { return (decimal)0; } }
+        { get { return 0; } }
 
         #endregion Properties
 

@@ -727,7 +727,7 @@ public static class Serialization_Time
                         // is sent for them.
                         if(email.To.Count != 0)
                         {
-                            int to = (int)email.To.Count;
+                            int to = email.To.Count;
                             for(int toloop = 0; toloop < to; toloop++)
                                 Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_ALERTS_INFO, "Sending to: {0}", email.To[toloop].Address);
 

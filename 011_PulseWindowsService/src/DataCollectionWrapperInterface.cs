@@ -393,7 +393,7 @@ namespace PulseWindowsService
             request_result.error_message = AlertsNotification.sendResult.error_message;
             request_result.status = t_status;
 
-            Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Completed test message/text send Results: status={0}, Error ID={1}, message={2}", t_status, AlertsNotification.sendResult.error_id, AlertsNotification.sendResult.error_message);
+            Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Completed test message/text send Results: status={0}, Error ID={1}, message={2}", t_status, AlertsNotification.sendResult.error_id, AlertsNotification.sendResult.error_message);
 
             CollectionLibraryInterface.ECWriteRequestResult(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Request_Result_Type.CS_EC_SEND_TEST_NOTIFICATION_RESULT, request_result);
             System.Threading.Thread.Sleep(50);
@@ -478,7 +478,7 @@ namespace PulseWindowsService
                 {
                     commandQueueItem.eventId = t_event_id;
 
-                    Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "QueueCommand EVENT_SAVE_COMMAND ID = {0}", t_event_id);
+                    Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "QueueCommand EVENT_SAVE_COMMAND ID = {0}", t_event_id);
 
                     // Event ids that are not listed here keep a null description. PCDMIS events
                     // that pass through handlePcdmisData rely on this, with their text carried in
@@ -700,7 +700,7 @@ namespace PulseWindowsService
                             if (topItem.eventId == Event_ID.HubDisconnected)
                                 topItem.eventDescription = Resources.LogMachineDisconnectedStr;
 
-                            Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "ProcessCommandQue EVENT_SAVE_COMMAND ID={0} Descr={1} time={2}", topItem.eventId, topItem.eventDescription, topItem.timeStamp);
+                            Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "ProcessCommandQue EVENT_SAVE_COMMAND ID={0} Descr={1} time={2}", topItem.eventId, topItem.eventDescription, topItem.timeStamp);
 
                             CollectionLibraryInterface.SaveEventWrapper((int)topItem.eventId, topItem.eventDescription, topItem.timeStamp, topItem.param0, topItem.param1, topItem.param2, topItem.param3);
                             break;
@@ -908,11 +908,11 @@ namespace PulseWindowsService
                 // the stream until it is cleared elsewhere.
                 if (t_subscriber_list.Count != 0)
                 {
-                    Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Subscriber Count: " + t_subscriber_list.Count.ToString());
+                    Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Subscriber Count: " + t_subscriber_list.Count.ToString());
 
                     foreach (AlertsEntryData elem in t_subscriber_list)
                     {
-                        Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Copying subscriber to local structure");
+                        Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Copying subscriber to local structure");
 
                         //Read EVERY value from XML and transfer to local stack prior sending to GUI, no string (NULL char)
                         DataCollectionWrapper.AlertsEntryData alerts_entry = new DataCollectionWrapper.AlertsEntryData();
@@ -939,7 +939,7 @@ namespace PulseWindowsService
                         alerts_entry.SMSAuthTokenTwilio = (elem.SMSAuthTokenTwilio != null) ? elem.SMSAuthTokenTwilio : "";
                         alerts_entry.SMSPhoneNumberTwilio = (elem.SMSPhoneNumberTwilio != null) ? elem.SMSPhoneNumberTwilio : "";
 
-                        Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Writing subscriber to EC  Name: {0} {1}", alerts_entry.firstName, alerts_entry.lastName);
+                        Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Writing subscriber to EC  Name: {0} {1}", alerts_entry.firstName, alerts_entry.lastName);
                         // Subscribers are written one record at a time, and a failure stops the
                         // rest through the outer catch.
                         CollectionLibraryInterface.ECWriteAlertsSubscribers(m_edgeclient_id, alerts_entry);
@@ -965,7 +965,7 @@ namespace PulseWindowsService
                 ec_subscribers = CollectionLibraryInterface.ECReadAlertsSubscribers(m_edgeclient_id);
                 foreach (DataCollectionWrapper.AlertsEntryData elem in ec_subscribers)
                 {
-                    Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Copying subscriber to local structure");
+                    Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Copying subscriber to local structure");
 
                     // A record whose first name is a single NUL char is an empty row from the
                     // store and is skipped.
@@ -1019,7 +1019,7 @@ namespace PulseWindowsService
             {
                 if (t_providers_list.Count != 0)
                 {
-                    Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Alerts Provider Count: " + t_providers_list.Count);
+                    Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Alerts Provider Count: " + t_providers_list.Count);
                     foreach (AlertsMobileProviders elem in t_providers_list)
                     {
                         //Read EVERY value from XML and transfer to local stack prior sending to GUI
@@ -2251,7 +2251,7 @@ namespace PulseWindowsService
                     // this index throws. The read thread only passes 0 and 1.
                     if (m_pressure_sensor_last_status[sensor_number] != statusError)
                     {
-                        Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Pressure Sensor {0}  = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
+                        Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Pressure Sensor {0}  = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
                         m_pressure_sensor_last_status[sensor_number] = statusError;
                         queue_event = true;
                     }
@@ -2259,7 +2259,7 @@ namespace PulseWindowsService
                 case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_LUMINANCE_CS:
                     if (m_light_sensor_last_status[sensor_number] != statusError)
                     {
-                        Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "ALS Sensor {0}  = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
+                        Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "ALS Sensor {0}  = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
                         m_light_sensor_last_status[sensor_number] = statusError;
                         queue_event = true;
                     }
@@ -2267,7 +2267,7 @@ namespace PulseWindowsService
                 case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS:
                     if (m_temp_sensor_last_status[sensor_number] != statusError)
                     {
-                        Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Temperature Sensor {0} = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
+                        Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Temperature Sensor {0} = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
                         m_temp_sensor_last_status[sensor_number] = statusError;
                         queue_event = true;
                     }
@@ -2276,7 +2276,7 @@ namespace PulseWindowsService
                 case DataCollectionWrapper.Enum_DataManager_Wrapper_Collection_Type.HEX_HUMIDITY_CS:
                     if (m_humidity_sensor_last_status[sensor_number] != statusError)
                     {
-                        Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Humidity Sensor {0} = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
+                        Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Humidity Sensor {0} = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
                         m_humidity_sensor_last_status[sensor_number] = statusError;
                         queue_event = true;
                     }
@@ -2288,7 +2288,7 @@ namespace PulseWindowsService
                     // other's state and re-queue events on every pass.
                     if (m_accel_sensor_last_status[sensor_number] != statusError)
                     {
-                        Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Accel Sensor {0} = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
+                        Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Accel Sensor {0} = {1}, status error = {2}, time: {3}", (sensor_number + 1), data, statusError, time_stamp);
                         m_accel_sensor_last_status[sensor_number] = statusError;
                         queue_event = true;
                     }
@@ -2645,7 +2645,7 @@ namespace PulseWindowsService
                     }
                     catch (Exception ex)
                     {
-                        Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_ERROR, "Exception getting Culture {0}", ex.Message);
+                        Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_ERROR, "Exception getting Culture {0}", ex.Message);
                         System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.GetCultureInfo("en");
                     }
 
@@ -2881,7 +2881,7 @@ namespace PulseWindowsService
             if (bTestMessage == false)
                 return;
 
-            Tools.HEXAGON_LOG_MESSAGE((Tools.LoggingZones)Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Request to send test message/text received", m_reconnectCounter);
+            Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Request to send test message/text received", m_reconnectCounter);
             CollectionLibraryInterface.ECWriteFlag(m_edgeclient_id, DataCollectionWrapper.Enum_DataManager_Wrapper_EC_Flag_Type.AlertsSendTestNotification, false);
             System.Threading.Thread.Sleep(50);
 
@@ -3032,7 +3032,7 @@ namespace PulseWindowsService
             {
                 // For controller errors, param3 is replaced by the mapped text, and param1/param2
                 // hold the layer and code.
-                if ((int)pulse.event_id == (int)Event_ID.PCDMISControllerError)
+                if (pulse.event_id == (int)Event_ID.PCDMISControllerError)
                 {
                     otherError = mapMachineErrorCodeToString(pulse.param1, pulse.param2);
                     pulse.param3 = otherError;
