@@ -14,7 +14,7 @@ public class VersionHandle : System.IDisposable {
     private unsafe void ReleaseNative() {
         if (m_hasOwnership) {
             // Deletes without a null check; a zeroed slot leaves m_obj null here.
-            Module1.delete((void*)m_obj);
+            Module1.delete(m_obj);
         }
     }
     private void DisposeOnce() {
@@ -38,7 +38,7 @@ public class VersionHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
     protected unsafe VersionHandle(std.VersionRef* obj) {
         m_disposed = false;

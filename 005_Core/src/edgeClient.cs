@@ -23,7 +23,7 @@ public class EdgeClientHandle : System.IDisposable {
             if (t != null) {
                 // Runs Module1.yz on the client before deleting its memory.
                 Module1.yz(t);
-                Module1.delete((void*)t);
+                Module1.delete(t);
                 m_obj = null;
             }
         }
@@ -49,7 +49,7 @@ public class EdgeClientHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
 }
 namespace Core {
@@ -75,10 +75,10 @@ public partial class EdgeClient : EdgeClientHandle {
  }
 
 [System.Runtime.CompilerServices.SpecialName]
-protected void raise_StateChangeEvent(EdgeClientState value0) {
+protected void raise_StateChangeEvent(EdgeClientState state) {
  // Copies the delegate first so a concurrent unsubscribe cannot null it between check and call.
  ChangedState t = m_stateChanged;
- if(t != null) t((EdgeClientState)value0);
+ if(t != null) t(state);
 }
 
     /// <summary>

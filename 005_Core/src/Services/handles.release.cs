@@ -6,7 +6,7 @@ public partial class MethodHandle {
     private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
-            Module1.delete((void*)m_obj);
+            Module1.delete(m_obj);
         }
     }
 }
@@ -14,7 +14,7 @@ public partial class ServiceHandle {
     private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
-            Module1.delete((void*)m_obj);
+            Module1.delete(m_obj);
         }
     }
 }

@@ -32,7 +32,7 @@ public partial class ServiceHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
     /// <summary>
     /// Null is rejected so every method on a live wrapper has a native object.

@@ -19,7 +19,7 @@ public class ServiceRepositoryHandle : System.IDisposable {
             edge_client.core.services.ServiceRepository* t = m_obj;
             if (t != null) {
                 Module1.yx(t);
-                Module1.delete((void*)t);
+                Module1.delete(t);
             }
         }
     }
@@ -46,7 +46,7 @@ public class ServiceRepositoryHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
     /// <summary>
     /// Takes the pointer out of the slot and zeroes it, making this wrapper the sole owner.

@@ -7,7 +7,7 @@ public partial class SampleHandle {
     private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
-            Module1.delete((void*)m_obj);
+            Module1.delete(m_obj);
         }
     }
 }
@@ -15,7 +15,7 @@ public partial class StreamRepositoryHandle {
     private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
-            Module1.delete((void*)m_obj);
+            Module1.delete(m_obj);
         }
     }
 }
@@ -23,7 +23,7 @@ public partial class StreamGroupHandle {
     private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
-            Module1.delete((void*)m_obj);
+            Module1.delete(m_obj);
         }
     }
 }
@@ -31,7 +31,7 @@ public partial class StreamTypeCollectionHandle {
     private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
-            Module1.delete((void*)m_obj);
+            Module1.delete(m_obj);
         }
     }
 }
@@ -39,7 +39,7 @@ public partial class StreamTypeHandle {
     private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
-            Module1.delete((void*)m_obj);
+            Module1.delete(m_obj);
         }
     }
 }
@@ -50,7 +50,7 @@ public partial class StreamHandle {
     private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
-            Module1.delete((void*)m_obj);
+            Module1.delete(m_obj);
         }
     }
 }
@@ -58,7 +58,7 @@ public partial class StreamTypeCollectionGroupHandle {
     private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
-            Module1.delete((void*)m_obj);
+            Module1.delete(m_obj);
         }
     }
 }

@@ -20,7 +20,7 @@ public class MessageHandle : System.IDisposable {
             Poco.Message* t = m_obj;
             if (t != null) {
                 Module1.yw(t);
-                Module1.delete((void*)t);
+                Module1.delete(t);
             }
         }
     }
@@ -45,7 +45,7 @@ public class MessageHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
     protected unsafe MessageHandle(std.MessageRef* obj) {
         m_disposed = false;

@@ -34,7 +34,7 @@ public partial class SampleHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
     /// <summary>
     /// A null pointer is rejected, but only after m_obj has been assigned.

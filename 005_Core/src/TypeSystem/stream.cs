@@ -33,7 +33,7 @@ public partial class StreamHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
     /// <summary>
     /// Owning constructor: takes the pointer out of the slot and zeroes the slot, so no null check

@@ -33,7 +33,7 @@ public partial class StreamGroupHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
     /// <summary>
     /// Rejects a null group after storing it, so a failed construction leaves m_obj null.

@@ -33,7 +33,7 @@ public partial class StreamRepositoryHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
     /// <summary>
     /// Takes the pointer out of the slot and zeroes it so the repository has a single owner.

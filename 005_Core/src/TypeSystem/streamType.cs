@@ -31,7 +31,7 @@ public partial class StreamTypeHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
     protected unsafe StreamTypeHandle(edge_client.core.type_system.StreamType* obj) {
         m_disposed = false;

@@ -32,7 +32,7 @@ public partial class StreamTypeCollectionGroupHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
     /// <summary>
     /// Null is rejected after storing it, so every live wrapper has a native object.

@@ -19,7 +19,7 @@ public partial class StreamTypeRepositoryHandle : System.IDisposable {
     private unsafe void ReleaseNative() {
         if (m_hasOwnership && m_obj != null) {
             m_hasOwnership = false;
-            Module1.delete((void*)m_obj);
+            Module1.delete(m_obj);
         }
     }
     internal unsafe edge_client.core.type_system.StreamTypeRepository* NativeObject {
@@ -37,7 +37,7 @@ public partial class StreamTypeRepositoryHandle : System.IDisposable {
     }
     public void Dispose() {
         Dispose(true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
     protected unsafe StreamTypeRepositoryHandle(edge_client.core.type_system.StreamTypeRepository* obj) {
         m_disposed = false;
