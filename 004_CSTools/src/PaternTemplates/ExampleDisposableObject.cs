@@ -53,7 +53,7 @@ namespace CS_Tools.PaternTemplates
 			}
 			foreach (KeyValuePair<int, ExampleThreadedObject> List in _ExampleThreadedDictionary)
 			{
-				((ExampleThreadedObject)List.Value).ExitThread = true;
+				List.Value.ExitThread = true;
 			}
 
 			//stop thread, release threaded object
@@ -65,7 +65,7 @@ namespace CS_Tools.PaternTemplates
 			}
 			foreach (KeyValuePair<int, ExampleThreadedObject> List in _ExampleThreadedDictionary)
 			{
-				((ExampleThreadedObject)List.Value).Dispose();
+				List.Value.Dispose();
 			}
 		}
 
