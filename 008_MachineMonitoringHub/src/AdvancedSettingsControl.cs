@@ -371,9 +371,8 @@ namespace MachineMonitoringHub
 			{
 				testZones = Int32.Parse(textBoxMainAppLogZone.Text, System.Globalization.NumberStyles.HexNumber);
 			}
-			catch(Exception ex)
+			catch(Exception)
 			{
-				string temp = ex.Message;
 				// restore the original value and quit if we fail
 				textBoxMainAppLogZone.Text = SettingsManager.Settings.Advanced.ApplicationLogZones.ToString("X4");
 				return;

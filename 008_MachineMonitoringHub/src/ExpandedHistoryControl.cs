@@ -396,8 +396,6 @@ namespace MachineMonitoringHub
             {
                 fullListVisible = false;
 
-                // Category selection uses SelectedIndex; this text is not used for matching.
-                string tempSearch = (string)searchComboBox.SelectedItem;
                 List<Event_ID> tempEnumEventList = new List<Event_ID>();
 
                 switch(searchComboBox.SelectedIndex)

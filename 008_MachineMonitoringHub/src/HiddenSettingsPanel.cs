@@ -568,8 +568,7 @@ namespace MachineMonitoringHub
                     }
                     catch (Exception ex)
                     {
-                        string result_Str = ex.Message;  
-                        MessageBox.Show(result_Str, Resources.HeadePulseStr);
+                        MessageBox.Show(ex.Message, Resources.HeadePulseStr);
                     }
 
                 }

@@ -1054,9 +1054,7 @@ namespace MachineMonitoringHub
             bd = bd.AddSeconds(Tools.StreamingSeconds);
             m_last_end = bd.ToOADate();
 
-            double now_tmp = m_last_end; 
-
-            if (now_tmp > DateTime.Now.ToOADate())
+            if (m_last_end > DateTime.Now.ToOADate())
             {
                 DateTime bd2 = DateTime.Now;
                 bd2 = bd2.AddSeconds(-Tools.StreamingSeconds);

@@ -50,8 +50,7 @@ namespace MachineMonitoringHub
             #endregion
 
             #region Machine Status
-            int w = fieldHeight;
-            int centerX = w;
+            int centerX = fieldHeight;
 
             Rectangle rect = new Rectangle(16, 12, 215, fieldHeight);
             fontSize = CommonControlTools.GetFontSizeToFitWidth(e, serialNumBox, "Open Sans", MachineMonitoringHub.Properties.Resources.StatusMachineStr, 18, 6);

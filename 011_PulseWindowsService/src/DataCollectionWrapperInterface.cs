@@ -821,8 +821,7 @@ namespace PulseWindowsService
             advSetting.notification_smtp_server = Tools.NotificationEmailServer;
             // decimal.ToInt32 drops any fraction and throws OverflowException when the port does
             // not fit in an int.
-            int iport = decimal.ToInt32(Tools.NotificationEmailSmtpPort);
-            advSetting.notification_smtp_server_port = iport;
+            advSetting.notification_smtp_server_port = decimal.ToInt32(Tools.NotificationEmailSmtpPort);
             advSetting.password = Tools.SettingsPassword;
             advSetting.notifications_enabled = Tools.NotificationEnabled;
 

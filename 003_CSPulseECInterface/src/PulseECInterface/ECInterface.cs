@@ -524,7 +524,6 @@ namespace PulseECInterface
             }
             catch (Exception e)
             {
-                string msg1 = e.Message;
                 Log.Zone(ECConfig.ZoneId).DevErr(e.Message);
             }
         }
