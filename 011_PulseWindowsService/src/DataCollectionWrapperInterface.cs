@@ -117,7 +117,7 @@ namespace PulseWindowsService
             SensorBaseCritical,
             SensorZRamCritical,
 
-            LastCriticalEvent = 25,     //22-sep OCT-2
+            LastCriticalEvent = 25,
 
             HubDisconnected = 26,
             ZRamDisconnected,
@@ -127,7 +127,7 @@ namespace PulseWindowsService
 
             LastDisconnectedEvent = 31,
 
-            HubConnected = 32,          //OCT-4
+            HubConnected = 32,
 
             SettingsChangedAirPressure,
             SensorAirPressureHighWarning,
@@ -303,7 +303,7 @@ namespace PulseWindowsService
         #region Private Member Variables
         private static uint m_reconnectCounter;
         private static bool m_Connected = false;
-        private static bool m_HubAttached = false;       //OCT-11
+        private static bool m_HubAttached = false;
 
         private class history_data
         {
@@ -315,7 +315,7 @@ namespace PulseWindowsService
             public DataCollectionWrapper.Enum_DataManager_Wrapper_Density density = 0;
         };
 
-        private static System.Threading.Thread ReadSensorDataThread = null;       //OCT-3
+        private static System.Threading.Thread ReadSensorDataThread = null;
         private static DataCollectionWrapper.DataManagerWrapper CollectionLibraryInterface = new DataCollectionWrapper.DataManagerWrapper(0);
         private static bool thread_running = true;
         private static AlertsInterface m_alerts_interface = null;
@@ -1572,7 +1572,7 @@ namespace PulseWindowsService
             m_reconnectCounter = (uint)(RECONNECT_COUNTER_DIVIDEND / SLEEP_TIME_READ_DATA_THREAD);
             Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "reconnect counter = {0}", m_reconnectCounter);
 
-            m_CommandQueue = new List<commandQueueItem>();          //SEP-23
+            m_CommandQueue = new List<commandQueueItem>();
 
             CollectionLibraryInterface.SetConfigFilePathWrapper(Tools.DataCollectionLibraryConfigFilePath);
              
@@ -1696,7 +1696,7 @@ namespace PulseWindowsService
                 else
                 {
                     Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Initialize() Successful connect to COM port {0}", Tools.SerialPortId);
-                    m_Connected = true;                //OCT-11
+                    m_Connected = true;
                 }
             }
             else
@@ -1719,7 +1719,7 @@ namespace PulseWindowsService
                     else
                     {
                         m_HubAttached = true;       //This will enable detection of the right port loss event
-                        m_Connected = true;                //OCT-11
+                        m_Connected = true;
                     }
                 }
             }
@@ -1854,7 +1854,7 @@ namespace PulseWindowsService
 
             // A custom range is used only when both ends look like full time stamps. Otherwise the
             // whole event log is read.
-            if (isValidTime(history_params.start_time) && isValidTime(history_params.end_time))   //3-nov OCT-18
+            if (isValidTime(history_params.start_time) && isValidTime(history_params.end_time))
             {
                 Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "Calling GetHistoryLogWrapper() with start time {0} end time {1}", history_params.start_time, history_params.end_time);
                 error_code = CollectionLibraryInterface.GetEventHistoryLogWrapper(MachineID, history_params.start_time, history_params.end_time);
