@@ -1724,7 +1724,7 @@ namespace PulseWindowsService
                 }
             }
 
-            //10-feb-16 Now Connect to SQL Lite data base
+            //10-feb-16 Now Connect to SQLite data base
             Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_ERROR, "Try connecting to Local Database");
             error_code = CollectionLibraryInterface.ConnectLocalDatabaseWrapper();
             if (error_code != DataCollectionWrapper.Enum_DataManager_Wrapper_Error.DM_ERROR_NONE)

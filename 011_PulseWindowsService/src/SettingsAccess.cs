@@ -670,7 +670,7 @@ namespace PulseWindowsService
         }
 
         /// <summary>
-        /// Gets a list of machine types found in Jason files in the machine defaults directory.
+        /// Gets a list of machine types found in JSON files in the machine defaults directory.
         /// </summary>
         /// <returns>List of machine types</returns>
         public static List<string> GetMachineTypes()
