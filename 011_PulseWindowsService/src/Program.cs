@@ -35,7 +35,7 @@ namespace PulseWindowsService
             ServiceBase[] ServicesToRun;
             ServicesToRun = new ServiceBase[] 
             { 
-                new Service1(args)
+                new PulseService(args)
             };
             // A user-started process runs the service in this console, because ServiceBase.Run
             // only works under the service control manager.

@@ -18,7 +18,7 @@ using Xunit;
 namespace Service.Tests
 {
     /// <summary>
-    /// Starts the service as mono-service does (Service1.OnStart) with its config folder in a temp
+    /// Starts the service as mono-service does (PulseService.OnStart) with its config folder in a temp
     /// folder, the hub stand-in on COM1, a local SMTP server and an MQTT watcher of its streams;
     /// OnStop at the end. alerts.xml and providers.xml live in the program data folder and are
     /// restored afterwards.
@@ -30,7 +30,7 @@ namespace Service.Tests
         public readonly SmtpSink Smtp = new SmtpSink(Path.Combine(Path.GetDirectoryName(typeof(ServiceFixture).Assembly.Location), "smtp.pfx"));
         public readonly List<string> Topics = new List<string>();
         public string ClientId;
-        readonly Service1 _service;
+        readonly PulseService _service;
         readonly MqttClient _mqtt;
         readonly Dictionary<string, byte[]> _savedAlertFiles = new Dictionary<string, byte[]>();
 
@@ -53,7 +53,7 @@ namespace Service.Tests
             }
             WriteAlertsXml("ada@example.com", "Twilio");
 
-            _service = new Service1(new string[0]);
+            _service = new PulseService(new string[0]);
             Invoke(_service, "OnStart", new object[] { new string[0] });
             ClientId = Field<string>("m_edgeclient_id");
 

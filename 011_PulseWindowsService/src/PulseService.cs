@@ -7,7 +7,7 @@ using CS_Tools;
 
 namespace PulseWindowsService
 {
-    public class Service1 : ServiceBase
+    public class PulseService : ServiceBase
     {
         private static bool _serviceRunning = true;
         public static System.Diagnostics.EventLog eventLog1;
@@ -37,7 +37,7 @@ namespace PulseWindowsService
         /// args[0] overrides the event source name and args[1] overrides the log name. With no
         /// arguments the defaults are used.
         /// </summary>
-        public Service1(string[] args)
+        public PulseService(string[] args)
         {
             InitializeComponent();
             string strServiceName = "PulseService";
@@ -90,7 +90,7 @@ namespace PulseWindowsService
         }
 
         /// <summary>
-        /// Writes through the static log, so this only works after a Service1 has been constructed.
+        /// Writes through the static log, so this only works after a PulseService has been constructed.
         /// </summary>
         public static void WriteMessage(string t_message)
         {
