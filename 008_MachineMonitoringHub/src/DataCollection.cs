@@ -994,7 +994,12 @@ namespace MachineMonitoringHub
 		/// </summary>
 		public string formatStatus()
 		{
-			switch (_status)
+			return formatStatus(_status);
+		}
+
+		private static string formatStatus(StatusEnum status)
+		{
+			switch (status)
 			{
 				case StatusEnum.Idle:
 					return Resources.ClearStr;
@@ -1057,18 +1062,10 @@ namespace MachineMonitoringHub
 						}
 						break;
 					case SensorType.STATUS:
-						switch ((StatusEnum)CS_Tools.CommonTools.objToInt32(row["data1"]))
-						{
-							case StatusEnum.Running:
-								return Resources.RunningStr;
-							case StatusEnum.Warning:
-								return Resources.LowStr;
-							case StatusEnum.Critical:
-								return Resources.HighStr;
-							case StatusEnum.LostConnection:
-								return Resources.StatusLostConnectionStr;
-						}
-						return formatStatus();
+						// The newest row's code, as StatusLeds reads it; a code with no text of its
+						// own shows the text of _status.
+						string statusText = formatStatus((StatusEnum)CS_Tools.CommonTools.objToInt32(row["data1"]));
+						return statusText != "" ? statusText : formatStatus();
 					case SensorType.SLIDER:
 						return string.Format("{0}", (int)CS_Tools.CommonTools.objToDouble(row["data1"]));
 					case SensorType.ERROR:
