@@ -362,7 +362,7 @@ namespace PulseCustomConsoleAction
 
                 DirectorySecurity ds = Directory.GetAccessControl(destination.ProgramDataFilePath);
                 ds.AddAccessRule(new FileSystemAccessRule(securityIdentifier,
-                                                          FileSystemRights.Modify,
+                                                          FileSystemRights.ReadAndExecute,
                                                           InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit,
                                                           PropagationFlags.None,
                                                           AccessControlType.Allow));
