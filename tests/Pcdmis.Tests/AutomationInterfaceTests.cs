@@ -1,3 +1,5 @@
+using System.Reflection;
+using System.Threading;
 using CS_PCDMIS_Automation;
 using Xunit;
 
@@ -53,6 +55,16 @@ namespace Pcdmis.Tests
                 PCDMISAutomationInterface.DeregisterConsumer(recorder);
                 StandIn.LetWatcherEnd();
             }
+        }
+
+        [Fact]
+        public void DisposeRightAfterInitializeEndsTheWatcher()
+        {
+            PCDMISAutomationInterface pcd = new PCDMISAutomationInterface();
+            pcd.Initialize();
+            pcd.Dispose();
+            Thread watcher = (Thread)typeof(PCDMISAutomationInterface).GetField("CheckPCDRunning", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.True(watcher.Join(3000), "the watcher lost the stop and kept polling");
         }
     }
 }

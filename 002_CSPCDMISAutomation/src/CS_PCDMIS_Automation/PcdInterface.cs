@@ -302,6 +302,8 @@ namespace CS_PCDMIS_Automation
         public bool Initialize()
         {
             Log.Zone(ConfigPcdmis.ZoneId).DevDbg();
+            // The stop flag is cleared before the loop starts, so a StopThread made meanwhile holds.
+            killThread = false;
             CheckPCDRunning = new Thread(PcdlrnIsRunningThread);
             CheckPCDRunning.Start();
             return true;
@@ -619,8 +621,6 @@ namespace CS_PCDMIS_Automation
         public static void PcdlrnIsRunningThread()
         {
             Log.Zone(ConfigPcdmis.ZoneId).DevDbg();
-            // The stop flag is cleared when the loop starts.
-            killThread = false;
             PcdRunningStatus status = PcdRunningStatus.CONNECTION_CLOSED;
             Stopwatch sw = new Stopwatch(); long WAIT_TIME_MS = 10 * 1000;
             while (!killThread)
