@@ -110,9 +110,10 @@ namespace MachineMonitoringHub
             machineInfoLabel.Text = Resources.SystemSettingsMachineInfoStr;
 
             // Assigning Text raises the designer-wired TextChanged handlers. The location is
-            // written back unchanged, and serialChanged becomes true.
+            // written back unchanged, and serialChanged is cleared again, as loading is no edit.
             location_textBox.Text = SettingsManager.Settings.System.MachineLocation;
             serial_textBox.Text = SettingsManager.Settings.System.MachineSerial;
+            serialChanged = false;
             // The combo is a DropDownList, so assigning Text selects the matching item. This
             // raises SelectedIndexChanged, which is handled as the initial setting without a
             // prompt.

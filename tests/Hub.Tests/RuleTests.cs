@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using CS_PCDMIS_Automation;
 using CS_Tools;
@@ -13,6 +14,10 @@ namespace MachineMonitoringHub.Tests
     [Collection("hub")]
     public class RuleTests
     {
+        private readonly HubFixture m_f;
+
+        public RuleTests(HubFixture f) { m_f = f; }
+
         private static ErrorEnum Decode(int status, Enum_DataManager_Wrapper_Collection_Type type, uint id)
         {
             MethodInfo decode = typeof(DataCollectionWrapperInterface).GetMethod("getErrorCodeFromSensorStatus", BindingFlags.NonPublic | BindingFlags.Static);
@@ -117,6 +122,18 @@ namespace MachineMonitoringHub.Tests
             Assert.True(File.Exists(Path.Combine(Tools.ConfigAppGui.ConfigDirectory, "user_settings.json.corrupt")));
             user.AirPressureUnits = CommonTools.AirPressureUnitsEnum.PSIUnits;
             Assert.True(HubFixture.Eventually(() => !user.Dirty));
+        }
+
+        [Fact]
+        public void TheSystemPageLoadsTheSerialWithoutMarkingItChanged()
+        {
+            Assert.True(m_f.Started);
+            Assert.False(m_f.OnWindow(() =>
+            {
+                var page = m_f.Hub.Controls.OfType<SettingsMenuControl>().Single().SystemSettings;
+                Assert.Equal("m1", page.Controls.Find("serial_textBox", true).Single().Text);
+                return (bool)typeof(HiddenSettingsPanel).GetField("serialChanged", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+            }), "leaving the untouched serial box would ask to close the program");
         }
     }
 }
