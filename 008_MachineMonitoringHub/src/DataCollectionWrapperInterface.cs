@@ -1038,9 +1038,6 @@ namespace MachineMonitoringHub
                     }
                 }
             }
-            // Completion is raised before DataManager is refilled below. A UI thread that polls
-            // this flag can see it set while the data is still loading.
-            historyReadCompleted = true;
             CultureInfo culture = CultureInfo.InvariantCulture;
             switch (m_get_history_data.sensor_type)
             {
@@ -1149,6 +1146,9 @@ namespace MachineMonitoringHub
                     break;
                 }
             }
+            // Completion is raised once DataManager is refilled, so a UI thread that polls this
+            // flag reads the whole history.
+            historyReadCompleted = true;
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using DataCollectionWrapper;
 using Xunit;
 
@@ -95,9 +96,20 @@ namespace MachineMonitoringHub.Tests
         public void AnHourOfTemperatureHistoryIsLoadedFromTheService()
         {
             Assert.True(m_f.Started && Live());
-            DataCollectionWrapperInterface.setHistoryReadRange("m1", 0, Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS,
-                "2024-01-01 10:00:00", "2024-01-01 11:00:00", Enum_DataManager_Wrapper_Density.HEX_1_SECOND_CS);
-            DataCollectionWrapperInterface.dataMode = DataCollectionWrapperInterface.Data_Mode.HISTORY_DATA_MODE;
+            // The refill waits for the table while the test holds it, so completion, which the
+            // graph takes as the history being in place, must not be reported meanwhile.
+            Temperature.BindingSourceRefLock();
+            try
+            {
+                DataCollectionWrapperInterface.setHistoryReadRange("m1", 0, Enum_DataManager_Wrapper_Collection_Type.HEX_TEMP_CS,
+                    "2024-01-01 10:00:00", "2024-01-01 11:00:00", Enum_DataManager_Wrapper_Density.HEX_1_SECOND_CS);
+                DataCollectionWrapperInterface.dataMode = DataCollectionWrapperInterface.Data_Mode.HISTORY_DATA_MODE;
+                Assert.False(SpinWait.SpinUntil(() => DataCollectionWrapperInterface.historyReadCompleted, 3000));
+            }
+            finally
+            {
+                Temperature.BindingSourceRefRelease();
+            }
 
             Assert.True(HubFixture.Eventually(() => DataCollectionWrapperInterface.historyReadCompleted));
             Assert.True(HubFixture.Eventually(() =>
