@@ -954,8 +954,8 @@ namespace PulseWindowsService
         {
             // A new serializer is created on every call and kept in the static field.
             m_serializer = new DataContractJsonSerializer(typeof(DefaultValues)); 
-            // This instance is returned unchanged when no file matches or when the read fails, so
-            // every threshold is 0 in those cases.
+            // This instance is returned unchanged when no file matches or when the file cannot be
+            // parsed, so every threshold is 0 in those cases.
             DefaultValues deserialized = new DefaultValues();
 
             DirectoryInfo configDirectory = new DirectoryInfo(_defaultsDirectoryPath);
@@ -978,8 +978,9 @@ namespace PulseWindowsService
           
             if (myJsonFile != null)
             {
-                // The matched file's string form is joined to the directory with a backslash.
-                string path = _defaultsDirectoryPath + @"\" + myJsonFile;
+                // The matched file's name is joined to the directory with a backslash. Its string
+                // form is the full path under Mono, and only the name under .NET Framework.
+                string path = _defaultsDirectoryPath + @"\" + myJsonFile.Name;
 
                 try
                 {
@@ -998,9 +999,8 @@ namespace PulseWindowsService
                             // field initializers, so a member missing from the file stays 0 and
                             // then fails Validatedata.
                             deserialized = (DefaultValues)m_serializer.ReadObject(stream1);
-                            // When this throws, deserialized already holds the loaded values, so
-                            // the caller gets them back with the zero field still in place; only
-                            // the log shows that validation failed.
+                            // When this throws, the error is logged and passed on, so the caller
+                            // never gets the loaded values with the zero field still in place.
                             deserialized.Validatedata();
                         }
                     }
@@ -1012,6 +1012,7 @@ namespace PulseWindowsService
                 catch (Exception ex)
                 {
                     CS_Tools.Log.Global.Error("Error reading machine default data in file " + path + " because: " + Environment.NewLine + ex.Message);
+                    throw;
                 }
             }
             else

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -99,6 +100,19 @@ namespace Service.Tests
             Assert.False(Registered(Event_ID.PCDMISControllerError, subscriber));
             subscriber.machineEvents = true;
             Assert.True(Registered(Event_ID.PCDMISControllerError, subscriber));
+        }
+
+        [Fact]
+        public void MachineDefaultsWithAThresholdMissingAreRefusedNotReturned()
+        {
+            string dir = MachineDefaults.GetMachineDefaultsPath();
+            string shipped = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(ServiceRuleTests).Assembly.Location), "Defaults", "Bridge CMM.json"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Whole.json"), shipped);
+            File.WriteAllText(Path.Combine(dir, "Missing Threshold.json"), shipped.Replace("\"TempSwing1hr\": 2,", ""));
+
+            Assert.Equal(25, MachineDefaults.GetMachineDefaults("Whole").TempCriticalHigh);
+            Assert.Throws<Exception>(() => MachineDefaults.GetMachineDefaults("Missing Threshold"));
         }
 
         [Fact]
