@@ -1075,7 +1075,7 @@ namespace PulseWindowsService
                         temp_data[6] = param2 * 1000;                                   //Update Rate
 
                         //HEX_NEXT valid params format check 
-                        string controlString = string.Format("T0,{0},{1},{2},{3},{4},{5},{6}\n", temp_data[0], temp_data[1],
+                        string controlString = string.Format(System.Globalization.CultureInfo.InvariantCulture, "T0,{0},{1},{2},{3},{4},{5},{6}\n", temp_data[0], temp_data[1],
                                                                 temp_data[2], temp_data[3], temp_data[4], temp_data[5], temp_data[6]);
                         CollectionLibraryInterface.SendFirmwareCommandWrapper(controlString);
 
@@ -1100,7 +1100,7 @@ namespace PulseWindowsService
                         humidity_data[4] = param0 * 1000;                             //Update Rate
 
                         //HEX_NEXT valid params format check 
-                        controlString = string.Format("H0,{0},{1},{2},{3},{4}\n", humidity_data[0], humidity_data[1],
+                        controlString = string.Format(System.Globalization.CultureInfo.InvariantCulture, "H0,{0},{1},{2},{3},{4}\n", humidity_data[0], humidity_data[1],
                                                          humidity_data[2], humidity_data[3], humidity_data[4]);
 
                         CollectionLibraryInterface.SendFirmwareCommandWrapper(controlString);
@@ -1129,7 +1129,7 @@ namespace PulseWindowsService
                         accel_zram_data[4] = param2;                        //In Minutes
 
                         //HEX_NEXT valid params format check 
-                        controlString = string.Format("G0,{0},{1},{2},{3},{4}\n", accel_zram_data[0], accel_zram_data[1],
+                        controlString = string.Format(System.Globalization.CultureInfo.InvariantCulture, "G0,{0},{1},{2},{3},{4}\n", accel_zram_data[0], accel_zram_data[1],
                                     accel_zram_data[2], accel_zram_data[3], accel_zram_data[4]);
 
                         Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "updateSensorSettings: {0}", controlString);
@@ -1157,7 +1157,7 @@ namespace PulseWindowsService
                         accel_zbase_data[1] = criticalHigh;
 
                         //HEX_NEXT valid params format check 
-                        controlString = string.Format("G1,{0},{1}\n", accel_zbase_data[0], accel_zbase_data[1]);
+                        controlString = string.Format(System.Globalization.CultureInfo.InvariantCulture, "G1,{0},{1}\n", accel_zbase_data[0], accel_zbase_data[1]);
                         Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_DATA_COLLECTION_WRAPPER, "updateSensorSettings: {0}", controlString);
                         CollectionLibraryInterface.SendFirmwareCommandWrapper(controlString);
 
@@ -1183,7 +1183,7 @@ namespace PulseWindowsService
                         airpressure_data[4] = param0 * 1000;           //seconds -> msec
 
                         //HEX_NEXT valid params format check 
-                        controlString = string.Format("P0,{0},{1},{2},{3},{4}\n", airpressure_data[0], airpressure_data[1],
+                        controlString = string.Format(System.Globalization.CultureInfo.InvariantCulture, "P0,{0},{1},{2},{3},{4}\n", airpressure_data[0], airpressure_data[1],
                                                          airpressure_data[2], airpressure_data[3], airpressure_data[4]);
                         CollectionLibraryInterface.SendFirmwareCommandWrapper(controlString);
                         Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_GENERAL_INFO, "updateSensorSettings: {0}", controlString);
@@ -1209,7 +1209,7 @@ namespace PulseWindowsService
                         lux_data[4] = param0 * 1000;           //seconds -> msec
 
                         //HEX_NEXT valid params format check 
-                        controlString = string.Format("L0,{0},{1},{2},{3},{4}\n", lux_data[0], lux_data[1],
+                        controlString = string.Format(System.Globalization.CultureInfo.InvariantCulture, "L0,{0},{1},{2},{3},{4}\n", lux_data[0], lux_data[1],
                                                          lux_data[2], lux_data[3], lux_data[4]);
                         CollectionLibraryInterface.SendFirmwareCommandWrapper(controlString);
                         Tools.HEXAGON_LOG_MESSAGE(Tools.LoggingZones.ZONE_GENERAL_INFO, "updateSensorSettings: {0}", controlString);
@@ -1231,7 +1231,7 @@ namespace PulseWindowsService
                         double slider_dist = param0;
 
                         //HEX_NEXT valid params format check 
-                        controlString = string.Format("SLDR,{0}\n", slider_dist);
+                        controlString = string.Format(System.Globalization.CultureInfo.InvariantCulture, "SLDR,{0}\n", slider_dist);
                         CollectionLibraryInterface.SendFirmwareCommandWrapper(controlString);
                         break;
 
@@ -1243,7 +1243,7 @@ namespace PulseWindowsService
                         double tof_timeout_ms = param1 * 1000;            //seconds converted to milliseconds
 
                         //HEX_NEXT valid params format check 
-                        controlString = string.Format("RNGF,{0},{1}\n", tof_dist_cm, tof_timeout_ms);
+                        controlString = string.Format(System.Globalization.CultureInfo.InvariantCulture, "RNGF,{0},{1}\n", tof_dist_cm, tof_timeout_ms);
                         CollectionLibraryInterface.SendFirmwareCommandWrapper(controlString);
                         break;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -113,6 +114,24 @@ namespace Service.Tests
 
             Assert.Equal(25, MachineDefaults.GetMachineDefaults("Whole").TempCriticalHigh);
             Assert.Throws<Exception>(() => MachineDefaults.GetMachineDefaults("Missing Threshold"));
+        }
+
+        [Fact]
+        public void FirmwareSettingsKeepTheirDecimalPointsUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                ServiceFixture.Call("updateSensorSettings", false);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            // The air pressure thresholds (15.4, 13.8, 15.1, 14.2) are fractional.
+            string sent = File.ReadAllLines(Tools.ServiceLogFilePath).Last(line => line.Contains("updateSensorSettings: P0,"));
+            Assert.Equal(6, sent.Substring(sent.IndexOf("P0,")).Split(',').Length);
         }
 
         [Fact]
