@@ -145,6 +145,26 @@ namespace Service.Tests
         }
 
         [Fact]
+        public void DatabaseCleanupKeepsEveryRowWhenTheDeletePeriodIsZero()
+        {
+            int limited = Tools.DataBaseLimitedDataPeriod;
+            string old = DateTime.Now.AddDays(-(limited + 5)).ToString("yyyy-MM-dd HH:mm:ss.fff");
+            _f.Query("INSERT INTO sensor_data (machine_id, sensor_type, sensor_id, timestamp, value) VALUES (@p0, @p1, @p2, @p3, @p4)", Tools.SerialNumberStr, 6, 0, old, 20);
+            Tools.DataBaseLimitedDataPeriod = 0;    // keep forever, while the compress period stays set
+            try
+            {
+                typeof(DataCollectionWrapperInterface).GetField("m_force_database_cleanup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
+                Assert.True(ServiceFixture.WaitFor(() => !ServiceFixture.Field<bool>("m_force_database_cleanup")));
+                Thread.Sleep(2000);
+                Assert.Single(_f.Query("SELECT id FROM sensor_data WHERE timestamp = @p0", old));
+            }
+            finally
+            {
+                Tools.DataBaseLimitedDataPeriod = limited;
+            }
+        }
+
+        [Fact]
         public void BridgeEventsAreRelayedIntoTheEventLog()
         {
             string part = "PART-" + Guid.NewGuid().ToString("N").Substring(0, 6);
